@@ -1,0 +1,47 @@
+using UnityEngine;
+
+namespace Analytics {
+	public class MonoSingleton<T> : MonoBehaviour where T : MonoBehaviour {
+		private static T s_Instance;
+
+		// Returns the instance of this singleton.
+		public static T Instance {
+			get
+			{
+				// Once any instance is destroyed, this returns null for the rest of the run
+				// instead of creating a new one.
+				if(s_IsDestroyed) {
+					return null;
+				}
+
+
+				if(s_Instance == null)
+				{
+					// Prefers an instance already in the scene and creates one only when none
+					// exists.
+					s_Instance = FindObjectOfType(typeof(T)) as T;
+
+					if (s_Instance == null) {
+						GameObject go = new GameObject(typeof(T).Name);
+						DontDestroyOnLoad(go);
+						s_Instance = go.AddComponent(typeof(T)) as T;
+					}
+				}
+
+				return s_Instance;
+			}
+		} 
+
+		private static bool s_IsDestroyed;
+
+		protected virtual void OnDestroy() {
+			if(s_Instance) {
+				Destroy(s_Instance);
+			}
+
+			s_Instance = null;
+			s_IsDestroyed = true;
+		}
+
+	}
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class BoonScript4 : MonoBehaviour 
+{
+	Vector3 scencePosOut;
+	public GameObject boonScene;
+
+	bool drag;
+	bool temp;
+
+	void OnMouseDown()
+	{
+		drag = true;
+	}
+	void OnMouseUp()
+	{
+		drag = false;
+	}
+	void Start()
+	{
+
+	}
+	void Update()
+	{
+		if (drag) 
+		{
+			Vector3 mousePosT1 = Camera.main.ScreenToWorldPoint (Input.mousePosition);
+			transform.position = new Vector2(mousePosT1.x,mousePosT1.y);
+		}
+		
+	}
+	void OnTriggerEnter2D(Collider2D other)
+	{
+		// The match is on the exact name BoneMini2O. Renaming that object stops this piece from
+		// ever counting.
+		if (other.name == "BoneMini2O") 
+		{
+			other.GetComponent <AudioSource> ().Play ();
+			other.GetComponent <Renderer> ().sortingOrder = 7;
+			BoonScript6.count++;
+			Debug.Log (BoonScript6.count);
+			Destroy (gameObject);
+		}
+	}
+}

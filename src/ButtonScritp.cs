@@ -1,0 +1,43 @@
+using UnityEngine;
+using DG.Tweening;
+public class ButtonScritp : MonoBehaviour {
+
+	public GameObject levelBAck;
+	public GameObject levelfront;
+    public GameObject levelBAck1;
+    public GameObject levelfront1;
+    public GameObject levelBAck2;
+    public GameObject levelfront2;
+    public GameObject crssButton;
+    public GameObject panel;
+    public GameObject sucess;
+
+    GameObject obj1;
+    BridControlScript myscript;
+
+
+
+    // Use this for initialization
+    void Start () {
+
+        obj1 = GameObject.Find("Bird");
+        myscript = obj1.GetComponent<BridControlScript>();
+
+        
+
+
+    }
+
+	public void LevelLoad()
+    {
+        // Time scale persists across scene loads, so resetting it here keeps a paused game from
+        // staying frozen in the next scene.
+        Time.timeScale = 1;
+        panel.SetActive(false);
+        sucess.SetActive(false);
+        // Find sees only active objects, so this throws if Bird is already inactive.
+        GameObject.Find("Bird").SetActive(false);
+        Application.LoadLevel("MiniGamesD");
+        this.gameObject.transform.parent.gameObject.SetActive(false);
+    }
+}

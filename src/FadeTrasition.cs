@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class FadeTrasition : MonoBehaviour {
+
+	public GameObject fadescreen;
+	string levelname = string.Empty;
+
+	void Start()
+	{
+		DontDestroyOnLoad(gameObject);
+	}
+
+	public void LoadLevel(string alevelname)
+	{
+		GameObject tempGObj=(GameObject)Instantiate(fadescreen);
+		tempGObj.transform.parent=transform;
+		Destroy (tempGObj,2f);
+
+		tempGObj.GetComponent<SceneFadeinFadeout>().BeginFade(1);
+		levelname=alevelname;
+		// The scene loads after 1s. The fade copy is parented to this persistent object and lasts
+		// until 2s.
+		Invoke ("changeScene",1f);
+	}
+
+	private void changeScene()
+	{
+		Application.LoadLevel(levelname);
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using System;
+using JALMENIA.Models;
+
+
+namespace JALMENIA.Util{
+
+	public static class Screen {
+
+		/// <summary>
+		/// The callback gets a screen-sized RGB texture captured at the end of the frame.
+		/// </summary>
+		public static void TakeScreenshot(Action<Texture2D> callback) {
+			ScreenshotMaker loader = ScreenshotMaker.Create();
+			loader.OnScreenshotReady += callback;
+			loader.GetScreenshot();
+		}
+
+	}
+}

@@ -1,0 +1,49 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+/// <summary>
+/// A germ whose Animator is re-enabled 3.5 s after each coroutine starts.
+/// </summary>
+public class Jump4 : MonoBehaviour 
+{
+	
+	bool temp;
+	public Image front;
+	
+	// Use this for initialization
+	void Start () 
+	{
+
+	}
+	// Update is called once per frame
+	void Update ()
+	{
+		// This starts a new coroutine every frame. After a tap, StopAllCoroutines keeps any of
+		// them from re-enabling the Animator.
+		StartCoroutine (Wait ());
+		if (temp)
+		{
+			StopAllCoroutines ();
+			GetComponent<Animator> ().enabled = false;
+			GetComponent<SpriteRenderer> ().sprite = GameObject.Find ("germ2_die sprite").GetComponent<SpriteRenderer> ().sprite;
+			//dead animation
+			float temp = GetComponent<Renderer>().material.color.a;
+			temp -=0.05f;
+			GetComponent<Renderer>().material.color = new Color (1,1,1,temp);
+		}
+	}
+	void OnMouseDown()
+	{
+		GetComponent<AudioSource>().Play();
+		front.fillAmount+=0.11f;
+		temp=true;
+		Destroy(GetComponent<CircleCollider2D>());
+	}
+	
+	IEnumerator Wait ()
+	{
+		yield return new WaitForSeconds (3.5f);
+		GetComponent<Animator> ().enabled = true;
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public enum MNDialogResult
+{
+/// <summary>
+/// YES is 0, so an unset MNDialogResult reads as YES.
+/// </summary>
+YES = 0,
+NO = 1,
+RATED = 2,
+REMIND = 3,
+DECLINED = 4,
+CLOSED = 5
+
+}

@@ -1,0 +1,1 @@
+using UnityEngine; using System.Collections; using UnityEngine.SceneManagement; public class RestartScript : MonoBehaviour {public void GameRestart() { SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex); Time.timeScale = 1; } public void QuitGame() {Time.timeScale = 1; SceneManager.LoadScene("MiniGamesD"); } }

@@ -1,0 +1,1 @@
+using UnityEngine; using System.Collections; using UnityEngine.SceneManagement; public class ResumeScript : MonoBehaviour { public void GameR() {GameObject.Find ("bG-1").SetActive (false); GameObject.Find ("paused").SetActive (false); Time.timeScale = 1; } public void ResetL() { SceneManager.LoadScene ("Level1"); } }

@@ -1,0 +1,52 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+/// <summary>
+/// A germ whose Animator is re-enabled 2.5 s after each coroutine starts.
+/// </summary>
+public class jump2 : MonoBehaviour 
+{
+		
+	bool temp;
+
+	public Image front;
+	// Use this for initialization
+	void Start () 
+	{
+		
+	}
+	// Update is called once per frame
+	void Update ()
+	{
+		// A new coroutine starts every frame. Once the germ is tapped, StopAllCoroutines must run
+		// each frame so none of them turns the Animator back on.
+		StartCoroutine (Wait2 ());
+		if (temp)
+		{
+			StopAllCoroutines ();
+			GetComponent<Animator> ().enabled = false;
+			GetComponent<SpriteRenderer> ().sprite = GameObject.Find ("germ3_die sprite").GetComponent<SpriteRenderer> ().sprite;
+			//dead animation
+			float temp = GetComponent<Renderer>().material.color.a;
+			temp -=0.05f;
+			GetComponent<Renderer>().material.color = new Color (1,1,1,temp);
+		}
+		
+
+		
+	}
+	void OnMouseDown()
+	{
+		GetComponent<AudioSource>().Play();
+		front.fillAmount+=0.11f;
+		temp=true;
+		Destroy(GetComponent<CircleCollider2D>());
+	}
+
+	IEnumerator Wait2 ()
+	{
+		yield return new WaitForSeconds (2.5f);
+		GetComponent<Animator> ().enabled = true;
+	}
+}
