@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class MenuTests : GameTest
+{
+    static float SignedZ(Transform t)
+    {
+        float z = t.eulerAngles.z;
+        return z > 180f ? z - 360f : z;
+    }
+
+    [Fact]
+    public void PhoneIconWigglesAndComesBackStraight()
+    {
+        GameObject phone = null;
+        UnityHost.RegisterScene("mainmenu", () =>
+        {
+            UnityHost.MainCamera();
+            phone = Make("phone_btn", new Vector3(2, 3, 0), typeof(RotatePhone));
+        });
+        UnityHost.LoadFirstScene("mainmenu");
+
+        List<float> angles = new List<float>();
+        for (int i = 0; i < 60 * 8; i++)
+        {
+            UnityHost.Step();
+            angles.Add(SignedZ(phone.transform));
+        }
+
+        // The first wiggle comes 4 to 7 seconds in, tilts both ways and ends straight within a second.
+        int start = angles.FindIndex(a => Math.Abs(a) > 0.001f);
+        Assert.InRange(start, 60 * 4 - 2, 60 * 7);
+        List<float> wiggle = angles.Skip(start).Take(60).ToList();
+        Assert.InRange(wiggle.Max(), 2.5f, 3.01f);
+        Assert.InRange(wiggle.Min(), -3.01f, -2.5f);
+        Assert.Equal(0f, wiggle.Last(), 2);
+    }
+}
