@@ -14,6 +14,35 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void SoundButtonsMuteAndUnmuteAndSwap()
+    {
+        GameObject soundOn = null, soundOff = null;
+        UnityHost.RegisterScene("Main", () =>
+        {
+            UnityHost.MainCamera();
+            soundOn = Make("sound on", new Vector3(-2, 4, 0), typeof(BoxCollider2D), typeof(AudioSource), typeof(VolumeOff));
+            soundOff = Make("sound off", new Vector3(-2, 4, 0), typeof(BoxCollider2D), typeof(AudioSource), typeof(VolumeOn));
+            soundOn.GetComponent<VolumeOff>().volumeOff = soundOff;
+            soundOff.GetComponent<VolumeOn>().volumeOn = soundOn;
+            soundOff.SetActive(false);
+        });
+        UnityHost.LoadFirstScene("Main");
+        UnityHost.Step();
+
+        UnityHost.Tap(soundOn);
+        Assert.Equal(0f, AudioListener.volume);
+        Assert.False(soundOn.activeSelf);
+        Assert.True(soundOff.activeSelf);
+
+        UnityHost.Tap(soundOff);
+        Assert.Equal(1f, AudioListener.volume);
+        Assert.True(soundOn.activeSelf);
+        Assert.False(soundOff.activeSelf);
+        Assert.True(soundOff.GetComponent<AudioSource>().isPlaying);
+        Assert.Equal(new[] { "MM_VolumeOn_Btn", "MM_VolumeOff_Btn" }, Firebase.Analytics.FirebaseAnalytics.Events);
+    }
+
+    [Fact]
     public void PhoneIconWigglesAndComesBackStraight()
     {
         GameObject phone = null;
