@@ -147,8 +147,8 @@ public class BasketMoveScript : MonoBehaviour {
             // Raising gravity makes a caught item drop away quickly instead of being caught again.
             other.GetComponent<Rigidbody2D>().gravityScale = 5;
             // Adds 3 s to the timer on the object named "GameController", which must carry
-            // GameManagerScript.
-            GameObject.Find("GameController").GetComponent<GameManagerScript>().timeLeft+=3;
+            // GameControllerScript2, the round's countdown.
+            GameObject.Find("GameController").GetComponent<GameControllerScript2>().timeLeft+=3;
             Instantiate(PlusText, gameObject.transform.position, Quaternion.identity);
         }
         if (other.tag == "Poop")
@@ -159,7 +159,7 @@ public class BasketMoveScript : MonoBehaviour {
             Instantiate(Brown2, other.transform.position, Quaternion.identity);
             other.GetComponent<Rigidbody2D>().gravityScale = 5;
             // A Poop catch costs 5 s and no points.
-            GameObject.Find("GameController").GetComponent<GameManagerScript>().timeLeft-= 5;
+            GameObject.Find("GameController").GetComponent<GameControllerScript2>().timeLeft-= 5;
             Instantiate(minusText, gameObject.transform.position, Quaternion.identity);
         }
         if (other.tag == "Apple")

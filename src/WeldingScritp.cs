@@ -72,7 +72,7 @@ public class WeldingScritp : MonoBehaviour
                         drag = false;
                         // The tool slides 8 units right; flagwelding then stops Update pulling it
                         // back to pos.
-                        gameObject.AddComponent<CCMoveTo>().create(new Vector3(transform.position.x + 8, transform.position.y, 0), .5f);
+                        gameObject.AddComponent<CCMoveTo>().create(new Vector3(transform.position.x + 8, transform.position.y, 0), .5f, false);
                         PlayerPrefs.SetInt("SavedLeve15", 1);
                         StartCoroutine(DestroyAll());
 

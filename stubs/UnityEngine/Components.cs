@@ -2,6 +2,7 @@
 // data (nothing is drawn or heard), and the yield instructions of coroutines.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -194,6 +195,29 @@ namespace UnityEngine
         public object Current { get { return null; } }
         public bool MoveNext() { return keepWaiting; }
         public void Reset() { }
+    }
+
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone { get { return true; } }
+    }
+
+    public class ResourceRequest : AsyncOperation
+    {
+        public Object asset { get; internal set; }
+    }
+
+    // The assets the host put under Resources paths; a load finishes by the next frame.
+    public static class Resources
+    {
+        internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
+
+        public static ResourceRequest LoadAsync(string path)
+        {
+            Object asset;
+            assets.TryGetValue(path, out asset);
+            return new ResourceRequest { asset = asset };
+        }
     }
 
     // There is no network here: every download ends at once with an error and no texture.

@@ -57,6 +57,7 @@ namespace UnityEngine
             Errors.Clear();
             OpenedUrls.Clear();
             Random.InitState(1);
+            Resources.assets.Clear();
             Resetting?.Invoke();
         }
 
@@ -136,6 +137,9 @@ namespace UnityEngine
             go.asset = true;
             return go;
         }
+
+        // An asset the game can load from this Resources path.
+        public static void AddResource(string path, Object asset) { Resources.assets[path] = asset; }
 
         // Missing art: a blank placeholder, one world unit square unless told otherwise.
         public static Sprite Sprite(string name, float width = 1f, float height = 1f)

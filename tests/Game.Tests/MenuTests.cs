@@ -13,6 +13,38 @@ public class MenuTests : GameTest
         return z > 180f ? z - 360f : z;
     }
 
+    // The dentist main menu, "Main".
+    static void DentistMenu(params string[] buttons)
+    {
+        UnityHost.RegisterScene("Main", () =>
+        {
+            UnityHost.MainCamera();
+            for (int i = 0; i < buttons.Length; i++)
+                Make(buttons[i], new Vector3(0, 3 - 1.5f * i, 0), typeof(BoxCollider2D), typeof(AudioSource), typeof(MainMenu));
+        });
+        UnityHost.LoadFirstScene("Main");
+        UnityHost.Step();
+    }
+
+    [Fact]
+    public void DentistMenuPlayFadesToSelectionAndMiniGamesLoads()
+    {
+        DentistMenu("play-button", "mini-games-button");
+
+        UnityHost.Tap(GameObject.Find("play-button"));
+        Assert.True(AdmobIntersitialLoader.BannerShown);
+        Assert.Equal("Main", SceneManager.GetActiveScene().name);
+        UnityHost.RunSeconds(0.6f);
+        Assert.Equal("selectionscene", SceneManager.GetActiveScene().name);
+        UnityHost.RunSeconds(0.6f);
+        Assert.Null(GameObject.Find("AutoFade"));
+
+        DentistMenu("play-button", "mini-games-button");
+        UnityHost.Tap(GameObject.Find("mini-games-button"));
+        Assert.Equal("MiniGamesD", SceneManager.GetActiveScene().name);
+        Assert.Equal(new[] { "MM_MiniGames_Btn" }, Firebase.Analytics.FirebaseAnalytics.Events);
+    }
+
     [Fact]
     public void SoundButtonsMuteAndUnmuteAndSwap()
     {
