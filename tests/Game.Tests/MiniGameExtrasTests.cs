@@ -215,4 +215,245 @@ public class MiniGameExtrasTests : GameTest, IDisposable
         }
         Assert.Empty(UnityHost.Errors);
     }
+
+    // ---- J46: shirt dress-up ----
+
+    static List<GameObject> Items(string view, List<GameObject> locks)
+    {
+        List<GameObject> items = new List<GameObject>();
+        for (int i = 1; i <= 3; i++)
+        {
+            GameObject item = At(i.ToString(), Vector3.zero, O[view], true, typeof(Button), typeof(Image));
+            GameObject lk = At("lock", Vector3.zero, item, true, typeof(Image));
+            locks.Add(lk);
+            items.Add(item);
+        }
+        return items;
+    }
+
+    static void ShirtScene()
+    {
+        UnityHost.RegisterScene("Level4", () =>
+        {
+            UnityHost.MainCamera();
+            ShirtMiniGame s = N("ShirtGrid", true, typeof(AudioSource), typeof(ShirtMiniGame)).GetComponent<ShirtMiniGame>();
+            s.ShirtSprtList = Sprites("shirt", 3);
+            s.PatternsSprtList = Sprites("pattern", 3);
+            s.StickersPrefabList = Enumerable.Range(1, 3).Select(i =>
+            {
+                GameObject sticker = UnityHost.Prefab("sticker" + i);
+                foreach (Type t in new[] { typeof(RectTransform), typeof(Image), typeof(BoxCollider2D), typeof(DragSticker) })
+                    sticker.AddComponent(t);
+                return sticker;
+            }).ToList();
+            s.ShirtSelected = At("shirt", new Vector3(0, 1, 0), null, true, typeof(RectTransform), typeof(Image));
+            s.PatternSelected = At("pattern", Vector3.zero, O["shirt"], true, typeof(Image));
+            s.LockList = new List<GameObject>();
+            s.Shirtsscrollview = N("shirts", true);
+            s.Patternsscrollview = N("patterns", false);
+            s.Stickersscrollview = N("stickers", false);
+            foreach (string view in new[] { "shirts", "patterns", "stickers" })
+                Items(view, s.LockList);
+            s.btntoHighLightList = new[] { "ShirtsTab", "PatternsTab", "StickersTab" }.Select(name =>
+            {
+                GameObject tab = N(name, true, typeof(Image), typeof(Button));
+                tab.GetComponent<Button>().spriteState = new SpriteState { pressedSprite = UnityHost.Sprite(name + "on"), disabledSprite = UnityHost.Sprite(name + "off") };
+                return tab;
+            }).ToList();
+            N("Bin", true, typeof(Button));
+            N("Close", true, typeof(Button));
+            s.Objects_toHide_List = new List<GameObject> { N("tabs", true), O["Close"], O["Bin"] };
+            Face("kid_face");
+            s.FaceExpressionObj = O["kid_face"];
+            s.LevelCompleteParticle = N("particles", false);
+            s.LevelCompleteObj = N("levelcomplete", false);
+            s.homebtn = N("home", true, typeof(RectTransform));
+            s.InappStore = N("store", false);
+        });
+        UnityHost.LoadFirstScene("Level4");
+        UnityHost.Step();
+    }
+
+    static void Shirt(string button, Action<ShirtMiniGame> call) { UnityHost.ClickButton(O[button], () => call(C<ShirtMiniGame>("ShirtGrid"))); }
+
+    [Fact]
+    public void ShirtPatternAndStickersDressTheShirtAndCloseEndsHappy()
+    {
+        ShirtScene();
+        Assert.False(O["home"].activeSelf);
+        Shirt("shirts/2", s => s.ShowShirt());
+        Assert.Equal("shirt2", C<Image>("shirt").sprite.name);
+
+        Shirt("PatternsTab", s => s.ShowPatternsScrollView());
+        Assert.True(O["patterns"].activeSelf && !O["shirts"].activeSelf);
+        Assert.Equal("PatternsTabon", C<Image>("PatternsTab").sprite.name);
+        Assert.Equal("ShirtsTaboff", C<Image>("ShirtsTab").sprite.name);
+        Shirt("patterns/3", s => s.ShowPattern());
+        Assert.Equal("pattern3", C<Image>("shirt/pattern").sprite.name);
+
+        Shirt("StickersTab", s => s.ShowStickersScrollView());
+        Shirt("stickers/1", s => s.ShowSticker());
+        Shirt("stickers/3", s => s.ShowSticker());
+        Transform shirt = O["shirt"].transform;
+        Assert.Equal(3, shirt.childCount);
+        GameObject sticker = shirt.GetChild(2).gameObject;
+        UnityHost.Drag(sticker, new Vector3(1.5f, 2, 0));
+        Assert.Equal(new Vector3(1.5f, 2, 0), sticker.transform.position);
+
+        Shirt("Bin", s => s.RecyleBinBtn());
+        UnityHost.RunSeconds(0.3f);
+        Assert.Equal(1, shirt.childCount);
+        Assert.False(C<Image>("shirt/pattern").enabled);
+        Assert.Empty(C<ShirtMiniGame>("ShirtGrid").StickersList);
+
+        Shirt("stickers/2", s => s.ShowSticker());
+        Shirt("Close", s => s.CloseShirtGrid());
+        UnityHost.RunSeconds(0.3f);
+        Assert.True(O["home"].activeSelf && O["levelcomplete"].activeSelf && O["particles"].activeSelf);
+        Assert.False(O["tabs"].activeSelf || O["Close"].activeSelf);
+        Assert.Equal(new Vector2(-58, -58), C<RectTransform>("home").anchoredPosition);
+        Assert.Equal(new Vector3(152, -113, 0), shirt.localPosition);
+        sticker = shirt.GetChild(1).gameObject;
+        Assert.Null(sticker.GetComponent<DragSticker>());
+        Assert.Equal("face3", C<SpriteRenderer>("kid_face").sprite.name);
+        Assert.Empty(UnityHost.Errors);
+    }
+
+    // ---- J47: syrup making ----
+
+    static void SyrupScene()
+    {
+        UnityHost.RegisterScene("Level3", () =>
+        {
+            UnityHost.MainCamera();
+            Face("DK_level 3 girl_face sad");
+            Type[] tappable = { typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(AudioSource), typeof(Animator), typeof(SyrupMakingMiniGame) };
+            At("icon_bottle", new Vector3(3, -4, 0), null, true, tappable);
+            // The filled bottle is a bottle icon too: the girl smiles when it shows.
+            At("icon_bottle", new Vector3(3, -4, 0), N("bottlefilled", false), true, typeof(SpriteRenderer), typeof(SyrupMakingMiniGame));
+            N("blackbg", true);
+            GameObject root = N("syrupminigame", false);
+            At("grid", Vector3.zero, root, true, typeof(Animator));
+            At("jar", new Vector3(0, -1, 0), root, true, typeof(SpriteRenderer), typeof(EdgeCollider2D), typeof(AudioSource), typeof(Animator), typeof(SyrupMakingMiniGame));
+            List<Sprite> ingredients = Sprites("ingredient", 6);
+            for (int i = 1; i <= 6; i++)
+            {
+                GameObject item = At(i.ToString(), new Vector3(-4.2f + 1.2f * i, 3, 0), root, true);
+                At("particle", Vector3.zero, item, true, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>().sprite = ingredients[i - 1];
+                item.tag = "vegetable";
+                foreach (Type t in tappable.Where(t => t != typeof(Animator)))
+                    item.AddComponent(t);
+                item.GetComponent<SpriteRenderer>().sprite = ingredients[i - 1];
+            }
+            for (int i = 1; i <= 3; i++)
+                At("bar" + i, new Vector3(-2 + i, 4.5f, 0), root, true, typeof(SpriteRenderer));
+            GameObject spoon = At("jar_spoon", new Vector3(2.5f, -1, 0), root, true, tappable);
+            spoon.tag = "vegetable";
+            spoon.GetComponent<Animator>().enabled = false;
+            spoon.GetComponent<BoxCollider2D>().enabled = false;
+            spoon.GetComponent<BoxCollider2D>().isTrigger = true;
+            At("spoonmove", Vector3.zero, root, false, typeof(JarSpoonMove)).GetComponent<JarSpoonMove>().jarspoonanimation = At("spoonstir", Vector3.zero, root, false);
+            At("syrup", Vector3.zero, root, false);
+            At("drops", Vector3.zero, root, false);
+            At("cap2", Vector3.zero, root, false);
+            At("bottleempty", Vector3.zero, root, true);
+            GameObject cap = At("cap", new Vector3(3, -2, 0), root, true, typeof(Animator), typeof(CCMoveTo));
+            cap.GetComponent<CCMoveTo>().create(new Vector3(4, -1, 0), 0.5f, false);
+            CCScaleTo fill = At("fill", new Vector3(3, -3, 0), root, true, typeof(CCScaleTo)).GetComponent<CCScaleTo>();
+            fill.transform.localScale = new Vector3(1, 0, 1);
+            fill.create(Vector3.one, 0.5f);
+            foreach (Behaviour b in new Behaviour[] { cap.GetComponent<Animator>(), cap.GetComponent<CCMoveTo>(), fill })
+                b.enabled = false;
+            MoveHandForever hand = At("hand", Vector3.zero, root, false, typeof(MoveHandForever)).GetComponent<MoveHandForever>();
+            hand.endpoint = new Vector3(0, -1, 0);
+            hand.time = 0.5f;
+            At("close", new Vector3(4, 4.5f, 0), root, true, typeof(BoxCollider2D), typeof(AudioSource), typeof(SyrupMakingMiniGame));
+
+            GameObject pieces = UnityHost.Prefab("onionparticle");
+            GameObject piece = At("onion_piece", Vector3.zero, pieces, true, typeof(SpriteRenderer), typeof(AudioSource), typeof(MoveHandForever));
+            piece.GetComponent<MoveHandForever>().endpoint = new Vector3(0, -1, 0);
+            piece.GetComponent<MoveHandForever>().time = 0.5f;
+            GameObject splash = UnityHost.Prefab("splash");
+            splash.AddComponent<SpriteRenderer>();
+            foreach (GameObject go in O.Values.Where(g => g && g.GetComponent<SyrupMakingMiniGame>() != null).ToList())
+            {
+                SyrupMakingMiniGame g = go.GetComponent<SyrupMakingMiniGame>();
+                g.IngredientsList = ingredients;
+                g.VegetableParticles = new List<GameObject> { pieces, splash };
+                g.VegetabelsList = Enumerable.Range(1, 6).Select(i => O["syrupminigame/" + i]).ToList();
+                g.BarVegetables = Enumerable.Range(1, 3).Select(i => O["syrupminigame/bar" + i]).ToList();
+                g.JARSPOONANIMATION = O["syrupminigame/spoonstir"];
+                g.JARSPOONMOVEANIMATION = O["syrupminigame/spoonmove"];
+                g.JarSyrupbAnimatoin = O["syrupminigame/syrup"];
+                g.JARSPOON = spoon;
+                g.EmptySyrupBottleCap = cap;
+                g.JarDrops = O["syrupminigame/drops"];
+                g.EmptySyrupBottleFill = fill.gameObject;
+                g.EmptySyrupBottleCap2 = O["syrupminigame/cap2"];
+                g.syrupminigame = root;
+                g.syrupminigamegrid = O["syrupminigame/grid"];
+                g.gridcloseanimtion = new RuntimeAnimatorController();
+                g.bottlefilled = O["bottlefilled"];
+                g.bottleempty = O["syrupminigame/bottleempty"];
+                g.handforvegetable = hand.gameObject;
+                g.blackbg = O["blackbg"];
+            }
+        });
+        UnityHost.LoadFirstScene("Level3");
+        UnityHost.Step();
+    }
+
+    static GameObject Syrup(string name) { return O["syrupminigame/" + name]; }
+
+    [Fact]
+    public void ThreeRecipeItemsAndTheSpoonMakeSyrupAndTheGirlSmiles()
+    {
+        SyrupScene();
+        UnityHost.RunSeconds(1.5f);
+        Assert.Equal("face1", C<SpriteRenderer>("DK_level 3 girl_face sad").sprite.name);
+        UnityHost.Tap(O["icon_bottle"]);
+        Assert.True(C<Animator>("icon_bottle").enabled);
+        UnityHost.RunSeconds(2.6f);
+        Assert.True(O["syrupminigame"].activeSelf && Syrup("hand").activeSelf);
+
+        List<Sprite> recipe = Enumerable.Range(1, 3).Select(i => Syrup("bar" + i).GetComponent<SpriteRenderer>().sprite).ToList();
+        List<GameObject> items = Enumerable.Range(1, 6).Select(i => Syrup(i.ToString())).ToList();
+        GameObject wrong = items.First(g => !recipe.Contains(g.GetComponent<SpriteRenderer>().sprite));
+        Vector3 jar = Syrup("jar").transform.position;
+        UnityHost.Drag(wrong, jar);
+        Assert.False(Syrup("hand").activeSelf);
+        Assert.True(wrong.GetComponent<SpriteRenderer>().enabled);
+        Assert.Null(GameObject.Find("onion_piece"));
+        foreach (Sprite sprite in recipe)
+        {
+            GameObject item = items.First(g => g.GetComponent<SpriteRenderer>().sprite == sprite);
+            UnityHost.Drag(item, jar);
+            Assert.False(item.GetComponent<SpriteRenderer>().enabled);
+            Assert.NotNull(GameObject.Find("onion_piece"));
+            Assert.Equal(0.35f, Syrup("bar" + (recipe.IndexOf(sprite) + 1)).GetComponent<SpriteRenderer>().color.a);
+            UnityHost.RunSeconds(3.1f);
+            Assert.True(item.GetComponent<SpriteRenderer>().enabled);
+        }
+        Assert.True(Syrup("jar_spoon").GetComponent<Animator>().enabled);
+
+        UnityHost.Drag(Syrup("jar_spoon"), jar);
+        Assert.False(Syrup("jar_spoon").activeSelf);
+        Assert.True(Syrup("syrup").activeSelf);
+        UnityHost.RunSeconds(0.6f);
+        Assert.True(Syrup("spoonstir").activeSelf);
+        UnityHost.RunSeconds(4.6f);
+        Assert.False(Syrup("spoonstir").activeSelf);
+        Assert.True(Syrup("jar").GetComponent<Animator>().enabled && Syrup("cap").GetComponent<Animator>().enabled);
+        UnityHost.RunSeconds(1.5f);
+        Assert.Equal(new Vector3(4, -1, 0), Syrup("cap").transform.position);
+        Assert.True(Syrup("drops").activeSelf);
+        UnityHost.RunSeconds(4.1f);
+        Assert.True(O["bottlefilled"].activeSelf && Syrup("cap2").activeSelf);
+        Assert.False(O["blackbg"].activeSelf || Syrup("bottleempty").activeSelf || Syrup("cap").activeSelf);
+        Assert.NotNull(Syrup("grid").GetComponent<Animator>().runtimeAnimatorController);
+        Assert.Equal("face3", C<SpriteRenderer>("DK_level 3 girl_face sad").sprite.name);
+        UnityHost.RunSeconds(1);
+        Assert.True(O["syrupminigame"] == null);
+        Assert.Empty(UnityHost.Errors);
+    }
 }
