@@ -456,4 +456,52 @@ public class MiniGameExtrasTests : GameTest, IDisposable
         Assert.True(O["syrupminigame"] == null);
         Assert.Empty(UnityHost.Errors);
     }
+
+    // ---- J48: toys ----
+
+    [Fact]
+    public void SixToysInTheirBoxesFadeToTheBackScene()
+    {
+        string[][] boxes = { new[] { "car", "ball", "doll" }, new[] { "bear", "drum", "duck" } };
+        UnityHost.RegisterScene("toyminigame", () =>
+        {
+            UnityHost.MainCamera();
+            for (int b = 0; b < 2; b++)
+            {
+                GameObject box = N("box" + b, true, typeof(AudioSource), typeof(BoxCollider2D), typeof(ToysMinigame));
+                box.transform.position = new Vector3(b * 4 - 2, -3, 0);
+                box.GetComponent<BoxCollider2D>().size = new Vector2(2.5f, 1.5f);
+                box.GetComponent<BoxCollider2D>().isTrigger = true;
+                for (int i = 0; i < 3; i++)
+                {
+                    At(boxes[b][i], box.transform.position + new Vector3(i * 0.8f - 0.8f, 0, 0), box, true).transform.localScale = Vector3.one * 0.5f;
+                    GameObject toy = At(boxes[b][i], new Vector3(b * 4 - 3 + i, 3, 0), null, true, typeof(SpriteRenderer), typeof(AudioSource), typeof(DragScript));
+                    toy.GetComponent<SpriteRenderer>().sprite = UnityHost.Sprite(toy.name);
+                    toy.AddComponent<BoxCollider2D>();
+                    toy.GetComponent<DragScript>().isdragging = true;
+                }
+            }
+        });
+        UnityHost.LoadFirstScene("toyminigame");
+        UnityHost.Step();
+
+        for (int b = 0; b < 2; b++)
+            foreach (string name in boxes[b])
+            {
+                // The toy follows the finger up and left of it.
+                UnityHost.Drag(O[name], O["box" + b].transform.position + new Vector3(0.3f, -0.3f, 0));
+                Assert.Null(O[name].GetComponent<DragScript>());
+            }
+        UnityHost.RunSeconds(1.9f);
+        Assert.Equal("toyminigame", SceneManager.GetActiveScene().name);
+        for (int b = 0; b < 2; b++)
+            foreach (string name in boxes[b])
+            {
+                Assert.InRange(Vector2.Distance(O[name].transform.position, O["box" + b + "/" + name].transform.position), 0f, 0.1f);
+                Assert.InRange(O[name].transform.localScale.x, 0.5f, 0.6f);
+            }
+        UnityHost.RunSeconds(1.2f);
+        Assert.Equal("toyminigambackscene", SceneManager.GetActiveScene().name);
+        Assert.Empty(UnityHost.Errors);
+    }
 }
