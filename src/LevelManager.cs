@@ -147,7 +147,7 @@ public class LevelManager : MonoBehaviour
         {
             //loaded add
             AppLovin.ShowRewardedInterstitial();
-            GameObject applovinlistner = GameObject.Find("ApplovinListner");
+            GameObject applovinlistner = GameObject.Find("AppLovinListner");
             applovinlistner.GetComponent<AppLovinEventListner>().objselected = gameObject;
             popup.SetActive(false);
             GetComponent<AudioSource>().Play();
