@@ -10,6 +10,8 @@ public class AppLovin
     static string listener;
     static bool interstitialReady;
     static bool videoReady;
+    static readonly Queue<string> pending = new Queue<string>();
+    static Reporter reporter;
 
     // What the game asked for and what it showed, in order.
     public static readonly List<string> Requests = new List<string>();
@@ -21,6 +23,7 @@ public class AppLovin
         {
             listener = null;
             interstitialReady = videoReady = false;
+            pending.Clear();
             Requests.Clear();
             Shown.Clear();
         };
@@ -59,12 +62,31 @@ public class AppLovin
         Report("VIDEOSTOPPED");
     }
 
-    // Events go to the listener object by name, as the plug-in reports them.
+    // Events go to the listener object by name, as the plug-in reports them: on a later frame,
+    // not inside the call that showed the ad.
     static void Report(string ev)
     {
-        GameObject go = listener == null ? null : GameObject.Find(listener);
-        if (go != null)
-            go.SendMessage("onAppLovinEventReceived", ev);
+        if (reporter == null)
+        {
+            GameObject go = new GameObject("[AppLovin]");
+            UnityEngine.Object.DontDestroyOnLoad(go);
+            reporter = go.AddComponent<Reporter>();
+        }
+        pending.Enqueue(ev);
+    }
+
+    class Reporter : MonoBehaviour
+    {
+        void Update()
+        {
+            while (pending.Count > 0)
+            {
+                string ev = pending.Dequeue();
+                GameObject go = listener == null ? null : GameObject.Find(listener);
+                if (go != null)
+                    go.SendMessage("onAppLovinEventReceived", ev);
+            }
+        }
     }
 }
 
