@@ -113,8 +113,9 @@ namespace UnityEngine
 
         internal static void Broadcast(string name)
         {
+            // Like Unity, a script enabled during the frame gets no Update or FixedUpdate before its Start.
             foreach (MonoBehaviour mb in Behaviours())
-                if (Runs(mb))
+                if (Runs(mb) && (mb.started || !name.EndsWith("Update")))
                     Message(mb, name, null, false);
         }
 
