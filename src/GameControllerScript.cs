@@ -2,18 +2,14 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 /// <summary>
-/// Runs the level-1 round: a shared countdown, the ball spawn loop, and the game-over and restart
+/// Runs the level-1 round: the countdown, the ball spawn loop, and the game-over and restart
 /// reveal.
 /// </summary>
 public class GameControllerScript : MonoBehaviour {
     private float maxWidth;
     public Camera cam;
     public GameObject ball;
-    /// <summary>
-    /// Static, so every instance and scene shares one countdown. It keeps its value across scene
-    /// reloads unless something resets it.
-    /// </summary>
-    public static float timeLeft;
+    public float timeLeft;
     public Text timerText;
     public GameObject gameoverText;
     public GameObject restartButton;
