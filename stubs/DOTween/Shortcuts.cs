@@ -37,7 +37,7 @@ namespace DG.Tweening
             Tweener t = new Tweener(target, duration);
             t.begin = () =>
             {
-                from = local ? target.localEulerAngles : target.eulerAngles;
+                from = local ? target.localRotation.eulerAngles : target.eulerAngles;
                 to = t.relative ? from + end : end;
                 if (mode == RotateMode.Fast && !t.relative)
                     to = from + new Vector3(Shortest(to.x - from.x), Shortest(to.y - from.y), Shortest(to.z - from.z));

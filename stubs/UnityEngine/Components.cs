@@ -11,7 +11,7 @@ namespace UnityEngine
     {
         float? fixedAspect;
 
-        public float orthographicSize = 5f;
+        internal float orthographicSize = 5f;
 
         public float aspect { get { return fixedAspect ?? (float)Screen.width / Screen.height; } set { fixedAspect = value; } }
 
@@ -31,7 +31,7 @@ namespace UnityEngine
             return new Vector3(at.x + (position.x / Screen.width * 2f - 1f) * halfWidth, at.y + (position.y / Screen.height * 2f - 1f) * halfHeight, at.z + position.z);
         }
 
-        public Vector3 WorldToScreenPoint(Vector3 position)
+        internal Vector3 WorldToScreenPoint(Vector3 position)
         {
             Vector3 at = transform.position;
             return new Vector3(((position.x - at.x) / (orthographicSize * aspect) + 1f) * 0.5f * Screen.width, ((position.y - at.y) / orthographicSize + 1f) * 0.5f * Screen.height, position.z - at.z);
@@ -67,16 +67,14 @@ namespace UnityEngine
 
     public sealed class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
+        Rect rect;
 
         // 100 pixels to a world unit, as Unity imports sprites.
         internal Vector2 size { get { return new Vector2(rect.width / 100f, rect.height / 100f); } }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot };
+            return new Sprite { rect = rect };
         }
     }
 

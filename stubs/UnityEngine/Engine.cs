@@ -134,10 +134,11 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + name + " has no receiver!");
         }
 
-        internal static void SendToEnabled(GameObject go, string name, object value, bool withArgument)
+        // Trigger messages reach disabled scripts too, as in Unity; mouse messages only enabled ones.
+        internal static void SendToScripts(GameObject go, string name, object value, bool withArgument, bool evenDisabled = false)
         {
             foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
-                if (Runs(mb))
+                if (Runs(mb) || (evenDisabled && !mb.destroyed && go.activeInHierarchy))
                     Message(mb, name, value, withArgument);
         }
 

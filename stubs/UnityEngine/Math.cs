@@ -49,7 +49,7 @@ namespace UnityEngine
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
         public static Vector3 back { get { return new Vector3(0, 0, -1); } }
 
-        public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
+        internal float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
         {
@@ -72,7 +72,7 @@ namespace UnityEngine
             return length > maxLength ? vector * (maxLength / length) : vector;
         }
 
-        public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
+        internal static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -154,7 +154,7 @@ namespace UnityEngine
             return angle >= 359.9995f ? 0f : angle;
         }
 
-        public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
+        internal static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
         static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 
@@ -273,8 +273,8 @@ namespace UnityEngine
 
         public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
 
-        public Vector3 min { get { return center - extents; } }
-        public Vector3 max { get { return center + extents; } }
+        internal Vector3 min { get { return center - extents; } }
+        internal Vector3 max { get { return center + extents; } }
 
         public bool Contains(Vector3 point)
         {
@@ -293,7 +293,7 @@ namespace UnityEngine
         static System.Random generator = new System.Random();
 
         // The host may fix the seed so that a run repeats.
-        public static void InitState(int seed) { generator = new System.Random(seed); }
+        internal static void InitState(int seed) { generator = new System.Random(seed); }
 
         public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
 

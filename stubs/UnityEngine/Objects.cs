@@ -197,7 +197,7 @@ namespace UnityEngine
         public void SendMessage(string methodName) { owner.SendMessage(methodName); }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [NonSerialized] internal Transform parentTransform;
         [NonSerialized] internal readonly List<Transform> children = new List<Transform>();
@@ -208,7 +208,6 @@ namespace UnityEngine
         public Vector3 localPosition { get { return position0; } set { position0 = value; } }
         public Quaternion localRotation { get { return rotation0; } set { rotation0 = value; } }
         public Vector3 localScale { get { return scale0; } set { scale0 = value; } }
-        public Vector3 localEulerAngles { get { return rotation0.eulerAngles; } set { rotation0 = Quaternion.Euler(value); } }
 
         public Vector3 position
         {
@@ -224,12 +223,12 @@ namespace UnityEngine
 
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
-        public Vector3 lossyScale
+        internal Vector3 lossyScale
         {
             get { return parentTransform == null ? scale0 : Vector3.Scale(parentTransform.lossyScale, scale0); }
         }
 
-        public Vector3 TransformPoint(Vector3 point)
+        internal Vector3 TransformPoint(Vector3 point)
         {
             Vector3 local = position0 + rotation0 * Vector3.Scale(scale0, point);
             return parentTransform == null ? local : parentTransform.TransformPoint(local);
@@ -303,8 +302,6 @@ namespace UnityEngine
                 foreach (Transform t in child.Subtree())
                     yield return t;
         }
-
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         internal Transform BecomeRect()
         {

@@ -14,9 +14,8 @@ namespace UnityEngine
         public Vector2 velocity { get; set; }
         public float gravityScale { get; set; } = 1f;
         public bool isKinematic { get; set; }
-        public float mass { get; set; } = 1f;
-
-        public void AddForce(Vector2 force) { velocity = velocity + force * (UnityHost.FrameTime / mass); }
+        // A body of unit mass.
+        public void AddForce(Vector2 force) { velocity = velocity + force * UnityHost.FrameTime; }
 
         public void MovePosition(Vector2 position) { moveTo = position; }
 
@@ -160,9 +159,9 @@ namespace UnityEngine
             if (pair.Item1.Live && pair.Item2.Live || message == "OnTriggerExit2D")
             {
                 if (pair.Item1.gameObject.activeInHierarchy)
-                    Engine.SendToEnabled(pair.Item1.gameObject, message, pair.Item2, true);
+                    Engine.SendToScripts(pair.Item1.gameObject, message, pair.Item2, true, true);
                 if (pair.Item2.gameObject.activeInHierarchy)
-                    Engine.SendToEnabled(pair.Item2.gameObject, message, pair.Item1, true);
+                    Engine.SendToScripts(pair.Item2.gameObject, message, pair.Item1, true, true);
             }
         }
 

@@ -81,17 +81,17 @@ namespace UnityEngine
                 Collider2D hit = Physics2D.FrontmostAt(Camera.ToWorld(mousePosition));
                 target = hit == null ? null : hit.gameObject;
                 if (target != null)
-                    Engine.SendToEnabled(target, "OnMouseDown", null, false);
+                    Engine.SendToScripts(target, "OnMouseDown", null, false);
             }
             else if (held && target && !pendingUp)
-                Engine.SendToEnabled(target, "OnMouseDrag", null, false);
+                Engine.SendToScripts(target, "OnMouseDrag", null, false);
             if (pendingUp)
             {
                 pendingUp = false;
                 held = false;
                 up = true;
                 if (target)
-                    Engine.SendToEnabled(target, "OnMouseUp", null, false);
+                    Engine.SendToScripts(target, "OnMouseUp", null, false);
                 target = null;
             }
         }

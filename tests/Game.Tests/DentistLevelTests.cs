@@ -322,7 +322,7 @@ public class DentistLevelTests : GameTest
             Move(piece.x + 0.3f, piece.y - 0.9f, 1.1f);
             Move(-2.3f, -2.73f, 1.1f);
             PointerUp();
-            Assert.Equal(i, tray.transform.Cast<Transform>().Count(t => t.name.StartsWith("tooth piece")));
+            Assert.Equal(i, Enumerable.Range(0, tray.transform.childCount).Count(k => tray.transform.GetChild(k).name.StartsWith("tooth piece")));
             Assert.Equal(i == 3 ? 1f : 0f, Star(picker).x);
         }
 
