@@ -46,7 +46,7 @@ public class Level3 : MonoBehaviour {
 				Destroy(col.transform.parent.parent.GetComponent<DragScript>());
 				// Removing the drag script and collider stops the player from grabbing or
 				// re-triggering the spray while it animates; MakeSprayDragable adds both back.
-				Destroy(col.GetComponent<BoxCollider2D>());
+				Destroy(col.transform.parent.parent.GetComponent<BoxCollider2D>());
 				
 				
 				//move the stick down on the mouth

@@ -22,6 +22,7 @@ namespace UnityEngine
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        static readonly List<MonoBehaviour> starting = new List<MonoBehaviour>();
         static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         internal static readonly List<string> sceneNames = new List<string>();
@@ -51,6 +52,7 @@ namespace UnityEngine
             objects.Clear();
             invokes.Clear();
             coroutines.Clear();
+            starting.Clear();
             destroys.Clear();
             sceneNames.Clear();
             builders.Clear();
@@ -163,6 +165,8 @@ namespace UnityEngine
             if (mb.enabled && !mb.enabledSent && !mb.destroyed && mb.gameObject.activeInHierarchy)
             {
                 mb.enabledSent = true;
+                if (!mb.started && !starting.Contains(mb))
+                    starting.Add(mb);
                 Message(mb, "OnEnable", null, false);
             }
         }
@@ -503,12 +507,17 @@ namespace UnityEngine
 
         // ---- the frame ----
 
+        // Like Unity, scripts start in the order they were enabled (a script added at run time before
+        // another is switched on starts first).
         static void RunStarts()
         {
-            foreach (MonoBehaviour mb in Behaviours())
+            foreach (MonoBehaviour mb in starting.ToList())
             {
-                if (!mb.started && Runs(mb) && mb.awoken)
+                if (mb.started || mb.destroyed)
+                    starting.Remove(mb);
+                else if (Runs(mb) && mb.awoken)
                 {
+                    starting.Remove(mb);
                     mb.started = true;
                     Message(mb, "Start", null, false);
                 }
