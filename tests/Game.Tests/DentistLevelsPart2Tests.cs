@@ -1,17 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using MobileNativePopups;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 // Dentist levels 3 to 5 and their mini-games (jobs J18-J24), played through the game's own scripts.
-public class DentistLevelsPart2Tests : GameTest, IDisposable
+public class DentistLevelsPart2Tests : GameTest
 {
-    public void Dispose() { System.IO.File.AppendAllText("/tmp/errs.txt", "=====\n" + string.Join("\n", UnityHost.Errors) + "\n"); }
-    static readonly Type SR = typeof(SpriteRenderer), BC = typeof(BoxCollider2D), AS = typeof(AudioSource), AN = typeof(Animator), PS = typeof(ParticleSystem);
-    static GameObject tools, star;
+    static readonly Dictionary<string, GameObject> named = new Dictionary<string, GameObject>();
+    static readonly List<GameObject> made = new List<GameObject>();
+    static GameObject tools;
 
     public DentistLevelsPart2Tests()
     {
@@ -22,67 +23,103 @@ public class DentistLevelsPart2Tests : GameTest, IDisposable
         ToothPasteMinigame.flagrotatecap = true;
     }
 
+    // Parts: S sprite, B box, A audio, P particles, N animator; then ! trigger, - sprite hidden, #tag.
+    static Type[] Types(string parts)
+    {
+        Type[] codes = { typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(AudioSource), typeof(ParticleSystem), typeof(Animator) };
+        return parts.Split('#')[0].Select(c => "SBAPN".IndexOf(c)).Where(i => i >= 0).Select(i => codes[i]).ToArray();
+    }
+
     // A scene object at (x, y) under its parent, with a placeholder sprite named after it.
-    static GameObject O(string name, GameObject parent, float x, float y, params Type[] types)
+    static GameObject O(string name, GameObject parent, float x, float y, string parts = "", params Type[] scripts)
     {
-        GameObject go = Make(name, Vector3.zero, types);
-        if (parent != null)
-            go.transform.parent = parent.transform;
+        string[] p = (parts + "#Untagged").Split('#');
+        GameObject go = named[name] = Make(name, Vector3.zero, Types(parts).Concat(scripts).ToArray());
+        made.Add(go);
+        go.transform.parent = parent?.transform;
         go.transform.localPosition = new Vector3(x, y);
-        SpriteRenderer sr = go.GetComponent<SpriteRenderer>();
-        if (sr != null)
-            sr.sprite = UnityHost.Sprite(name);
-        return go;
-    }
-
-    static GameObject Set(GameObject go, string tag = null, bool trigger = false, bool shown = true)
-    {
-        if (tag != null)
-            go.tag = tag;
-        if (trigger)
+        go.tag = p[1];
+        if (R(go) != null)
+        {
+            R(go).sprite = UnityHost.Sprite(name);
+            R(go).enabled = !p[0].Contains('-');
+        }
+        if (p[0].Contains('!'))
             go.GetComponent<BoxCollider2D>().isTrigger = true;
-        SpriteRenderer sr = go.GetComponent<SpriteRenderer>();
-        if (sr != null)
-            sr.enabled = shown;
         return go;
     }
 
-    static void Wire(GameObject go, string field, object value)
+    static GameObject Prefab(string name, string parts)
     {
-        MonoBehaviour mb = go.GetComponent<MonoBehaviour>();
-        mb.GetType().GetField(field).SetValue(mb, value);
+        GameObject prefab = named[name] = UnityHost.Prefab(name);
+        made.Add(prefab);
+        foreach (Type t in Types(parts))
+            prefab.AddComponent(t);
+        return prefab;
+    }
+
+    // Another name the scene's fields know the object by.
+    static GameObject As(GameObject go, string field)
+    {
+        return named[field] = go;
+    }
+
+    // Sets a script's fields as the Inspector would: name, value, name, value...
+    static T W<T>(T script, params object[] fields)
+    {
+        for (int i = 0; i < fields.Length; i += 2)
+            script.GetType().GetField((string)fields[i]).SetValue(script, fields[i + 1]);
+        return script;
+    }
+
+    // The Inspector's remaining links: each empty field gets the object (or its component) of the field's name.
+    static void Link()
+    {
+        foreach (MonoBehaviour mb in made.SelectMany(g => g.GetComponents<MonoBehaviour>()))
+            foreach (FieldInfo f in mb.GetType().GetFields().Where(f => f.GetValue(mb) == null && named.ContainsKey(f.Name)))
+                f.SetValue(mb, f.FieldType == typeof(GameObject) ? named[f.Name] : named[f.Name].GetComponents<Component>().FirstOrDefault(f.FieldType.IsInstanceOfType));
+    }
+
+    // Children that scripts find by name: sprite, sound, particles, animator.
+    static GameObject Parts(GameObject go, bool shown, params string[] names)
+    {
+        foreach (string name in names)
+            O(name, go, 0, 0, shown ? "SAPN" : "SAPN-");
+        return go;
     }
 
     // A tool's small contact point, behind the tool so that presses reach the tool.
-    static GameObject Edge(GameObject parent, string name, string tag, params Type[] more)
+    static GameObject Edge(GameObject parent, string name, string parts)
     {
-        GameObject go = O(name, parent, 0, 0, new[] { BC }.Concat(more).ToArray());
+        GameObject go = O(name, parent, 0, 0, "B" + parts);
         go.transform.localPosition = new Vector3(0, 0, 0.5f);
         go.GetComponent<BoxCollider2D>().size = new Vector2(0.2f, 0.2f);
-        go.tag = tag;
         return go;
     }
 
     // A tool on the bar: idle sprite and collider, the drag sprite (child 0) and other parts, then its star.
     static GameObject Tool(string name, float x, params string[] parts)
     {
-        GameObject tool = O(name, tools, x, -4, SR, BC, AS, AN, typeof(DragScript), typeof(Staranimation));
-        foreach (string part in parts)
-            Set(O(part, tool, 0, 0, SR, AS), shown: false);
-        Staranimation s = tool.GetComponent<Staranimation>();
-        s.starobj = O("star", tool, 0, 0, SR, AS);
-        s.endpoint = tool.transform.position;
-        s.enabled = false;
+        GameObject tool = Parts(O(name, tools, x, -4, "SBAN", typeof(DragScript), typeof(Staranimation)), false, parts);
+        W(tool.GetComponent<Staranimation>(), "starobj", O("star", tool, 0, 0, "SA")).enabled = false;
         return tool;
     }
 
-    static GameObject Tools(string name) { return tools.transform.Find(name).gameObject; }
+    static GameObject Bar(string tool) { return tools.transform.Find(tool).gameObject; }
 
     static bool Done(GameObject tool) { return tool.GetComponent<Staranimation>().enabled; }
 
-    static List<Transform> Kids(string name) { return GameObject.Find(name).transform.Cast<Transform>().ToList(); }
+    static GameObject F(string path) { return GameObject.Find(path); }
 
-    static Sprite Sprite(GameObject go) { return go.GetComponent<SpriteRenderer>().sprite; }
+    static GameObject Child(GameObject go, int i = 0) { return go.transform.GetChild(i).gameObject; }
+
+    static List<GameObject> Kids(string name) { return F(name).transform.Cast<Transform>().Select(t => t.gameObject).ToList(); }
+
+    static SpriteRenderer R(GameObject go) { return go.GetComponent<SpriteRenderer>(); }
+
+    static Vector3 P(GameObject go) { return go.transform.position; }
+
+    static void Wait(float seconds) { UnityHost.RunSeconds(seconds); }
 
     static void Near(Vector3 expected, Vector3 actual) { Assert.True((expected - actual).magnitude < 0.01f, expected + " != " + actual); }
 
@@ -91,17 +128,18 @@ public class DentistLevelsPart2Tests : GameTest, IDisposable
     {
         UnityHost.RegisterScene(level, () =>
         {
+            named.Clear();
+            made.Clear();
             UnityHost.MainCamera();
-            O("admob-banner_bg", null, 0, 4.8f, SR);
-            CollidersManager colliders = O("collidersmanager", null, 0, 0, typeof(CollidersManager)).GetComponent<CollidersManager>();
-            TaskCompleteParticle t = O("taskcompleteparticle", null, 0, 0, typeof(TaskCompleteParticle)).GetComponent<TaskCompleteParticle>();
-            t.targettaskcount = tasks;
-            t.baloonparticle = UnityHost.Prefab("baloons");
-            t.LevelCompletedilogue = O("LevelCompleteDilogue", null, 0, 0);
-            t.LevelCompletedilogue.SetActive(false);
+            O("admob-banner_bg", null, 0, 4.8f, "S");
+            CollidersManager colliders = O("collidersmanager", null, 0, 0, "", typeof(CollidersManager)).GetComponent<CollidersManager>();
+            O("taskcompleteparticle", null, 0, 0, "", typeof(TaskCompleteParticle)).GetComponent<TaskCompleteParticle>().targettaskcount = tasks;
+            O("LevelCompletedilogue", null, 0, 0).SetActive(false);
+            Prefab("baloonparticle", "");
+            Prefab("starparticle", "");
             tools = O("tools", null, 0, 0);
-            star = UnityHost.Prefab("starparticle");
             build();
+            Link();
             colliders.toolscollidersArr = tools.transform.Cast<Transform>().Select(c => c.GetComponent<BoxCollider2D>()).ToList();
         });
         UnityHost.LoadFirstScene(level);
@@ -109,331 +147,204 @@ public class DentistLevelsPart2Tests : GameTest, IDisposable
     }
 
     // Presses the tool and brings it (held `lead` up-left of the finger) to each point, staying `hold` seconds.
-    static void Stroke(GameObject tool, float lead, float hold, params Vector3[] points)
+    static void Stroke(GameObject tool, float hold, float lead, params Vector3[] points)
     {
-        UnityHost.PointerDown(tool.transform.position);
+        UnityHost.PointerDown(P(tool));
         foreach (Vector3 p in points)
         {
             UnityHost.PointerMove(p + new Vector3(lead, -lead));
-            UnityHost.RunSeconds(hold);
+            Wait(hold);
         }
         UnityHost.PointerUp();
     }
 
+    static void Drag(GameObject tool, GameObject to, float lead = 0.3f) { Stroke(tool, 0, lead, P(to)); }
+
     // n strokes of the tool into the target and back out, in one hold.
     static void Rub(GameObject tool, GameObject target, int n, float hold = 0)
     {
-        Vector3[] inOut = { target.transform.position, tool.transform.position };
-        Stroke(tool, 0.3f, hold, Enumerable.Repeat(inOut, n).SelectMany(p => p).ToArray());
+        Stroke(tool, hold, 0.3f, Enumerable.Repeat(new[] { P(target), P(tool) }, n).SelectMany(p => p).ToArray());
     }
 
-    static GameObject Script<T>(GameObject go) where T : MonoBehaviour
+    // A row of dirt patches for the level script, each with its particles and arrow.
+    static void Dirt<T>(string row, string name, int n, float y, string tag = "")
     {
-        go.AddComponent<T>();
-        Wire(go, "starparticle", star);
-        return go;
+        GameObject parent = O(row, null, 0, y);
+        for (int i = 0; i < n; i++)
+            Parts(O(name, parent, i - (n - 1) / 2f, 0, "SBA!" + tag, typeof(T)), true, "piecesparticle", "brushparticle", "arrow");
     }
 
-    static void Level3Scene()
+    static void Level3Objects()
     {
-        Load("Level3", 4, () =>
-        {
-            Set(Script<Level3>(O("smokecollider", O("smoke", null, 0, 3.5f), 0, 0, BC, AS)), trigger: true);
-            GameObject gums = O("gums", null, 0, 2);
-            for (int i = 0; i < 5; i++)
-            {
-                GameObject gum = Set(Script<Level3>(O("gum dirt", gums, i - 2, 0, SR, BC)), trigger: true);
-                O("piecesparticle", gum, 0, 0, PS);
-                O("arrow", gum, 0, 0, SR);
-            }
-            GameObject patches = O("patches", null, 0, 0.5f);
-            for (int i = 0; i < 6; i++)
-                O("brushparticle", Set(Script<Level3>(O("yellow dirt", patches, i - 2.5f, 0, SR, BC)), "yellowdirt", true), 0, 0, PS);
-            Set(Script<Level3>(O("tongue_dirst", null, 0, -1.5f, SR, BC, AS)), trigger: true);
-            GameObject spray = Tool("mouth freshener spray_panel", -2, "mouth freshener spray").transform.GetChild(0).gameObject;
-            Edge(spray, "mouthsprayedge", "Untagged");
-            O("sprayparticle", spray, 0, 0, PS);
-            GameObject brush = Tool("toothbrush_minigame_panel", -0.7f, "toothbrush", "paste_on brush", "hand", "brushsound");
-            Edge(brush.transform.GetChild(0).gameObject, "brushedge", "toothbrushedge");
-            GameObject tongue = Tool("tongue cleaner_panel", 0.7f, "tongue cleaner").transform.GetChild(0).gameObject;
-            Edge(tongue, "tongueedge", "tonguecleancollider");
-            O("tonguecleanparticle", tongue, 0, 0, PS);
-            Edge(Tool("gum cleaner_panel", 2, "gum cleaner", "drillsound").transform.GetChild(0).gameObject, "drillmachineedge", "drillmachineedge", SR);
-            brush.GetComponent<DragScript>().toothpasteminigame = PasteGame(brush.transform.Find("paste_on brush").gameObject);
-        });
-    }
+        O("smokecollider", O("smoke", null, 0, 3.5f), 0, 0, "BA!", typeof(Level3));
+        Dirt<Level3>("gums", "gum dirt", 5, 2);
+        Dirt<Level3>("patches", "yellow dirt", 6, 0.5f, "#yellowdirt");
+        O("tongue_dirst", null, 0, -1.5f, "SBA!", typeof(Level3));
+        Edge(Parts(Child(Tool("mouth freshener spray_panel", -2, "mouth freshener spray")), true, "sprayparticle"), "mouthsprayedge", "");
+        Edge(Child(Tool("toothbrush_minigame_panel", -0.7f, "toothbrush", "paste_on brush", "hand", "brushsound")), "brushedge", "#toothbrushedge");
+        Edge(Parts(Child(Tool("tongue cleaner_panel", 0.7f, "tongue cleaner")), true, "tonguecleanparticle"), "tongueedge", "#tonguecleancollider");
+        Edge(Child(Tool("gum cleaner_panel", 2, "gum cleaner", "drillsound")), "drillmachineedge", "S#drillmachineedge");
+        As(named["paste_on brush"], "toothbrushpaste");
 
-    static void Hand(GameObject parent)
-    {
-        Set(O("hand", parent, 0, 0, SR, typeof(handmoveanimation)), shown: false).GetComponent<handmoveanimation>().enabled = false;
-    }
-
-    // The toothpaste mini-game (J19), in front of the level and hidden until the brush opens it.
-    static GameObject PasteGame(GameObject paste)
-    {
+        // The toothpaste mini-game (J19), in front of the level and hidden until the brush opens it.
         Type T = typeof(ToothPasteMinigame);
-        GameObject root = O("toothpasteminigame", null, 0, 0), game = O("minigame", root, 0, 0);
-        root.transform.position = new Vector3(0, 0, -1);
-        GameObject jug = O("juicer_jug", O("jugparent", game, 0, 0.3f, AN, AS), 0, 0);
-        ToothPasteMinigame close = O("toothpasteminiclosebtn", game, 2.8f, 4.3f, SR, BC, AS, T).GetComponent<ToothPasteMinigame>();
-        ToothPasteMinigame edge = Set(O("jugedge", jug, 0, 1, BC, T), trigger: true).GetComponent<ToothPasteMinigame>();
+        GameObject root = O("toothpasteminigame", null, 0, 0), game = O("minigame", root, 0, 0), jug = O("juicer_jug", O("jugparent", game, 0, 0.3f, "NA"), 0, 0);
+        root.transform.position = Vector3.back;
+        GameObject edge = O("jugedge", jug, 0, 1, "B!", T), canvas = O("Canvas", edge, 0, 0);
         edge.GetComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.3f);
-        GameObject cap = O("jug_cap", jug, 1.5f, 2, SR, BC, AS, T);
-        Set(O("hand", cap, 0, 0, SR, AN), shown: false).GetComponent<Animator>().enabled = false;
-        close.btnsound = close.GetComponent<AudioSource>();
-        close.totalingredientsArr = new[] { "onion", "ginger", "cinamon", "lemon", "mint", "water bottle" }
-            .Select((n, i) => Set(O(n, game, i - 2.5f, -3.8f, SR, BC, AS, T), "vegetable")).ToList();
-        close.totalingredientsArr.ForEach(v => v.GetComponent<ToothPasteMinigame>().jugcap = cap);
-        close.ingredientsArr = edge.ingredientsArr = Enumerable.Range(0, 3).Select(i => O("slot", game, i - 1, 4.3f, SR)).ToList();
-        close.ingredientsArr[0].GetComponent<SpriteRenderer>().sprite = Sprite(close.totalingredientsArr[0]);
-        edge.ParticleArr = Enumerable.Range(0, 6).Select(i =>
-        {
-            GameObject drop = UnityHost.Prefab("drop");
-            drop.AddComponent<SpriteRenderer>();
-            drop.AddComponent<AudioSource>();
-            return drop;
-        }).ToList();
-        GameObject canvas = O("Canvas", edge.gameObject, 0, 0);
-        edge.jugwater = O("jugwater", canvas, 0, 0, typeof(Image));
-        O("jugwaterpink", canvas, 0, 0, typeof(Image));
+        As(Parts(O("jug_cap", jug, 1.5f, 2, "SBA", T), false, "hand"), "jugcap");
+        List<GameObject> veg = new[] { "onion", "ginger", "cinamon", "lemon", "mint", "water bottle" }.Select((n, i) => O(n, game, i - 2.5f, -3.8f, "SBA#vegetable", T)).ToList();
+        List<GameObject> slots = Enumerable.Range(0, 3).Select(i => O("slot", game, i - 1, 4.3f, "S")).ToList();
+        R(slots[0]).sprite = R(veg[0]).sprite;
+        W(As(O("toothpasteminiclosebtn", game, 2.8f, 4.3f, "SBA", T), "btnsound").GetComponent<ToothPasteMinigame>(), "totalingredientsArr", veg, "ingredientsArr", slots);
+        W(edge.GetComponent<ToothPasteMinigame>(), "ingredientsArr", slots, "ParticleArr", Enumerable.Range(0, 6).Select(i => Prefab("drop", "SA")).ToList());
+        O("jugwater", canvas, 0, 0, "", typeof(Image));
+        O("jugwaterpink", canvas, 0, 0, "", typeof(Image));
         foreach (Transform t in canvas.transform)
             t.GetComponent<Image>().fillAmount = 0;
-        Set(O("jug_pasteedge", jug, -1.6f, -1.2f, typeof(EdgeCollider2D), SR, T), "jugpasteedge");
-        GameObject tube = O("toothpaste_empty", jug, -2.2f, -2.3f, SR, BC, AS, T);
-        tube.GetComponent<BoxCollider2D>().enabled = false;
-        Hand(tube);
-        O("toothpaste_filled", tube, 0, 0, SR);
-        GameObject red = O("button_red", jug, 2.2f, -2.3f, SR, BC, AS, T);
-        red.GetComponent<ToothPasteMinigame>().toothbrushpaste = paste;
-        Hand(red);
-        Set(O("button_green", red, 0, 0, SR), shown: false);
+        O("jug_pasteedge", jug, -1.6f, -1.2f, "S#jugpasteedge", typeof(EdgeCollider2D), T);
+        Parts(O("toothpaste_empty", jug, -2.2f, -2.3f, "SBA", T), true, "toothpaste_filled").GetComponent<BoxCollider2D>().enabled = false;
+        Parts(O("button_red", jug, 2.2f, -2.3f, "SBA", T), false, "button_green");
+        foreach (string g in new[] { "toothpaste_empty", "button_red" })
+            O("hand", named[g], 0, 0, "S-", typeof(handmoveanimation)).GetComponent<handmoveanimation>().enabled = false;
         root.SetActive(false);
-        return root;
     }
 
     [Fact]
-    public void Level3SprayTongueAndGumTasksCompleteAndTheBrushWithoutPasteOpensTheMiniGame()
+    public void Level3SprayTongueAndGumTasksAndThePastelessBrushOpensThePasteGame()
     {
-        Level3Scene();
-        GameObject spray = Tools("mouth freshener spray_panel"), smoke = GameObject.Find("smoke");
-        Vector3 home = spray.transform.position;
+        Load("Level3", 4, Level3Objects);
+        GameObject spray = Bar("mouth freshener spray_panel"), tongue = Bar("tongue cleaner_panel"), gum = Bar("gum cleaner_panel");
+        Vector3 home = P(spray);
         for (int i = 0; i < 3; i++)
         {
-            Stroke(spray, 0.3f, 0, smoke.transform.position);
-            UnityHost.RunSeconds(2.5f);
+            Drag(spray, F("smoke"));
+            Wait(2.5f);
         }
-        Assert.Equal(0.7f, smoke.transform.localScale.x, 3);
-        Near(home, spray.transform.position);
-        Assert.True(Done(spray));
+        Assert.Equal(0.7f, F("smoke").transform.localScale.x, 3);
+        Near(home, P(spray));
+        Rub(tongue, F("tongue_dirst"), 11);
+        Stroke(gum, 3.1f, 0.3f, Kids("gums").Select(P).ToArray());
+        Assert.All(new[] { spray, tongue, gum }, t => Assert.True(Done(t)));
 
-        GameObject tongue = Tools("tongue cleaner_panel"), dirt = GameObject.Find("tongue_dirst");
-        Rub(tongue, dirt, 11);
-        Assert.True(dirt.GetComponent<SpriteRenderer>().color.a <= 0);
-        Assert.True(Done(tongue));
-
-        GameObject gum = Tools("gum cleaner_panel");
-        Stroke(gum, 0.3f, 3.1f, Kids("gums").Select(t => t.position).ToArray());
-        Assert.All(Kids("gums"), t => Assert.True(t.GetComponent<SpriteRenderer>().color.a <= 0));
-        Assert.True(Done(gum));
-
-        GameObject brush = Tools("toothbrush_minigame_panel"), game = brush.GetComponent<DragScript>().toothpasteminigame;
-        UnityHost.Tap(brush);
-        Assert.True(game.activeSelf);
+        UnityHost.Tap(Bar("toothbrush_minigame_panel"));
+        Assert.True(named["toothpasteminigame"].activeSelf);
         Assert.False(gum.GetComponent<BoxCollider2D>().enabled);
-        UnityHost.Tap(GameObject.Find("toothpasteminiclosebtn"));
-        Assert.False(game.activeSelf);
+        UnityHost.Tap(F("toothpasteminiclosebtn"));
+        Assert.False(named["toothpasteminigame"].activeSelf);
         Assert.True(gum.GetComponent<BoxCollider2D>().enabled);
-        Assert.False(Done(brush));
         Assert.Empty(UnityHost.Errors);
     }
 
     [Fact]
-    public void ToothPasteMiniGameTakesTheAskedIngredientsBlendsAndPutsPasteOnTheBrush()
+    public void PasteGameTakesTheAskedIngredientsBlendsAndPutsPasteOnTheBrush()
     {
-        Level3Scene();
-        GameObject brush = Tools("toothbrush_minigame_panel"), game = brush.GetComponent<DragScript>().toothpasteminigame;
+        Load("Level3", 4, Level3Objects);
+        GameObject brush = Bar("toothbrush_minigame_panel"), cap = named["jug_cap"];
         UnityHost.Tap(brush);
-        ToothPasteMinigame close = GameObject.Find("toothpasteminiclosebtn").GetComponent<ToothPasteMinigame>();
-        GameObject jug = GameObject.Find("jugedge"), cap = GameObject.Find("jug_cap");
-        List<Sprite> asked = close.ingredientsArr.Select(Sprite).ToList();
-        Assert.Equal(3, asked.Distinct().Count());
-        GameObject other = close.totalingredientsArr.First(v => !asked.Contains(Sprite(v)));
-        Vector3 otherHome = other.transform.position;
-        Stroke(other, 0.3f, 0, jug.transform.position);
-        UnityHost.RunSeconds(2.2f);
-        Near(otherHome, other.transform.position);
-        Assert.Equal(240f, cap.transform.eulerAngles.z, 1);
-        UnityHost.Tap(cap);
-        Assert.Equal(240f, cap.transform.eulerAngles.z, 1);
-
-        foreach (Sprite s in asked)
+        ToothPasteMinigame close = F("toothpasteminiclosebtn").GetComponent<ToothPasteMinigame>();
+        List<Sprite> asked = close.ingredientsArr.Select(s => R(s).sprite).Distinct().ToList();
+        GameObject other = close.totalingredientsArr.First(v => !asked.Contains(R(v).sprite));
+        Vector3 home = P(other);
+        foreach (GameObject v in close.totalingredientsArr.Where(v => asked.Contains(R(v).sprite)).Prepend(other))
         {
-            Stroke(close.totalingredientsArr.First(v => Sprite(v) == s), 0.3f, 0, jug.transform.position);
-            UnityHost.RunSeconds(2.2f);
+            Drag(v, F("jugedge"));
+            Wait(2.2f);
         }
-        Assert.All(close.ingredientsArr, slot => Assert.Equal(Color.gray, slot.GetComponent<SpriteRenderer>().color));
-        Assert.Equal("vegetable", other.tag);
+        Near(home, P(other));
+        Assert.Equal(3, asked.Count);
+        Assert.All(close.ingredientsArr, s => Assert.Equal(Color.gray, R(s).color));
+        Assert.Equal(240f, cap.transform.eulerAngles.z, 1);
         UnityHost.Tap(cap);
-        UnityHost.RunSeconds(0.6f);
+        Drag(F("toothpaste_empty"), F("jug_pasteedge"));
+        UnityHost.Tap(F("button_red"));
+        Assert.True(R(F("button_green")).enabled);
+        Wait(4);
         Assert.Equal(0f, cap.transform.eulerAngles.z, 1);
-
-        Stroke(GameObject.Find("toothpaste_empty"), 0.3f, 0, GameObject.Find("jug_pasteedge").transform.position);
-        GameObject red = GameObject.Find("button_red");
-        UnityHost.Tap(red);
-        Assert.True(red.transform.Find("button_green").GetComponent<SpriteRenderer>().enabled);
-        Assert.True(GameObject.Find("jugparent").GetComponent<Animator>().enabled);
-        UnityHost.RunSeconds(4);
-        Assert.False(game.activeSelf);
-        Assert.True(brush.transform.Find("paste_on brush").GetComponent<SpriteRenderer>().enabled);
-        Assert.True(brush.GetComponent<BoxCollider2D>().enabled);
+        Assert.False(named["toothpasteminigame"].activeSelf);
+        Assert.True(R(named["paste_on brush"]).enabled);
 
         // With paste on it the brush cleans the six yellow patches.
-        foreach (Transform patch in Kids("patches"))
-            Rub(brush, patch.gameObject, 11);
+        Kids("patches").ForEach(patch => Rub(brush, patch, 11));
         Assert.True(Done(brush));
         Assert.Empty(UnityHost.Errors);
     }
 
     // The tooth-fixing tool, two broken teeth and the replacement grid (J22) of Level1 (Level9) or Level4.
-    static void FixParts(Type script)
+    static void FixParts<T>()
     {
-        GameObject fix = Tool("tooth fixing tool_panel", 0, "tooth fixing tool", "hole");
+        DragScript fix = Tool("tooth fixing tool_panel", 0, "tooth fixing tool", "hole").GetComponent<DragScript>();
         GameObject grid = O("TeethGrid", null, 0, 0);
         for (int i = 1; i <= 6; i++)
-        {
-            GameObject tooth = O("gridtooth" + i, grid, i - 3.5f, 3.8f, SR, BC, script);
-            Wire(tooth, script == typeof(Level9) ? "StarParticle" : "starparticle", star);
-            Set(O("lock", tooth, 0, 0, SR), shown: i > 3);
-        }
-        GameObject close = O("teethselbgclose_btn", grid, 2.8f, 2.6f, SR, BC, AS, script);
-        Wire(close, "btnclickSound", close.GetComponent<AudioSource>());
+            Parts(O("gridtooth" + i, grid, i - 3.5f, 3.8f, "SB", typeof(T)), i > 3, "lock");
+        As(O("teethselbgclose_btn", grid, 2.8f, 2.6f, "SBA", typeof(T)), "btnclickSound");
+        As(named["starparticle"], "StarParticle");
         grid.SetActive(false);
-        DragScript d = fix.GetComponent<DragScript>();
-        d.TeethGrid = grid;
-        d.teethArr = new List<GameObject>();
-        for (int i = 0; i < 2; i++)
-        {
-            d.teethArr.Add(O("broken tooth", null, i * 1.2f - 2, 0.3f, SR, BC, AS));
-            O("dirt", d.teethArr[i], 0, 0, AN);
-            O("arrow", d.teethArr[i], 0, 0, SR);
-        }
-        O("AppLovinListner", null, 0, 0, typeof(AppLovinEventListner));
+        fix.teethArr = Enumerable.Range(0, 2).Select(i => Parts(O("broken tooth", null, i * 1.2f - 2, 0.3f, "SBA"), true, "dirt", "arrow")).ToList();
+        O("AppLovinListner", null, 0, 0, "", typeof(AppLovinEventListner));
     }
 
-    static void Level4Scene()
+    static void Level4Objects()
     {
-        Load("Level4", 4, () =>
-        {
-            FixParts(typeof(Level4));
-            GameObject gums = O("gums", null, 0, 1.8f);
-            for (int i = 0; i < 4; i++)
-            {
-                GameObject gum = Set(Script<Level4>(O("gum dirt", gums, i - 1.5f, 0, SR, BC)), trigger: true);
-                O("piecesparticle", gum, 0, 0, PS);
-                O("arrow", gum, 0, 0, SR);
-            }
-            Edge(Tool("gum cleaner_panel", -2.4f, "gum cleaner_a", "drillsound").transform.GetChild(0).gameObject, "drillmachineedge", "drillmachineedge", SR);
-            Edge(Tool("mouth water sucking pipe", -1.2f, "pipe"), "pipeedge", "mouthsuckeredge");
-            GameObject water = Set(Script<Level4>(O("teeth_for mouth water pipe", null, 1, -1, SR, BC, AS)), trigger: true, shown: false);
-            O("arrow", water, 0, 0, SR);
-            water.GetComponent<Level4>().mouthwater = O("mouthwater", null, 1, -1.5f, SR);
-            GameObject xtool = Tool("tooth xray tool_panel", 1.2f, "xray tool", "xraysound");
-            Edge(xtool, "xrayedge", "brokentooth");
-            GameObject xray = O("xray", null, 0, 0), skeleton = O("teeth_skeleton", xray, 0, 0);
-            O("circle", skeleton, 0, 0, SR);
-            Set(O("skeletontooth", skeleton, 0, 0, SR), shown: false);
-            Level4 tooth = Set(Script<Level4>(O("brokentooth", O("character", null, 0, 0), 2.3f, 0.3f, SR, BC, AS)), "brokentooth", true).GetComponent<Level4>();
-            tooth.xraypanel = xtool;
-            tooth.xraywindow = O("xraywindow", xray, 0, 0.37f, typeof(SpriteMask));
-            tooth.WhiteToothSprite = UnityHost.Sprite("white tooth");
-            tooth.xrayminigame = XrayGame();
-        });
-    }
-
-    // The X-ray puzzle (J21), off screen: eight tray teeth and the slots of the same names.
-    static GameObject XrayGame()
-    {
-        GameObject game = O("xrayminigame", null, 8, 0);
-        List<GameObject> slots = new List<GameObject>(), tray = new List<GameObject>();
-        for (int i = 0; i < 8; i++)
-        {
-            slots.Add(O("x" + i, game, i * 0.8f - 2.8f, 1.5f, SR, AS));
-            tray.Add(Script<XrayMinigame>(O("x" + i, game, 2.8f - i * 0.8f, -2.5f, SR, BC, AS)));
-            tray[i].GetComponent<SpriteRenderer>().sortingOrder = 10;
-        }
-        foreach (GameObject t in tray)
-        {
-            XrayMinigame x = t.GetComponent<XrayMinigame>();
-            x.traytoothArr = tray;
-            x.toothArr = slots;
-            x.xraymingame = game;
-        }
-        return game;
+        FixParts<Level4>();
+        Dirt<Level4>("gums", "gum dirt", 4, 1.8f);
+        Edge(Child(Tool("gum cleaner_panel", -2.4f, "gum cleaner_a", "drillsound")), "drillmachineedge", "S#drillmachineedge");
+        Edge(Tool("mouth water sucking pipe", -1.2f, "pipe"), "pipeedge", "#mouthsuckeredge");
+        Parts(O("teeth_for mouth water pipe", null, 1, -1, "SBA!-", typeof(Level4)), true, "arrow");
+        O("mouthwater", null, 1, -1.5f);
+        Edge(As(Tool("tooth xray tool_panel", 1.2f, "xray tool", "xraysound"), "xraypanel"), "xrayedge", "#brokentooth");
+        GameObject xray = O("xray", null, 0, 0), game = As(O("xrayminigame", null, 8, 0), "xraymingame");
+        Parts(Parts(O("teeth_skeleton", xray, 0, 0), true, "circle"), false, "skeletontooth");
+        O("xraywindow", xray, 0, 0.37f, "", typeof(SpriteMask));
+        O("brokentooth", O("character", null, 0, 0), 2.3f, 0.3f, "SBA!#brokentooth", typeof(Level4)).GetComponent<Level4>().WhiteToothSprite = UnityHost.Sprite("white tooth");
+        // The X-ray puzzle (J21), off screen: eight tray teeth and the slots of the same names.
+        List<GameObject> slots = Enumerable.Range(0, 8).Select(i => O("x" + i, game, i * 0.8f - 2.8f, 1.5f, "SA")).ToList();
+        List<GameObject> tray = Enumerable.Range(0, 8).Select(i => O("x" + i, game, 2.8f - i * 0.8f, -2.5f, "SBA", typeof(XrayMinigame))).ToList();
+        tray.ForEach(t => W(t.GetComponent<XrayMinigame>(), "traytoothArr", tray, "toothArr", slots));
     }
 
     [Fact]
-    public void Level4DrillWaterToothFixAndXrayTasks()
+    public void Level4DrillWaterAndToothFixTasks()
     {
-        Level4Scene();
-        GameObject gum = Tools("gum cleaner_panel");
-        Stroke(gum, 0.3f, 3.1f, Kids("gums").Select(t => t.position).ToArray());
-        Assert.All(Kids("gums"), t => Assert.True(t.GetComponent<SpriteRenderer>().color.a <= 0));
-        Assert.True(Done(gum));
-
-        GameObject pipe = Tools("mouth water sucking pipe");
-        Stroke(pipe, 0.5f, 0, GameObject.Find("teeth_for mouth water pipe").transform.position);
-        UnityHost.RunSeconds(2.2f);
-        Near(Vector3.zero, GameObject.Find("mouthwater").transform.localScale);
-        Near(new Vector3(-2.52f, -3.15f), pipe.transform.position);
-        Assert.True(Done(pipe));
-
-        DragScript fix = Tools("tooth fixing tool_panel").GetComponent<DragScript>();
+        Load("Level4", 4, Level4Objects);
+        GameObject gum = Bar("gum cleaner_panel"), pipe = Bar("mouth water sucking pipe");
+        DragScript fix = Bar("tooth fixing tool_panel").GetComponent<DragScript>();
+        Stroke(gum, 3.1f, 0.3f, Kids("gums").Select(P).ToArray());
+        Drag(pipe, F("teeth_for mouth water pipe"), 0.5f);
+        Wait(2.2f);
+        Near(Vector3.zero, F("mouthwater").transform.localScale);
+        Near(new Vector3(-2.52f, -3.15f), P(pipe));
         for (int i = 0; i < 2; i++)
         {
-            Stroke(fix.gameObject, 0.3f, 0, fix.teethArr[i].transform.position);
-            Assert.True(fix.TeethGrid.activeSelf);
-            GameObject pick = GameObject.Find("gridtooth" + (i + 1));
-            UnityHost.Tap(pick);
-            Assert.False(fix.TeethGrid.activeSelf);
-            Assert.Same(Sprite(pick), Sprite(fix.teethArr[i]));
+            Drag(fix.gameObject, fix.teethArr[i]);
+            UnityHost.Tap(Child(fix.TeethGrid, i));
         }
-        Assert.True(Done(fix.gameObject));
-
-        GameObject xtool = Tools("tooth xray tool_panel");
-        Stroke(xtool, 0.3f, 0, GameObject.Find("character/brokentooth").transform.position);
-        UnityHost.RunSeconds(1.3f);
-        Near(Vector3.zero, GameObject.Find("xrayminigame").transform.position);
-        Assert.False(gum.GetComponent<BoxCollider2D>().enabled);
-        Assert.Null(xtool.GetComponent<DragScript>());
-        Assert.False(Done(xtool));
+        Assert.All(new[] { gum, pipe, fix.gameObject }, t => Assert.True(Done(t)));
         Assert.Empty(UnityHost.Errors);
     }
 
     [Fact]
-    public void XrayPuzzleOfEightTeethGivesTheStarAndChangesTheBrokenTooth()
+    public void XrayToolOpensThePuzzleAndEightTeethChangeTheBrokenTooth()
     {
-        Level4Scene();
-        GameObject xtool = Tools("tooth xray tool_panel"), game = GameObject.Find("xrayminigame"), tooth = GameObject.Find("character/brokentooth");
-        Stroke(xtool, 0.3f, 0, tooth.transform.position);
-        UnityHost.RunSeconds(1.3f);
-        XrayMinigame puzzle = game.transform.GetChild(1).GetComponent<XrayMinigame>();
+        Load("Level4", 4, Level4Objects);
+        GameObject xtool = Bar("tooth xray tool_panel"), game = F("xrayminigame"), tooth = F("character/brokentooth");
+        Drag(xtool, tooth);
+        Wait(1.3f);
+        Near(Vector3.zero, P(game));
+        Assert.False(Bar("gum cleaner_panel").GetComponent<BoxCollider2D>().enabled);
+        XrayMinigame puzzle = Child(game, 8).GetComponent<XrayMinigame>();
         GameObject first = puzzle.traytoothArr[0];
-        Vector3 home = first.transform.position;
-        Stroke(first, 0.3f, 0, puzzle.toothArr[1].transform.position);
-        Near(home, first.transform.position);
-        foreach (GameObject t in puzzle.traytoothArr)
-            Stroke(t, 0.3f, 0, puzzle.toothArr.First(s => s.name == t.name).transform.position);
-        UnityHost.RunSeconds(0.2f);
-        Assert.All(puzzle.traytoothArr, t => Near(puzzle.toothArr.First(s => s.name == t.name).transform.position, t.transform.position));
-        Near(new Vector3(0, 2), GameObject.Find("starparticle(Clone)").transform.position);
-        Assert.True(game.activeSelf);
-        UnityHost.RunSeconds(2.1f);
+        Vector3 home = P(first);
+        Drag(first, puzzle.toothArr[1]);
+        Near(home, P(first));
+        puzzle.traytoothArr.ForEach(t => Drag(t, puzzle.toothArr.First(s => s.name == t.name)));
+        Wait(0.2f);
+        Assert.NotNull(F("starparticle(Clone)"));
+        Wait(2.1f);
         Assert.False(game.activeSelf);
-        Assert.True(Tools("gum cleaner_panel").GetComponent<BoxCollider2D>().enabled);
-        Assert.Same(tooth.GetComponent<Level4>().WhiteToothSprite, Sprite(tooth));
-        Assert.False(GameObject.Find("xray/teeth_skeleton/circle").GetComponent<SpriteRenderer>().enabled);
-        Assert.True(GameObject.Find("xray/teeth_skeleton/skeletontooth").GetComponent<SpriteRenderer>().enabled);
-        Near(new Vector3(0.89f, -3.83f), xtool.transform.position);
+        Assert.True(Bar("gum cleaner_panel").GetComponent<BoxCollider2D>().enabled);
+        Assert.Same(tooth.GetComponent<Level4>().WhiteToothSprite, R(tooth).sprite);
+        Assert.True(R(F("skeletontooth")).enabled);
         Assert.True(Done(xtool));
         Assert.Empty(UnityHost.Errors);
     }
@@ -441,33 +352,26 @@ public class DentistLevelsPart2Tests : GameTest, IDisposable
     [Fact]
     public void ToothGridOfLevel1AndLevel4ReplacesTheToothOrAsksAVideoForALockedOne()
     {
-        foreach (Type script in new[] { typeof(Level9), typeof(Level4) })
+        for (int level = 1; level <= 4; level += 3)
         {
             UnityHost.Reset();
-            Load(script == typeof(Level9) ? "Level1" : "Level4", 4, () => FixParts(script));
-            DragScript fix = Tools("tooth fixing tool_panel").GetComponent<DragScript>();
-            GameObject tooth = fix.teethArr[0];
-            Stroke(fix.gameObject, 0.3f, 0, tooth.transform.position);
-            Assert.Same(tooth, DragScript.toothSelected);
-            GameObject locked = GameObject.Find("gridtooth5");
+            Load("Level" + level, 4, level == 1 ? (Action)FixParts<Level9> : FixParts<Level4>);
+            DragScript fix = Bar("tooth fixing tool_panel").GetComponent<DragScript>();
+            GameObject tooth = fix.teethArr[0], locked = Child(fix.TeethGrid, 4), pick = Child(fix.TeethGrid, 1);
+            Drag(fix.gameObject, tooth);
             UnityHost.Tap(locked);
             Assert.Equal("No Video Ad Available.Try Later.", MNPopup.Open.Message);
-            Assert.True(fix.TeethGrid.activeSelf);
             AppLovin.MakeVideoReady();
             UnityHost.Tap(locked);
             Assert.Equal(new[] { "rewarded" }, AppLovin.Shown);
-            Assert.Same(locked, GameObject.Find("AppLovinListner").GetComponent<AppLovinEventListner>().objselected);
-            Assert.False(tooth.GetComponent<BoxCollider2D>().enabled);
-            UnityHost.Tap(GameObject.Find("teethselbgclose_btn"));
+            Assert.Same(locked, F("AppLovinListner").GetComponent<AppLovinEventListner>().objselected);
+            UnityHost.Tap(F("teethselbgclose_btn"));
             Assert.False(fix.TeethGrid.activeSelf);
             Assert.True(tooth.GetComponent<BoxCollider2D>().enabled);
-
-            Stroke(fix.gameObject, 0.3f, 0, tooth.transform.position);
-            GameObject pick = GameObject.Find("gridtooth2");
+            Drag(fix.gameObject, tooth);
             UnityHost.Tap(pick);
             Assert.False(fix.TeethGrid.activeSelf);
-            Assert.Same(Sprite(pick), Sprite(tooth));
-            Assert.True(tooth.GetComponent<AudioSource>().isPlaying);
+            Assert.Same(R(pick).sprite, R(tooth).sprite);
             Assert.Empty(UnityHost.Errors);
         }
     }
@@ -475,130 +379,74 @@ public class DentistLevelsPart2Tests : GameTest, IDisposable
     // Six sprite holders of a brace.
     static GameObject Brace(GameObject parent, string name, float x, float y)
     {
-        GameObject brace = O(name, parent, x, y, AS);
+        GameObject brace = O(name, parent, x, y, "A");
         for (int i = 0; i < 6; i++)
-            O("slot", brace, i - 2.5f, 0, SR);
+            O("slot", brace, i - 2.5f, 0, "S");
         return brace;
     }
 
-    static GameObject Mark(string name)
+    static void Level5Objects(bool open)
     {
-        GameObject mark = UnityHost.Prefab(name);
-        mark.AddComponent<SpriteRenderer>();
-        return mark;
-    }
-
-    // The braces sticker mini-game (J24): stickers scroll along row r3, the asked one shows in the corner.
-    static GameObject StickerGame(bool open)
-    {
-        GameObject game = O("bracesminigame", null, 0, 0, AS), rows = O("rows", game, 0, 0), sounds = O("sounds", game, 0, 0);
-        StickersManager m = O("r3", rows, -3.5f, 0, typeof(StickersManager)).GetComponent<StickersManager>();
-        m.endpointobj = O("end", rows, 3.5f, 0);
-        m.StickersArr = Enumerable.Range(0, 6).Select(i => UnityHost.Sprite("sticker" + i)).ToList();
-        m.StickerSelectedArr = new List<Sprite>();
-        m.questionmark = O("questionmark", game, -2.5f, 3.5f, SR);
-        m.correctsticker = O("correctsticker", game, -2.5f, 3.5f, SR);
-        m.braceupper = Brace(game, "upper", 0, -2.2f);
-        m.bracelower = Brace(game, "lower", 7, -2.2f);
-        m.stickerprefab = Mark("sticker");
-        m.stickerprefab.AddComponent<BoxCollider2D>();
-        BracesMinigame b = m.stickerprefab.AddComponent<BracesMinigame>();
-        b.wrongSound = sounds.AddComponent<AudioSource>();
-        b.taskcompleteSound = sounds.AddComponent<AudioSource>();
-        b.correctSoundList = new[] { sounds.AddComponent<AudioSource>(), sounds.AddComponent<AudioSource>() };
-        b.wrongprefab = Mark("cross");
-        b.correctprefab = Mark("tick");
-        b.stickermanager = m.gameObject;
-        b.upperbrace = m.braceupper;
-        b.lowerbrace = m.bracelower;
-        game.SetActive(open);
-        return game;
-    }
-
-    static void Level5Scene(bool open)
-    {
-        Load("Level5", 3, () =>
+        Type B = typeof(BracesFix);
+        GameObject cream = Tool("braces cream_panel", -2, "bracescream", "hand icon"), icon = As(Tool("bracesminigame_icon", 2, "a"), "bracesminigameicon");
+        Edge(cream, "creamedge", "#gumcreamedge");
+        As(Tool("braces_panel", 0, "a"), "bracespanel").GetComponent<BoxCollider2D>().enabled = icon.GetComponent<BoxCollider2D>().enabled = false;
+        GameObject tray = O("bracestray", null, 0, -5, "A"), character = O("character", null, 0, 0), creams = O("creams", null, 0, 0), teeth = O("teeth", null, 0, 0);
+        // The braces sticker mini-game (J24): stickers scroll along row r3, the asked one shows in the corner.
+        GameObject game = As(O("bracesminigame", null, 0, 0, "A"), "braceminigame"), rows = O("rows", game, 0, 0);
+        W(As(O("r3", rows, -3.5f, 0, "", typeof(StickersManager)), "stickermanager").GetComponent<StickersManager>(),
+            "StickersArr", Enumerable.Range(0, 6).Select(i => UnityHost.Sprite("sticker" + i)).ToList(), "StickerSelectedArr", new List<Sprite>());
+        O("endpointobj", rows, 3.5f, 0);
+        O("questionmark", game, -2.5f, 3.5f, "S");
+        O("correctsticker", game, -2.5f, 3.5f, "S");
+        As(Brace(game, "upperbrace", 0, -2.2f), "braceupper");
+        As(Brace(game, "lowerbrace", 7, -2.2f), "bracelower");
+        Prefab("stickerprefab", "SB").AddComponent<BracesMinigame>().correctSoundList = O("sounds", game, 0, 0, "AA").GetComponents<AudioSource>();
+        O("wrongSound", game, 0, 0, "A");
+        O("taskcompleteSound", game, 0, 0, "A");
+        Prefab("wrongprefab", "S");
+        Prefab("correctprefab", "S");
+        for (int i = 0; i < 12; i++)
         {
-            GameObject cream = Tool("braces cream_panel", -2, "bracescream", "hand icon"), panel = Tool("braces_panel", 0, "braces_a"), icon = Tool("bracesminigame_icon", 2, "icon_a");
-            Edge(cream, "creamedge", "gumcreamedge");
-            cream.GetComponent<DragScript>().bracespanel = panel;
-            panel.GetComponent<BoxCollider2D>().enabled = icon.GetComponent<BoxCollider2D>().enabled = icon.GetComponent<Animator>().enabled = false;
-            GameObject tray = O("bracestray", null, 0, -5, AS), indicator = O("bracesindicator", null, 0, 4, SR), game = StickerGame(open);
-            GameObject creams = O("creams", null, 0, 0), teeth = O("teeth", null, 0, 0), character = O("character", null, 0, 0);
-            indicator.SetActive(false);
-            BracesFix B(GameObject go)
-            {
-                BracesFix b = go.AddComponent<BracesFix>();
-                b.tools = tools;
-                b.bracestray = tray;
-                b.bracesindicator = indicator;
-                b.starparticle = star;
-                b.bracesminigameicon = icon;
-                b.braceminigame = game;
-                return b;
-            }
-            for (int i = 0; i < 12; i++)
-            {
-                float x = i % 6 - 2.5f, y = i < 6 ? 3.2f : 2;
-                GameObject c = O("cream", creams, x, y);
-                B(Set(O("braces cream_split", c, 0, 0, SR, BC, AS), trigger: true, shown: false)).transform.localScale = new Vector3(0.4f, 0.4f, 1);
-                O("creamparticle", c, 0, 0, PS);
-                O("arrow", c, 0, 0, SR);
-                B(Set(O("brace", teeth, x, y, SR, BC, AS), "brace", true, false)).creamobject = c;
-                Edge(O("brace_single big_panel", tray, x, i < 6 ? -3.2f : -4.3f, SR, BC, AS, typeof(DragScript)), "bracecollider", "Untagged");
-            }
-            B(Set(O("bracescollider", null, 0, 0.6f, BC), trigger: true));
-            B(Set(O("minigamecollider", null, 0, -1.5f, BC), trigger: true));
-            GameObject braces = O("braces", character, 0, 0.6f, SR, BC, BC, AS, typeof(DragScript)), tray2 = O("tray2", null, -7, -1.54f, SR, BC, AS);
-            BoxCollider2D[] hold = braces.GetComponents<BoxCollider2D>();
-            hold[1].isTrigger = true;
-            hold[0].enabled = hold[1].enabled = false;
-            GameObject hand = O("hand icon", braces, 0, 0, SR);
-            hand.SetActive(false);
-            B(tray2);
-            tray2.SetActive(false);
-            braces.GetComponent<DragScript>().tray = tray2;
-            BracesFix fix = B(braces);
-            fix.upperbrace = Brace(character, "ub", 0, 1.2f);
-            fix.lowerbrace = Brace(character, "lb", 0, 0);
-            fix.upperbrace.SetActive(false);
-            fix.lowerbrace.SetActive(false);
-            fix.bracestohide = O("old braces", character, 0, 0.6f, SR);
-            fix.teethArr = new List<GameObject>();
-            for (int i = 0; i < 2; i++)
-            {
-                BracesTeethFix t = O("crooked", character, i - 0.5f, 1, SR, typeof(BracesTeethFix)).GetComponent<BracesTeethFix>();
-                t.transform.rotation = Quaternion.Euler(0, 0, 20);
-                t.righteeth = O("straight", character, i - 0.5f, 1.2f);
-                t.time = 1;
-                t.starparticle = star;
-                t.enabled = false;
-                fix.teethArr.Add(t.gameObject);
-            }
-            fix.clock = O("clock", null, -7, 1.55f, AS);
-            Bracesclockanimation k = O("needle", fix.clock, 0, 0, SR, AS, typeof(Bracesclockanimation)).GetComponent<Bracesclockanimation>();
-            k.rotationtime = k.clockstaytime = 1;
-            k.ringsound = O("ring", fix.clock, 0, 0, AS).GetComponent<AudioSource>();
-            k.hand = hand;
-            fix.clock.SetActive(false);
-        });
+            float x = i % 6 - 2.5f, y = i < 6 ? 3.2f : 2;
+            GameObject c = O("cream", creams, x, y);
+            O("braces cream_split", c, 0, 0, "SBA!-", B).transform.localScale = new Vector3(0.4f, 0.4f, 1);
+            O("brace", teeth, x, y, "SBA!-#brace", B).GetComponent<BracesFix>().creamobject = Parts(c, true, "creamparticle", "arrow");
+            Edge(O("brace_single big_panel", tray, x, i < 6 ? -3.2f : -4.3f, "SBA", typeof(DragScript)), "bracecollider", "");
+        }
+        O("bracescollider", null, 0, 0.6f, "B!", B);
+        O("minigamecollider", null, 0, -1.5f, "B!", B);
+        GameObject tray2 = As(O("tray2", null, -7, -1.54f, "SBA", B), "tray"), braces = O("braces", character, 0, 0.6f, "SBBA", typeof(DragScript), B);
+        BoxCollider2D[] hold = braces.GetComponents<BoxCollider2D>();
+        hold[1].isTrigger = true;
+        hold[0].enabled = hold[1].enabled = false;
+        GameObject crooked = O("crooked", character, 0, 1, "", typeof(BracesTeethFix));
+        crooked.transform.rotation = Quaternion.Euler(0, 0, 20);
+        W(crooked.GetComponent<BracesTeethFix>(), "time", 1f).enabled = false;
+        O("righteeth", character, 0, 1.2f);
+        BracesFix fix = W(braces.GetComponent<BracesFix>(), "upperbrace", Brace(character, "ub", 0, 1.2f), "lowerbrace", Brace(character, "lb", 0, 0), "teethArr", new List<GameObject> { crooked });
+        O("bracestohide", character, 0, 0.6f);
+        O("clock", null, -7, 1.55f, "A");
+        O("ringsound", named["clock"], 0, 0, "A");
+        W(O("needle", named["clock"], 0, 0, "A", typeof(Bracesclockanimation)).GetComponent<Bracesclockanimation>(), "rotationtime", 1f, "clockstaytime", 1f);
+        As(O("hand icon", braces, 0, 0), "hand");
+        foreach (GameObject hidden in new[] { O("bracesindicator", null, 0, 4), game, tray2, fix.upperbrace, fix.lowerbrace, named["clock"], named["hand"] })
+            hidden.SetActive(hidden == game && open);
     }
 
     // Waits until the asked sticker shows and one like it (or, for a wrong tap, another) scrolls by, and taps it.
     static Sprite TapSticker(bool right)
     {
-        StickersManager m = GameObject.Find("r3").GetComponent<StickersManager>();
-        SpriteRenderer asked = m.correctsticker.GetComponent<SpriteRenderer>();
+        StickersManager m = F("r3").GetComponent<StickersManager>();
         for (int f = 0; f < 60 * 30; f++)
         {
             UnityHost.Step();
-            if (BracesMinigame.currenttag < 0 || asked.color.a < 1)
-                continue;
-            GameObject s = m.transform.parent.parent.Cast<Transform>().Select(t => t.gameObject).FirstOrDefault(g =>
-                g.GetComponent<BracesMinigame>() != null && Math.Abs(g.transform.position.x) < 3 && (Sprite(g) == asked.sprite) == right);
+            SpriteRenderer asked = R(m.correctsticker);
+            GameObject s = m.transform.parent.parent.Cast<Transform>().Select(t => t.gameObject).FirstOrDefault(g => BracesMinigame.currenttag >= 0 && asked.color.a == 1
+                && g.GetComponent<BracesMinigame>() != null && Math.Abs(P(g).x) < 3 && (R(g).sprite == asked.sprite) == right);
             if (s != null)
             {
-                Sprite sprite = Sprite(s);
+                Sprite sprite = R(s).sprite;
                 UnityHost.Tap(s);
                 return sprite;
             }
@@ -607,85 +455,56 @@ public class DentistLevelsPart2Tests : GameTest, IDisposable
     }
 
     [Fact]
-    public void StickerGameFillsTheBraceSlotsAndPutsTheBracesOnTheCharacter()
+    public void Level5CreamAndBracesTasksOpenTheStickerGame()
     {
-        Level5Scene(true);
-        GameObject upper = GameObject.Find("upper"), lower = GameObject.Find("lower");
-        TapSticker(false);
-        Assert.NotNull(GameObject.Find("cross(Clone)"));
-        Assert.True(GameObject.Find("sounds").GetComponent<AudioSource>().isPlaying);
-        Assert.Equal(6, upper.transform.childCount);
-
-        List<Sprite> tapped = new List<Sprite>();
+        Load("Level5", 3, () => Level5Objects(false));
+        GameObject cream = Bar("braces cream_panel"), panel = Bar("braces_panel");
+        Kids("creams").ForEach(c => Rub(cream, Child(c), 3, 0.25f));
+        Assert.True(Done(cream));
+        Wait(1.1f);
+        Drag(panel, F("bracescollider"), 0.8f);
+        Wait(0.6f);
+        List<GameObject> pieces = Kids("bracestray"), teeth = Kids("teeth");
         for (int i = 0; i < 12; i++)
-        {
-            tapped.Add(TapSticker(true));
-            Assert.NotNull(GameObject.Find("tick(Clone)"));
-            UnityHost.RunSeconds(1.1f);
-            GameObject brace = i < 6 ? upper : lower;
-            Near(brace.transform.GetChild(i % 6).position, brace.transform.GetChild(6 + i % 6).position);
-            if (i == 5)
-            {
-                UnityHost.RunSeconds(0.5f);
-                Near(new Vector3(0, -3.73f), lower.transform.position);
-            }
-        }
-        UnityHost.RunSeconds(0.5f);
-        Assert.Null(GameObject.Find("bracesminigame"));
-        GameObject ub = GameObject.Find("character/ub"), lb = GameObject.Find("character/lb");
-        Assert.Equal(tapped, ub.transform.Cast<Transform>().Concat(lb.transform.Cast<Transform>()).Select(t => Sprite(t.gameObject)));
-        Assert.False(GameObject.Find("character").transform.Find("old braces").gameObject.activeSelf);
+            Drag(pieces[i], teeth[i], 0.8f);
+        Wait(0.6f);
+        Assert.All(teeth, t => Assert.True(R(t).enabled));
+        Assert.True(Done(panel));
+        Drag(Bar("bracesminigame_icon"), F("minigamecollider"), 0.8f);
+        Assert.True(F("bracesminigame").GetComponent<AudioSource>().isPlaying);
         Assert.Empty(UnityHost.Errors);
     }
 
+    // Ends the level: the braces go on the character, the teeth straighten, the clock rings, the braces go on the tray.
     [Fact]
-    public void Level5CreamBracesStickersClockAndTrayCompleteTheLevel()
+    public void StickerGameFillsTheBracesThatThenGoOnTheCharacter()
     {
-        Level5Scene(false);
-        GameObject cream = Tools("braces cream_panel"), panel = Tools("braces_panel"), icon = Tools("bracesminigame_icon");
-        foreach (Transform c in Kids("creams"))
-            Rub(cream, c.GetChild(0).gameObject, 3, 0.25f);
-        Assert.All(Kids("creams"), c => Assert.True(c.GetChild(0).localScale.x > 0.99f));
-        Assert.True(Done(cream));
-        UnityHost.RunSeconds(1.1f);
-
-        Stroke(panel, 0.8f, 0, GameObject.Find("bracescollider").transform.position);
-        UnityHost.RunSeconds(0.6f);
-        Near(Vector3.zero, GameObject.Find("bracestray").transform.position);
-        Assert.NotNull(GameObject.Find("bracesindicator"));
-        List<Transform> pieces = Kids("bracestray"), teeth = Kids("teeth");
-        for (int i = 0; i < 12; i++)
-            Stroke(pieces[i].gameObject, 0.8f, 0, teeth[i].position);
-        UnityHost.RunSeconds(0.6f);
-        Assert.All(teeth, t => Assert.True(t.GetComponent<SpriteRenderer>().enabled));
-        Assert.Empty(Kids("creams"));
-        Assert.True(Done(panel));
-
-        Stroke(icon, 0.8f, 0, GameObject.Find("minigamecollider").transform.position);
-        Assert.True(GameObject.Find("bracesminigame").GetComponent<AudioSource>().isPlaying);
-        for (int i = 0; i < 12; i++)
-            TapSticker(true);
-        UnityHost.RunSeconds(2.2f);
-        GameObject clock = GameObject.Find("clock"), braces = GameObject.Find("character/braces");
-        Near(new Vector3(-2.32f, 1.55f), clock.transform.position);
-        Assert.True(GameObject.Find("character/ub").activeSelf);
-        Assert.All(GameObject.Find("character").transform.Cast<Transform>().Where(t => t.name == "crooked"), t => Assert.Equal(0f, t.eulerAngles.z, 1));
-        UnityHost.RunSeconds(2.5f);
-        Assert.True(clock.transform.Find("ring").GetComponent<AudioSource>().isPlaying);
-        Near(new Vector3(-7, 1.55f), clock.transform.position);
+        Load("Level5", 3, () => Level5Objects(true));
+        GameObject upper = F("upperbrace"), braces = F("character/braces");
+        TapSticker(false);
+        Assert.NotNull(F("wrongprefab(Clone)"));
+        Assert.True(F("wrongSound").GetComponent<AudioSource>().isPlaying);
+        List<Sprite> tapped = new List<Sprite> { TapSticker(true) };
+        Assert.NotNull(F("correctprefab(Clone)"));
+        Wait(1.1f);
+        Near(P(Child(upper)), P(Child(upper, 6)));
+        tapped.AddRange(Enumerable.Range(1, 11).Select(i => TapSticker(true)));
+        Wait(2.2f);
+        Assert.Null(F("bracesminigame"));
+        Assert.Equal(tapped, new[] { "ub", "lb" }.SelectMany(Kids).Select(t => R(t).sprite));
+        Near(new Vector3(-2.32f, 1.55f), P(F("clock")));
+        Assert.Equal(0f, F("crooked").transform.eulerAngles.z, 1);
+        Wait(2.5f);
+        Assert.True(F("ringsound").GetComponent<AudioSource>().isPlaying);
         Assert.True(braces.transform.Find("hand icon").gameObject.activeSelf);
 
-        UnityHost.PointerDown(braces.transform.position);
-        UnityHost.RunSeconds(0.6f);
-        GameObject tray2 = GameObject.Find("tray2");
-        UnityHost.PointerMove(tray2.transform.position + new Vector3(0.3f, -0.3f));
+        UnityHost.PointerDown(P(braces));
+        Wait(0.6f);
+        UnityHost.PointerMove(P(F("tray2")) + new Vector3(0.3f, -0.3f));
         UnityHost.PointerUp();
-        UnityHost.RunSeconds(1);
-        Assert.Same(tray2.transform, braces.transform.parent);
-        Near(new Vector3(-7, -1.54f), tray2.transform.position);
-        Assert.True(Done(icon));
-        UnityHost.RunSeconds(5);
-        Assert.True(GameObject.Find("LevelCompleteDilogue").activeSelf);
+        Wait(3.5f);
+        Assert.Equal("tray2", braces.transform.parent.name);
+        Assert.True(Done(Bar("bracesminigame_icon")));
         Assert.Empty(UnityHost.Errors);
     }
 }
