@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using MobileNativePopups;
@@ -12,7 +13,6 @@ public class DentistLevelsPart2Tests : GameTest
 {
     static readonly Dictionary<string, GameObject> named = new Dictionary<string, GameObject>();
     static readonly List<GameObject> made = new List<GameObject>();
-    static GameObject tools;
 
     public DentistLevelsPart2Tests()
     {
@@ -23,30 +23,64 @@ public class DentistLevelsPart2Tests : GameTest
         ToothPasteMinigame.flagrotatecap = true;
     }
 
-    // Parts: S sprite, B box, A audio, P particles, N animator; then ! trigger, - sprite hidden, #tag.
+    // Parts: S sprite, B box, A audio, P particles, N animator, I image, E edge, M mask, D DragScript, T a tool
+    // (SBAND, Staranimation, star), e a small box behind; then the game's scripts by name, and #tag.
     static Type[] Types(string parts)
     {
-        Type[] codes = { typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(AudioSource), typeof(ParticleSystem), typeof(Animator) };
-        return parts.Split('#')[0].Select(c => "SBAPN".IndexOf(c)).Where(i => i >= 0).Select(i => codes[i]).ToArray();
+        string[] words = parts.Split('#')[0].Split(' ');
+        Type[] codes = { typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(AudioSource), typeof(ParticleSystem), typeof(Animator), typeof(Image),
+            typeof(EdgeCollider2D), typeof(SpriteMask), typeof(DragScript) };
+        IEnumerable<string> scripts = words.Skip(1).Concat(words[0].Contains('T') ? new[] { "Staranimation" } : new string[0]);
+        return words[0].Replace("T", "SBAND").Replace('e', 'B').Select(c => "SBAPNIEMD".IndexOf(c)).Where(i => i >= 0).Select(i => codes[i])
+            .Concat(scripts.Select(w => typeof(Level3).Assembly.GetType(w))).ToArray();
     }
 
-    // A scene object at (x, y) under its parent, with a placeholder sprite named after it.
-    static GameObject O(string name, GameObject parent, float x, float y, string parts = "", params Type[] scripts)
+    // A scene object at (x, y) under its parent, with a placeholder sprite of its name ("name=field" also
+    // names the object as the field that links to it). Flags: ! trigger, - sprite hidden, 0 boxes off,
+    // / scripts off, ~ inactive.
+    static GameObject O(string name, GameObject parent, float x, float y, string parts = "")
     {
-        string[] p = (parts + "#Untagged").Split('#');
-        GameObject go = named[name] = Make(name, Vector3.zero, Types(parts).Concat(scripts).ToArray());
+        string[] names = name.Split('=');
+        string flags = parts.Split(' ', '#')[0];
+        GameObject go = Make(names[0], Vector3.zero, Types(parts));
         made.Add(go);
+        foreach (string n in names)
+            named[n] = go;
         go.transform.parent = parent?.transform;
-        go.transform.localPosition = new Vector3(x, y);
-        go.tag = p[1];
+        go.transform.localPosition = new Vector3(x, y, flags.Contains('e') ? 0.5f : 0);
+        go.tag = parts.Contains('#') ? parts.Split('#')[1] : "Untagged";
         if (R(go) != null)
         {
-            R(go).sprite = UnityHost.Sprite(name);
-            R(go).enabled = !p[0].Contains('-');
+            R(go).sprite = UnityHost.Sprite(names[0]);
+            R(go).enabled = !flags.Contains('-');
         }
-        if (p[0].Contains('!'))
-            go.GetComponent<BoxCollider2D>().isTrigger = true;
+        foreach (Image image in go.GetComponents<Image>())
+            image.fillAmount = 0;
+        foreach (BoxCollider2D box in go.GetComponents<BoxCollider2D>())
+        {
+            box.isTrigger = flags.Contains('!');
+            box.enabled = !flags.Contains('0');
+            box.size = flags.Contains('e') ? new Vector2(0.2f, 0.2f) : box.size;
+        }
+        foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>())
+            script.enabled = !flags.Contains('/');
+        go.SetActive(!flags.Contains('~'));
         return go;
+    }
+
+    // Objects from lines "name|x|y|parts", each leading space one level deeper; a top line naming an
+    // object that is already there goes on under it.
+    static void Tree(string lines)
+    {
+        List<GameObject> parents = new List<GameObject> { null };
+        foreach (string line in lines.Split('\n').Where(l => l.Trim() != ""))
+        {
+            int depth = line.Length - line.TrimStart().Length;
+            string[] f = (line.Trim() + "|0|0|").Split('|');
+            parents.RemoveRange(depth + 1, parents.Count - depth - 1);
+            float x = float.Parse(f[1], CultureInfo.InvariantCulture), y = float.Parse(f[2], CultureInfo.InvariantCulture);
+            parents.Add(depth == 0 && named.ContainsKey(f[0]) ? named[f[0]] : O(f[0], parents[depth], x, y, f[3]));
+        }
     }
 
     static GameObject Prefab(string name, string parts)
@@ -58,7 +92,6 @@ public class DentistLevelsPart2Tests : GameTest
         return prefab;
     }
 
-    // Another name the scene's fields know the object by.
     static GameObject As(GameObject go, string field)
     {
         return named[field] = go;
@@ -72,40 +105,15 @@ public class DentistLevelsPart2Tests : GameTest
         return script;
     }
 
-    // The Inspector's remaining links: each empty field gets the object (or its component) of the field's name.
-    static void Link()
-    {
-        foreach (MonoBehaviour mb in made.SelectMany(g => g.GetComponents<MonoBehaviour>()))
-            foreach (FieldInfo f in mb.GetType().GetFields().Where(f => f.GetValue(mb) == null && named.ContainsKey(f.Name)))
-                f.SetValue(mb, f.FieldType == typeof(GameObject) ? named[f.Name] : named[f.Name].GetComponents<Component>().FirstOrDefault(f.FieldType.IsInstanceOfType));
-    }
-
     // Children that scripts find by name: sprite, sound, particles, animator.
-    static GameObject Parts(GameObject go, bool shown, params string[] names)
+    static GameObject Parts(GameObject go, string parts, params string[] names)
     {
         foreach (string name in names)
-            O(name, go, 0, 0, shown ? "SAPN" : "SAPN-");
+            O(name, go, 0, 0, parts);
         return go;
     }
 
-    // A tool's small contact point, behind the tool so that presses reach the tool.
-    static GameObject Edge(GameObject parent, string name, string parts)
-    {
-        GameObject go = O(name, parent, 0, 0, "B" + parts);
-        go.transform.localPosition = new Vector3(0, 0, 0.5f);
-        go.GetComponent<BoxCollider2D>().size = new Vector2(0.2f, 0.2f);
-        return go;
-    }
-
-    // A tool on the bar: idle sprite and collider, the drag sprite (child 0) and other parts, then its star.
-    static GameObject Tool(string name, float x, params string[] parts)
-    {
-        GameObject tool = Parts(O(name, tools, x, -4, "SBAN", typeof(DragScript), typeof(Staranimation)), false, parts);
-        W(tool.GetComponent<Staranimation>(), "starobj", O("star", tool, 0, 0, "SA")).enabled = false;
-        return tool;
-    }
-
-    static GameObject Bar(string tool) { return tools.transform.Find(tool).gameObject; }
+    static GameObject Bar(string tool) { return named["tools"].transform.Find(tool).gameObject; }
 
     static bool Done(GameObject tool) { return tool.GetComponent<Staranimation>().enabled; }
 
@@ -113,17 +121,18 @@ public class DentistLevelsPart2Tests : GameTest
 
     static GameObject Child(GameObject go, int i = 0) { return go.transform.GetChild(i).gameObject; }
 
-    static List<GameObject> Kids(string name) { return F(name).transform.Cast<Transform>().Select(t => t.gameObject).ToList(); }
+    static List<GameObject> Kids(string name) { return named[name].transform.Cast<Transform>().Select(t => t.gameObject).ToList(); }
 
     static SpriteRenderer R(GameObject go) { return go.GetComponent<SpriteRenderer>(); }
+
+    static BoxCollider2D Box(GameObject go) { return go.GetComponent<BoxCollider2D>(); }
 
     static Vector3 P(GameObject go) { return go.transform.position; }
 
     static void Wait(float seconds) { UnityHost.RunSeconds(seconds); }
 
-    static void Near(Vector3 expected, Vector3 actual) { Assert.True((expected - actual).magnitude < 0.01f, expected + " != " + actual); }
-
-    // What every dentist level holds: camera, banner, colliders manager, task counter, the tools bar.
+    // What every dentist level holds (camera, banner, colliders manager, task counter, tools bar), then the
+    // level's own objects; the remaining Inspector links go to the objects named as the fields.
     static void Load(string level, int tasks, Action build)
     {
         UnityHost.RegisterScene(level, () =>
@@ -131,16 +140,23 @@ public class DentistLevelsPart2Tests : GameTest
             named.Clear();
             made.Clear();
             UnityHost.MainCamera();
-            O("admob-banner_bg", null, 0, 4.8f, "S");
-            CollidersManager colliders = O("collidersmanager", null, 0, 0, "", typeof(CollidersManager)).GetComponent<CollidersManager>();
-            O("taskcompleteparticle", null, 0, 0, "", typeof(TaskCompleteParticle)).GetComponent<TaskCompleteParticle>().targettaskcount = tasks;
-            O("LevelCompletedilogue", null, 0, 0).SetActive(false);
+            Tree(@"
+admob-banner_bg|0|4.8|S
+collidersmanager|0|0| CollidersManager
+taskcompleteparticle|0|0| TaskCompleteParticle
+LevelCompletedilogue|0|0|~
+tools");
             Prefab("baloonparticle", "");
             Prefab("starparticle", "");
-            tools = O("tools", null, 0, 0);
             build();
-            Link();
-            colliders.toolscollidersArr = tools.transform.Cast<Transform>().Select(c => c.GetComponent<BoxCollider2D>()).ToList();
+            foreach (Staranimation s in made.Select(g => g.GetComponent<Staranimation>()).Where(s => s != null).ToList())
+                W(s, "starobj", O("star", s.gameObject, 0, 0, "SA")).enabled = false;
+            foreach (MonoBehaviour mb in made.SelectMany(g => g.GetComponents<MonoBehaviour>()))
+                foreach (FieldInfo f in mb.GetType().GetFields().Where(f => f.GetValue(mb) == null && named.ContainsKey(f.Name)))
+                    f.SetValue(mb, f.FieldType == typeof(GameObject) ? named[f.Name]
+                        : named[f.Name].GetComponents<Component>().FirstOrDefault(f.FieldType.IsInstanceOfType));
+            named["taskcompleteparticle"].GetComponent<TaskCompleteParticle>().targettaskcount = tasks;
+            named["collidersmanager"].GetComponent<CollidersManager>().toolscollidersArr = Kids("tools").Select(Box).ToList();
         });
         UnityHost.LoadFirstScene(level);
         UnityHost.Step();
@@ -167,47 +183,66 @@ public class DentistLevelsPart2Tests : GameTest
     }
 
     // A row of dirt patches for the level script, each with its particles and arrow.
-    static void Dirt<T>(string row, string name, int n, float y, string tag = "")
+    static void Dirt(string row, string name, int n, float y, string parts)
     {
-        GameObject parent = O(row, null, 0, y);
         for (int i = 0; i < n; i++)
-            Parts(O(name, parent, i - (n - 1) / 2f, 0, "SBA!" + tag, typeof(T)), true, "piecesparticle", "brushparticle", "arrow");
+            Parts(O(name, i == 0 ? O(row, null, 0, y) : named[row], i - (n - 1) / 2f, 0, "SBA! " + parts), "SAPN", "piecesparticle", "brushparticle", "arrow");
     }
 
     static void Level3Objects()
     {
-        O("smokecollider", O("smoke", null, 0, 3.5f), 0, 0, "BA!", typeof(Level3));
-        Dirt<Level3>("gums", "gum dirt", 5, 2);
-        Dirt<Level3>("patches", "yellow dirt", 6, 0.5f, "#yellowdirt");
-        O("tongue_dirst", null, 0, -1.5f, "SBA!", typeof(Level3));
-        Edge(Parts(Child(Tool("mouth freshener spray_panel", -2, "mouth freshener spray")), true, "sprayparticle"), "mouthsprayedge", "");
-        Edge(Child(Tool("toothbrush_minigame_panel", -0.7f, "toothbrush", "paste_on brush", "hand", "brushsound")), "brushedge", "#toothbrushedge");
-        Edge(Parts(Child(Tool("tongue cleaner_panel", 0.7f, "tongue cleaner")), true, "tonguecleanparticle"), "tongueedge", "#tonguecleancollider");
-        Edge(Child(Tool("gum cleaner_panel", 2, "gum cleaner", "drillsound")), "drillmachineedge", "S#drillmachineedge");
-        As(named["paste_on brush"], "toothbrushpaste");
-
-        // The toothpaste mini-game (J19), in front of the level and hidden until the brush opens it.
-        Type T = typeof(ToothPasteMinigame);
-        GameObject root = O("toothpasteminigame", null, 0, 0), game = O("minigame", root, 0, 0), jug = O("juicer_jug", O("jugparent", game, 0, 0.3f, "NA"), 0, 0);
-        root.transform.position = Vector3.back;
-        GameObject edge = O("jugedge", jug, 0, 1, "B!", T), canvas = O("Canvas", edge, 0, 0);
-        edge.GetComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.3f);
-        As(Parts(O("jug_cap", jug, 1.5f, 2, "SBA", T), false, "hand"), "jugcap");
-        List<GameObject> veg = new[] { "onion", "ginger", "cinamon", "lemon", "mint", "water bottle" }.Select((n, i) => O(n, game, i - 2.5f, -3.8f, "SBA#vegetable", T)).ToList();
-        List<GameObject> slots = Enumerable.Range(0, 3).Select(i => O("slot", game, i - 1, 4.3f, "S")).ToList();
+        Dirt("gums", "gum dirt", 5, 2, "Level3");
+        Dirt("patches", "yellow dirt", 6, 0.5f, "Level3#yellowdirt");
+        Tree(@"
+tools
+ mouth freshener spray_panel|-2|-4|T
+  mouth freshener spray|0|0|S-
+   mouthsprayedge|0|0|e
+   sprayparticle|0|0|P
+ toothbrush_minigame_panel|-0.7|-4|T
+  toothbrush|0|0|S-
+   brushedge|0|0|e#toothbrushedge
+  paste_on brush=toothbrushpaste|0|0|S-
+  hand|0|0|S-
+  brushsound|0|0|A
+ tongue cleaner_panel|0.7|-4|T
+  tongue cleaner|0|0|S-
+   tongueedge|0|0|e#tonguecleancollider
+   tonguecleanparticle|0|0|P
+ gum cleaner_panel|2|-4|T
+  gum cleaner|0|0|S-
+   drillmachineedge|0|0|Se-#drillmachineedge
+  drillsound|0|0|A
+smoke|0|3.5|
+ smokecollider|0|0|BA! Level3
+tongue_dirst|0|-1.5|SBA! Level3
+toothpasteminigame|0|0|~
+ minigame
+  jugparent|0|0.3|NA
+   juicer_jug
+    jugedge|0|1|e! ToothPasteMinigame
+     Canvas
+      jugwater|0|0|I
+      jugwaterpink|0|0|I
+    jug_cap=jugcap|1.5|2|SBA ToothPasteMinigame
+     hand|0|0|SN-
+    jug_pasteedge|-1.6|-1.2|SE ToothPasteMinigame#jugpasteedge
+    toothpaste_empty|-2.2|-2.3|SBA0 ToothPasteMinigame
+     toothpaste_filled|0|0|S
+     hand|0|0|S-/ handmoveanimation
+    button_red|2.2|-2.3|SBA ToothPasteMinigame
+     button_green|0|0|S-
+     hand|0|0|S-/ handmoveanimation
+  toothpasteminiclosebtn=btnsound|2.8|4.3|SBA ToothPasteMinigame");
+        // The toothpaste mini-game (J19): six ingredients, three asked in the slots; in front of the level.
+        List<GameObject> veg = new[] { "onion", "ginger", "cinamon", "lemon", "mint", "water bottle" }
+            .Select((n, i) => O(n, named["minigame"], i - 2.5f, -3.8f, "SBA ToothPasteMinigame#vegetable")).ToList();
+        List<GameObject> slots = Enumerable.Range(0, 3).Select(i => O("slot", named["minigame"], i - 1, 4.3f, "S")).ToList();
         R(slots[0]).sprite = R(veg[0]).sprite;
-        W(As(O("toothpasteminiclosebtn", game, 2.8f, 4.3f, "SBA", T), "btnsound").GetComponent<ToothPasteMinigame>(), "totalingredientsArr", veg, "ingredientsArr", slots);
-        W(edge.GetComponent<ToothPasteMinigame>(), "ingredientsArr", slots, "ParticleArr", Enumerable.Range(0, 6).Select(i => Prefab("drop", "SA")).ToList());
-        O("jugwater", canvas, 0, 0, "", typeof(Image));
-        O("jugwaterpink", canvas, 0, 0, "", typeof(Image));
-        foreach (Transform t in canvas.transform)
-            t.GetComponent<Image>().fillAmount = 0;
-        O("jug_pasteedge", jug, -1.6f, -1.2f, "S#jugpasteedge", typeof(EdgeCollider2D), T);
-        Parts(O("toothpaste_empty", jug, -2.2f, -2.3f, "SBA", T), true, "toothpaste_filled").GetComponent<BoxCollider2D>().enabled = false;
-        Parts(O("button_red", jug, 2.2f, -2.3f, "SBA", T), false, "button_green");
-        foreach (string g in new[] { "toothpaste_empty", "button_red" })
-            O("hand", named[g], 0, 0, "S-", typeof(handmoveanimation)).GetComponent<handmoveanimation>().enabled = false;
-        root.SetActive(false);
+        W(named["btnsound"].GetComponent<ToothPasteMinigame>(), "totalingredientsArr", veg, "ingredientsArr", slots);
+        W(named["jugedge"].GetComponent<ToothPasteMinigame>(), "ingredientsArr", slots,
+            "ParticleArr", Enumerable.Range(0, 6).Select(i => Prefab("drop", "SA")).ToList());
+        named["toothpasteminigame"].transform.position = Vector3.back;
     }
 
     [Fact]
@@ -222,17 +257,17 @@ public class DentistLevelsPart2Tests : GameTest
             Wait(2.5f);
         }
         Assert.Equal(0.7f, F("smoke").transform.localScale.x, 3);
-        Near(home, P(spray));
+        Assert.Equal(home, P(spray));
         Rub(tongue, F("tongue_dirst"), 11);
         Stroke(gum, 3.1f, 0.3f, Kids("gums").Select(P).ToArray());
         Assert.All(new[] { spray, tongue, gum }, t => Assert.True(Done(t)));
 
         UnityHost.Tap(Bar("toothbrush_minigame_panel"));
         Assert.True(named["toothpasteminigame"].activeSelf);
-        Assert.False(gum.GetComponent<BoxCollider2D>().enabled);
+        Assert.False(Box(gum).enabled);
         UnityHost.Tap(F("toothpasteminiclosebtn"));
         Assert.False(named["toothpasteminigame"].activeSelf);
-        Assert.True(gum.GetComponent<BoxCollider2D>().enabled);
+        Assert.True(Box(gum).enabled);
         Assert.Empty(UnityHost.Errors);
     }
 
@@ -251,7 +286,7 @@ public class DentistLevelsPart2Tests : GameTest
             Drag(v, F("jugedge"));
             Wait(2.2f);
         }
-        Near(home, P(other));
+        Assert.Equal(home, P(other));
         Assert.Equal(3, asked.Count);
         Assert.All(close.ingredientsArr, s => Assert.Equal(Color.gray, R(s).color));
         Assert.Equal(240f, cap.transform.eulerAngles.z, 1);
@@ -271,35 +306,53 @@ public class DentistLevelsPart2Tests : GameTest
     }
 
     // The tooth-fixing tool, two broken teeth and the replacement grid (J22) of Level1 (Level9) or Level4.
-    static void FixParts<T>()
+    static void FixParts(string script)
     {
-        DragScript fix = Tool("tooth fixing tool_panel", 0, "tooth fixing tool", "hole").GetComponent<DragScript>();
-        GameObject grid = O("TeethGrid", null, 0, 0);
+        Tree(@"
+tools
+ tooth fixing tool_panel|0|-4|T
+  tooth fixing tool|0|0|S-
+  hole|0|0|S-
+TeethGrid|0|0|~
+AppLovinListner|0|0| AppLovinEventListner".Replace("{0}", script));
         for (int i = 1; i <= 6; i++)
-            Parts(O("gridtooth" + i, grid, i - 3.5f, 3.8f, "SB", typeof(T)), i > 3, "lock");
-        As(O("teethselbgclose_btn", grid, 2.8f, 2.6f, "SBA", typeof(T)), "btnclickSound");
+            O("lock", O("gridtooth" + i, named["TeethGrid"], i - 3.5f, 3.8f, "SB " + script), 0, 0, i > 3 ? "S" : "S-");
+        O("teethselbgclose_btn=btnclickSound", named["TeethGrid"], 2.8f, 2.6f, "SBA " + script);
         As(named["starparticle"], "StarParticle");
-        grid.SetActive(false);
-        fix.teethArr = Enumerable.Range(0, 2).Select(i => Parts(O("broken tooth", null, i * 1.2f - 2, 0.3f, "SBA"), true, "dirt", "arrow")).ToList();
-        O("AppLovinListner", null, 0, 0, "", typeof(AppLovinEventListner));
+        Bar("tooth fixing tool_panel").GetComponent<DragScript>().teethArr = Enumerable.Range(0, 2)
+            .Select(i => Parts(O("broken tooth", null, i * 1.2f - 2, 0.3f, "SBA"), "SN", "dirt", "arrow")).ToList();
     }
 
     static void Level4Objects()
     {
-        FixParts<Level4>();
-        Dirt<Level4>("gums", "gum dirt", 4, 1.8f);
-        Edge(Child(Tool("gum cleaner_panel", -2.4f, "gum cleaner_a", "drillsound")), "drillmachineedge", "S#drillmachineedge");
-        Edge(Tool("mouth water sucking pipe", -1.2f, "pipe"), "pipeedge", "#mouthsuckeredge");
-        Parts(O("teeth_for mouth water pipe", null, 1, -1, "SBA!-", typeof(Level4)), true, "arrow");
-        O("mouthwater", null, 1, -1.5f);
-        Edge(As(Tool("tooth xray tool_panel", 1.2f, "xray tool", "xraysound"), "xraypanel"), "xrayedge", "#brokentooth");
-        GameObject xray = O("xray", null, 0, 0), game = As(O("xrayminigame", null, 8, 0), "xraymingame");
-        Parts(Parts(O("teeth_skeleton", xray, 0, 0), true, "circle"), false, "skeletontooth");
-        O("xraywindow", xray, 0, 0.37f, "", typeof(SpriteMask));
-        O("brokentooth", O("character", null, 0, 0), 2.3f, 0.3f, "SBA!#brokentooth", typeof(Level4)).GetComponent<Level4>().WhiteToothSprite = UnityHost.Sprite("white tooth");
+        FixParts("Level4");
+        Dirt("gums", "gum dirt", 4, 1.8f, "Level4");
+        Tree(@"
+tools
+ gum cleaner_panel|-2.4|-4|T
+  gum cleaner_a|0|0|S-
+   drillmachineedge|0|0|Se-#drillmachineedge
+  drillsound|0|0|A
+ mouth water sucking pipe|-1.2|-4|T
+  pipeedge|0|0|e#mouthsuckeredge
+ tooth xray tool_panel=xraypanel|1.2|-4|T
+  xraysound|0|0|A
+  xrayedge|0|0|e#brokentooth
+teeth_for mouth water pipe|1|-1|SBA!- Level4
+ arrow|0|0|S
+mouthwater|1|-1.5|
+xray
+ xraywindow|0|0.37|M
+ teeth_skeleton
+  circle|0|0|S
+  skeletontooth|0|0|S-
+character
+ brokentooth|2.3|0.3|SBA! Level4#brokentooth
+xrayminigame=xraymingame|8|0|");
+        named["brokentooth"].GetComponent<Level4>().WhiteToothSprite = UnityHost.Sprite("white tooth");
         // The X-ray puzzle (J21), off screen: eight tray teeth and the slots of the same names.
-        List<GameObject> slots = Enumerable.Range(0, 8).Select(i => O("x" + i, game, i * 0.8f - 2.8f, 1.5f, "SA")).ToList();
-        List<GameObject> tray = Enumerable.Range(0, 8).Select(i => O("x" + i, game, 2.8f - i * 0.8f, -2.5f, "SBA", typeof(XrayMinigame))).ToList();
+        List<GameObject> slots = Enumerable.Range(0, 8).Select(i => O("x" + i, named["xrayminigame"], i * 0.8f - 2.8f, 1.5f, "SA")).ToList();
+        List<GameObject> tray = Enumerable.Range(0, 8).Select(i => O("x" + i, named["xrayminigame"], 2.8f - i * 0.8f, -2.5f, "SBA XrayMinigame")).ToList();
         tray.ForEach(t => W(t.GetComponent<XrayMinigame>(), "traytoothArr", tray, "toothArr", slots));
     }
 
@@ -312,8 +365,8 @@ public class DentistLevelsPart2Tests : GameTest
         Stroke(gum, 3.1f, 0.3f, Kids("gums").Select(P).ToArray());
         Drag(pipe, F("teeth_for mouth water pipe"), 0.5f);
         Wait(2.2f);
-        Near(Vector3.zero, F("mouthwater").transform.localScale);
-        Near(new Vector3(-2.52f, -3.15f), P(pipe));
+        Assert.Equal(Vector3.zero, F("mouthwater").transform.localScale);
+        Assert.Equal(new Vector3(-2.52f, -3.15f), P(pipe));
         for (int i = 0; i < 2; i++)
         {
             Drag(fix.gameObject, fix.teethArr[i]);
@@ -330,19 +383,19 @@ public class DentistLevelsPart2Tests : GameTest
         GameObject xtool = Bar("tooth xray tool_panel"), game = F("xrayminigame"), tooth = F("character/brokentooth");
         Drag(xtool, tooth);
         Wait(1.3f);
-        Near(Vector3.zero, P(game));
-        Assert.False(Bar("gum cleaner_panel").GetComponent<BoxCollider2D>().enabled);
+        Assert.Equal(Vector3.zero, P(game));
+        Assert.False(Box(Bar("gum cleaner_panel")).enabled);
         XrayMinigame puzzle = Child(game, 8).GetComponent<XrayMinigame>();
         GameObject first = puzzle.traytoothArr[0];
         Vector3 home = P(first);
         Drag(first, puzzle.toothArr[1]);
-        Near(home, P(first));
+        Assert.Equal(home, P(first));
         puzzle.traytoothArr.ForEach(t => Drag(t, puzzle.toothArr.First(s => s.name == t.name)));
         Wait(0.2f);
         Assert.NotNull(F("starparticle(Clone)"));
         Wait(2.1f);
         Assert.False(game.activeSelf);
-        Assert.True(Bar("gum cleaner_panel").GetComponent<BoxCollider2D>().enabled);
+        Assert.True(Box(Bar("gum cleaner_panel")).enabled);
         Assert.Same(tooth.GetComponent<Level4>().WhiteToothSprite, R(tooth).sprite);
         Assert.True(R(F("skeletontooth")).enabled);
         Assert.True(Done(xtool));
@@ -352,10 +405,10 @@ public class DentistLevelsPart2Tests : GameTest
     [Fact]
     public void ToothGridOfLevel1AndLevel4ReplacesTheToothOrAsksAVideoForALockedOne()
     {
-        for (int level = 1; level <= 4; level += 3)
+        foreach (string script in new[] { "Level9", "Level4" })
         {
             UnityHost.Reset();
-            Load("Level" + level, 4, level == 1 ? (Action)FixParts<Level9> : FixParts<Level4>);
+            Load(script == "Level9" ? "Level1" : "Level4", 4, () => FixParts(script));
             DragScript fix = Bar("tooth fixing tool_panel").GetComponent<DragScript>();
             GameObject tooth = fix.teethArr[0], locked = Child(fix.TeethGrid, 4), pick = Child(fix.TeethGrid, 1);
             Drag(fix.gameObject, tooth);
@@ -367,7 +420,7 @@ public class DentistLevelsPart2Tests : GameTest
             Assert.Same(locked, F("AppLovinListner").GetComponent<AppLovinEventListner>().objselected);
             UnityHost.Tap(F("teethselbgclose_btn"));
             Assert.False(fix.TeethGrid.activeSelf);
-            Assert.True(tooth.GetComponent<BoxCollider2D>().enabled);
+            Assert.True(Box(tooth).enabled);
             Drag(fix.gameObject, tooth);
             UnityHost.Tap(pick);
             Assert.False(fix.TeethGrid.activeSelf);
@@ -387,62 +440,74 @@ public class DentistLevelsPart2Tests : GameTest
 
     static void Level5Objects(bool open)
     {
-        Type B = typeof(BracesFix);
-        GameObject cream = Tool("braces cream_panel", -2, "bracescream", "hand icon"), icon = As(Tool("bracesminigame_icon", 2, "a"), "bracesminigameicon");
-        Edge(cream, "creamedge", "#gumcreamedge");
-        As(Tool("braces_panel", 0, "a"), "bracespanel").GetComponent<BoxCollider2D>().enabled = icon.GetComponent<BoxCollider2D>().enabled = false;
-        GameObject tray = O("bracestray", null, 0, -5, "A"), character = O("character", null, 0, 0), creams = O("creams", null, 0, 0), teeth = O("teeth", null, 0, 0);
+        Tree(@"
+tools
+ braces cream_panel|-2|-4|T
+  bracescream|0|0|S-
+  hand icon|0|0|S
+  creamedge|0|0|e#gumcreamedge
+ braces_panel=bracespanel|0|-4|T0
+ bracesminigame_icon=bracesminigameicon|2|-4|T0
+bracestray|0|-5|A
+bracesindicator|0|4|~
+creams
+teeth
+bracescollider|0|0.6|B! BracesFix
+minigamecollider|0|-1.5|B! BracesFix
+tray2=tray|-7|-1.54|SBA~ BracesFix
+character
+ braces|0|0.6|SBBA0 DragScript BracesFix
+  hand icon=hand|0|0|~
+ crooked|0|1|/ BracesTeethFix
+ righteeth|0|1.2|
+ bracestohide|0|0.6|
+clock|-7|1.55|A~
+ ringsound|0|0|A
+ needle|0|0|A Bracesclockanimation
+bracesminigame=braceminigame|0|0|A" + (open ? "" : "~") + @"
+ rows
+  r3=stickermanager|-3.5|0| StickersManager
+  endpointobj|3.5|0|
+ questionmark|-2.5|3.5|S
+ correctsticker|-2.5|3.5|S
+ sounds|0|0|AA
+ wrongSound|0|0|A
+ taskcompleteSound|0|0|A");
         // The braces sticker mini-game (J24): stickers scroll along row r3, the asked one shows in the corner.
-        GameObject game = As(O("bracesminigame", null, 0, 0, "A"), "braceminigame"), rows = O("rows", game, 0, 0);
-        W(As(O("r3", rows, -3.5f, 0, "", typeof(StickersManager)), "stickermanager").GetComponent<StickersManager>(),
-            "StickersArr", Enumerable.Range(0, 6).Select(i => UnityHost.Sprite("sticker" + i)).ToList(), "StickerSelectedArr", new List<Sprite>());
-        O("endpointobj", rows, 3.5f, 0);
-        O("questionmark", game, -2.5f, 3.5f, "S");
-        O("correctsticker", game, -2.5f, 3.5f, "S");
-        As(Brace(game, "upperbrace", 0, -2.2f), "braceupper");
-        As(Brace(game, "lowerbrace", 7, -2.2f), "bracelower");
-        Prefab("stickerprefab", "SB").AddComponent<BracesMinigame>().correctSoundList = O("sounds", game, 0, 0, "AA").GetComponents<AudioSource>();
-        O("wrongSound", game, 0, 0, "A");
-        O("taskcompleteSound", game, 0, 0, "A");
+        W(named["r3"].GetComponent<StickersManager>(), "StickerSelectedArr", new List<Sprite>(),
+            "StickersArr", Enumerable.Range(0, 6).Select(i => UnityHost.Sprite("sticker" + i)).ToList());
+        As(Brace(named["bracesminigame"], "upperbrace", 0, -2.2f), "braceupper");
+        As(Brace(named["bracesminigame"], "lowerbrace", 7, -2.2f), "bracelower");
+        Prefab("stickerprefab", "SB BracesMinigame").GetComponent<BracesMinigame>().correctSoundList = named["sounds"].GetComponents<AudioSource>();
         Prefab("wrongprefab", "S");
         Prefab("correctprefab", "S");
         for (int i = 0; i < 12; i++)
         {
             float x = i % 6 - 2.5f, y = i < 6 ? 3.2f : 2;
-            GameObject c = O("cream", creams, x, y);
-            O("braces cream_split", c, 0, 0, "SBA!-", B).transform.localScale = new Vector3(0.4f, 0.4f, 1);
-            O("brace", teeth, x, y, "SBA!-#brace", B).GetComponent<BracesFix>().creamobject = Parts(c, true, "creamparticle", "arrow");
-            Edge(O("brace_single big_panel", tray, x, i < 6 ? -3.2f : -4.3f, "SBA", typeof(DragScript)), "bracecollider", "");
+            GameObject c = O("cream", named["creams"], x, y);
+            O("braces cream_split", c, 0, 0, "SBA!- BracesFix").transform.localScale = new Vector3(0.4f, 0.4f, 1);
+            O("brace", named["teeth"], x, y, "SBA!- BracesFix#brace").GetComponent<BracesFix>().creamobject = Parts(c, "SP", "creamparticle", "arrow");
+            O("bracecollider", O("brace_single big_panel", named["bracestray"], x, i < 6 ? -3.2f : -4.3f, "SBAD"), 0, 0, "e");
         }
-        O("bracescollider", null, 0, 0.6f, "B!", B);
-        O("minigamecollider", null, 0, -1.5f, "B!", B);
-        GameObject tray2 = As(O("tray2", null, -7, -1.54f, "SBA", B), "tray"), braces = O("braces", character, 0, 0.6f, "SBBA", typeof(DragScript), B);
-        BoxCollider2D[] hold = braces.GetComponents<BoxCollider2D>();
-        hold[1].isTrigger = true;
-        hold[0].enabled = hold[1].enabled = false;
-        GameObject crooked = O("crooked", character, 0, 1, "", typeof(BracesTeethFix));
-        crooked.transform.rotation = Quaternion.Euler(0, 0, 20);
-        W(crooked.GetComponent<BracesTeethFix>(), "time", 1f).enabled = false;
-        O("righteeth", character, 0, 1.2f);
-        BracesFix fix = W(braces.GetComponent<BracesFix>(), "upperbrace", Brace(character, "ub", 0, 1.2f), "lowerbrace", Brace(character, "lb", 0, 0), "teethArr", new List<GameObject> { crooked });
-        O("bracestohide", character, 0, 0.6f);
-        O("clock", null, -7, 1.55f, "A");
-        O("ringsound", named["clock"], 0, 0, "A");
-        W(O("needle", named["clock"], 0, 0, "A", typeof(Bracesclockanimation)).GetComponent<Bracesclockanimation>(), "rotationtime", 1f, "clockstaytime", 1f);
-        As(O("hand icon", braces, 0, 0), "hand");
-        foreach (GameObject hidden in new[] { O("bracesindicator", null, 0, 4), game, tray2, fix.upperbrace, fix.lowerbrace, named["clock"], named["hand"] })
-            hidden.SetActive(hidden == game && open);
+        named["braces"].GetComponents<BoxCollider2D>()[1].isTrigger = true;
+        named["crooked"].transform.rotation = Quaternion.Euler(0, 0, 20);
+        W(named["crooked"].GetComponent<BracesTeethFix>(), "time", 1f);
+        W(named["needle"].GetComponent<Bracesclockanimation>(), "rotationtime", 1f, "clockstaytime", 1f);
+        W(named["braces"].GetComponent<BracesFix>(), "upperbrace", Brace(named["character"], "ub", 0, 1.2f), "lowerbrace", Brace(named["character"], "lb", 0, 0),
+            "teethArr", new List<GameObject> { named["crooked"] });
+        named["ub"].SetActive(false);
+        named["lb"].SetActive(false);
     }
 
     // Waits until the asked sticker shows and one like it (or, for a wrong tap, another) scrolls by, and taps it.
     static Sprite TapSticker(bool right)
     {
-        StickersManager m = F("r3").GetComponent<StickersManager>();
+        StickersManager m = named["r3"].GetComponent<StickersManager>();
         for (int f = 0; f < 60 * 30; f++)
         {
             UnityHost.Step();
             SpriteRenderer asked = R(m.correctsticker);
-            GameObject s = m.transform.parent.parent.Cast<Transform>().Select(t => t.gameObject).FirstOrDefault(g => BracesMinigame.currenttag >= 0 && asked.color.a == 1
+            GameObject s = Kids("bracesminigame").FirstOrDefault(g => BracesMinigame.currenttag >= 0 && asked.color.a == 1
                 && g.GetComponent<BracesMinigame>() != null && Math.Abs(P(g).x) < 3 && (R(g).sprite == asked.sprite) == right);
             if (s != null)
             {
@@ -480,23 +545,23 @@ public class DentistLevelsPart2Tests : GameTest
     public void StickerGameFillsTheBracesThatThenGoOnTheCharacter()
     {
         Load("Level5", 3, () => Level5Objects(true));
-        GameObject upper = F("upperbrace"), braces = F("character/braces");
+        GameObject upper = named["upperbrace"], braces = named["braces"];
         TapSticker(false);
         Assert.NotNull(F("wrongprefab(Clone)"));
         Assert.True(F("wrongSound").GetComponent<AudioSource>().isPlaying);
         List<Sprite> tapped = new List<Sprite> { TapSticker(true) };
         Assert.NotNull(F("correctprefab(Clone)"));
         Wait(1.1f);
-        Near(P(Child(upper)), P(Child(upper, 6)));
+        Assert.Equal(P(Child(upper)), P(Child(upper, 6)));
         tapped.AddRange(Enumerable.Range(1, 11).Select(i => TapSticker(true)));
         Wait(2.2f);
         Assert.Null(F("bracesminigame"));
-        Assert.Equal(tapped, new[] { "ub", "lb" }.SelectMany(Kids).Select(t => R(t).sprite));
-        Near(new Vector3(-2.32f, 1.55f), P(F("clock")));
+        Assert.Equal(tapped, Kids("ub").Concat(Kids("lb")).Select(t => R(t).sprite));
+        Assert.Equal(new Vector3(-2.32f, 1.55f), P(F("clock")));
         Assert.Equal(0f, F("crooked").transform.eulerAngles.z, 1);
         Wait(2.5f);
         Assert.True(F("ringsound").GetComponent<AudioSource>().isPlaying);
-        Assert.True(braces.transform.Find("hand icon").gameObject.activeSelf);
+        Assert.True(named["hand"].activeSelf);
 
         UnityHost.PointerDown(P(braces));
         Wait(0.6f);
