@@ -92,11 +92,6 @@ public class DentistLevelsPart2Tests : GameTest
         return prefab;
     }
 
-    static GameObject As(GameObject go, string field)
-    {
-        return named[field] = go;
-    }
-
     // Sets a script's fields as the Inspector would: name, value, name, value...
     static T W<T>(T script, params object[] fields)
     {
@@ -314,11 +309,11 @@ tools
   tooth fixing tool|0|0|S-
   hole|0|0|S-
 TeethGrid|0|0|~
-AppLovinListner|0|0| AppLovinEventListner".Replace("{0}", script));
+AppLovinListner|0|0| AppLovinEventListner");
         for (int i = 1; i <= 6; i++)
             O("lock", O("gridtooth" + i, named["TeethGrid"], i - 3.5f, 3.8f, "SB " + script), 0, 0, i > 3 ? "S" : "S-");
         O("teethselbgclose_btn=btnclickSound", named["TeethGrid"], 2.8f, 2.6f, "SBA " + script);
-        As(named["starparticle"], "StarParticle");
+        named["StarParticle"] = named["starparticle"];
         Bar("tooth fixing tool_panel").GetComponent<DragScript>().teethArr = Enumerable.Range(0, 2)
             .Select(i => Parts(O("broken tooth", null, i * 1.2f - 2, 0.3f, "SBA"), "SN", "dirt", "arrow")).ToList();
     }
@@ -476,8 +471,8 @@ bracesminigame=braceminigame|0|0|A" + (open ? "" : "~") + @"
         // The braces sticker mini-game (J24): stickers scroll along row r3, the asked one shows in the corner.
         W(named["r3"].GetComponent<StickersManager>(), "StickerSelectedArr", new List<Sprite>(),
             "StickersArr", Enumerable.Range(0, 6).Select(i => UnityHost.Sprite("sticker" + i)).ToList());
-        As(Brace(named["bracesminigame"], "upperbrace", 0, -2.2f), "braceupper");
-        As(Brace(named["bracesminigame"], "lowerbrace", 7, -2.2f), "bracelower");
+        Brace(named["bracesminigame"], "upperbrace=braceupper", 0, -2.2f);
+        Brace(named["bracesminigame"], "lowerbrace=bracelower", 7, -2.2f);
         Prefab("stickerprefab", "SB BracesMinigame").GetComponent<BracesMinigame>().correctSoundList = named["sounds"].GetComponents<AudioSource>();
         Prefab("wrongprefab", "S");
         Prefab("correctprefab", "S");
