@@ -116,7 +116,7 @@ public class DentistLevelsPart2Tests : GameTest
 
     static GameObject Child(GameObject go, int i = 0) { return go.transform.GetChild(i).gameObject; }
 
-    static List<GameObject> Kids(string name) { return named[name].transform.Cast<Transform>().Select(t => t.gameObject).ToList(); }
+    static List<GameObject> Kids(string name) { return Enumerable.Range(0, named[name].transform.childCount).Select(i => named[name].transform.GetChild(i).gameObject).ToList(); }
 
     static SpriteRenderer R(GameObject go) { return go.GetComponent<SpriteRenderer>(); }
 
