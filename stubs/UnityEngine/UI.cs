@@ -59,8 +59,11 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
+        float fill = 1f;
+
         public Sprite sprite { get; set; }
-        public float fillAmount { get; set; } = 1f;
+        // Like uGUI, the fill is kept between 0 and 1.
+        public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
     }
 
     public class Text : MaskableGraphic
