@@ -102,8 +102,8 @@ public class DoctorLevelTests : GameTest
         Assert.True(germs.activeSelf && !glass.activeSelf);
         PointerUp();
 
-        foreach (Transform germ in germs.transform)
-            Tap(germ.gameObject);
+        for (int i = 0; i < germs.transform.childCount; i++)
+            Tap(germs.transform.GetChild(i).gameObject);
         Assert.True(happy.activeSelf && !sad.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("SavedLeve1"));
         RunSeconds(2.5f);
