@@ -112,7 +112,9 @@ namespace DG.Tweening
         internal readonly List<KeyValuePair<float, Tween>> items = new List<KeyValuePair<float, Tween>>();
         internal float length;
         internal float lastAt;
-        readonly HashSet<Tween> done = new HashSet<Tween>();
+        float previous;
+        // Where the sequence stood against each nested tween: -1 before it, 0 inside it, 1 past it.
+        readonly Dictionary<Tween, int> side = new Dictionary<Tween, int>();
 
         internal override float Span { get { return length; } }
         internal override Ease DefaultEase { get { return Ease.Linear; } }
@@ -129,23 +131,33 @@ namespace DG.Tweening
             length = Math.Max(length, at + t.delay + t.Full);
         }
 
-        // Nested tweens start when the sequence reaches them, so each one starts from where the one before it ended.
+        // A nested tween moves while the sequence runs through it, and once as the sequence passes over it
+        // either way; it starts when the sequence reaches it, so from where the one before it ended.
         internal override void Apply(float progress)
         {
             float position = progress * length;
-            foreach (KeyValuePair<float, Tween> item in items.OrderBy(i => i.Key + i.Value.delay))
+            bool back = position < previous;
+            previous = position;
+            IEnumerable<KeyValuePair<float, Tween>> order = items.OrderBy(i => i.Key + i.Value.delay);
+            foreach (KeyValuePair<float, Tween> item in back ? order.Reverse() : order)
             {
                 Tween t = item.Value;
                 float local = position - item.Key - t.delay;
-                if (local < 0f)
+                int now = local < 0f ? -1 : local < t.Full ? 0 : 1;
+                int was;
+                if (!side.TryGetValue(t, out was))
+                    was = -1;
+                if (now == was && now != 0)
+                    continue;
+                side[t] = now;
+                if (now < 0)
                 {
-                    done.Remove(t);
                     if (t.started)
                         t.Goto(0f);
                     continue;
                 }
                 t.Goto(Math.Min(local, t.Full));
-                if (local >= t.Full && done.Add(t))
+                if (now > 0)
                     t.Complete();
             }
         }

@@ -532,6 +532,7 @@ namespace UnityEngine
             Time.Advance();
             RunStarts();
             Input.Dispatch();
+            RunStarts();
             if (Time.timeScale > 0f)
             {
                 Broadcast("FixedUpdate");

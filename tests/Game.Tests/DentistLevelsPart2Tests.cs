@@ -271,6 +271,8 @@ toothpasteminigame|0|0|~
     {
         Load("Level3", 4, Level3Objects);
         GameObject brush = Bar("toothbrush_minigame_panel"), cap = named["jug_cap"];
+        // The jug opens over a gum patch of the level: the game has started before that trigger reaches it.
+        Kids("gums")[2].transform.position = P(named["jugedge"]);
         UnityHost.Tap(brush);
         ToothPasteMinigame close = F("toothpasteminiclosebtn").GetComponent<ToothPasteMinigame>();
         List<Sprite> asked = close.ingredientsArr.Select(s => R(s).sprite).Distinct().ToList();

@@ -127,6 +127,7 @@ public class MenuTests : GameTest
             Make("IAB", Vector3.zero, typeof(InappManager));
             SelectionScene manager = Make("charactermanager", Vector3.zero, typeof(SelectionScene)).GetComponent<SelectionScene>();
             manager.removeAdsbtn = Shown("activity selection_remove ads_button", new Vector3(0, -5.37f, 0), 3, 1, typeof(BoxCollider2D), typeof(AudioSource), typeof(RemoveAdsSelection));
+            Shown("activity selection_close_button", new Vector3(1.3f, -5.07f, -1), 0.4f, 0.4f, typeof(BoxCollider2D), typeof(AudioSource), typeof(RemoveAdsSelection)).transform.parent = manager.removeAdsbtn.transform;
             manager.removeAdsbtn.SetActive(false);
             manager.charactersArr = new List<GameObject>();
             manager.PopupsArr = new List<GameObject>();
@@ -325,6 +326,12 @@ public class MenuTests : GameTest
         UnityHost.Tap(slide);
         MNPopup.Answer("RESTORE");
         Assert.Equal(1, PlayerPrefs.GetInt("removeads"));
+        // Its close button slides it out for good; the slide-in does not bring it back.
+        UnityHost.Tap(GameObject.Find("activity selection_close_button"));
+        UnityHost.RunSeconds(0.3f);
+        Assert.Equal(-5.37f, slide.transform.position.y, 3);
+        UnityHost.RunSeconds(1);
+        Assert.Equal(-5.37f, slide.transform.position.y, 3);
         Assert.Equal(new[] { "MM_RemoveAds_Btn", "MM_RemoveAds_Btn", "ActivitySlctScn_RemoveAds_Btn" }, Firebase.Analytics.FirebaseAnalytics.Events);
         Assert.Empty(UnityHost.Errors);
     }
