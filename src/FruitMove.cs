@@ -132,6 +132,7 @@ public class FruitMove : MonoBehaviour {
 	void showMinigameButtononMapScene()
 	{
 		PlayerPrefs.SetInt ("minigamedialogue",1);
+		PlayerPrefs.SetInt ("showpopupicon",1);
 		PlayerPrefs.Save ();
 	}
 }

@@ -40,6 +40,7 @@ public class IceInManage : MonoBehaviour
 			hBack.SetActive(false);
 			transform.position = Vector3.MoveTowards(transform.position, transform.position - finalPos, Time.deltaTime * 15);
 			PlayerPrefs.SetInt("SavedLeve4", 1);
+			PlayerPrefs.SetInt("showpopupicon", 1);
 			// Starts a new coroutine every frame until the object is destroyed; each one turns the
 			// spoon on and destroys this object.
 			StartCoroutine(IceWait());

@@ -72,6 +72,7 @@ public class PlasterMove : MonoBehaviour
         Destroy(ring);
         // Stores the level-5 progress flag as 1.
         PlayerPrefs.SetInt("SavedLeve5", 1);
+        PlayerPrefs.SetInt("showpopupicon", 1);
 
         // Collider off stops repeat triggers; dropping to order -5 on the Default layer hides it
         // behind the scene.

@@ -171,6 +171,7 @@ public class SpoonScript : MonoBehaviour {
 		yield return new WaitForSeconds(1);
 		// Level 2 progress flag is written before the spoon removes itself.
 		PlayerPrefs.SetInt("SavedLeve2",1);
+		PlayerPrefs.SetInt("showpopupicon",1);
 		Destroy(gameObject);
 	}
 

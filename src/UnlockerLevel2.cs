@@ -40,6 +40,7 @@ public class UnlockerLevel2 : MonoBehaviour {
             smLip.SetActive(true);
             homeButton.SetActive(true);
             PlayerPrefs.SetInt("SavedLeve1", 1);
+            PlayerPrefs.SetInt("showpopupicon", 1);
 
 
 

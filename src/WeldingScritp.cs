@@ -74,6 +74,7 @@ public class WeldingScritp : MonoBehaviour
                         // back to pos.
                         gameObject.AddComponent<CCMoveTo>().create(new Vector3(transform.position.x + 8, transform.position.y, 0), .5f, false);
                         PlayerPrefs.SetInt("SavedLeve15", 1);
+                        PlayerPrefs.SetInt("showpopupicon", 1);
                         StartCoroutine(DestroyAll());
 
                         flagwelding = true;

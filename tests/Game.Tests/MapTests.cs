@@ -151,6 +151,24 @@ public class MapTests : GameTest
         Assert.False(at["unlockpopup"].activeSelf);
         UnityHost.RunSeconds(3f);
         Assert.Null(GameObject.Find("levelunlockrays"));
+
+        // Doctor level 1 ends (its germ bar full) and goes back to the map: the next level is offered.
+        UnityHost.RegisterScene("doctor1", () =>
+        {
+            UnityHost.MainCamera();
+            UnlockerLevel2 end = Ui("germ bar", null, typeof(UnlockerLevel2)).GetComponent<UnlockerLevel2>();
+            end.Front = Ui("germ bar front", null, typeof(Image)).GetComponent<Image>();
+            end.Front.fillAmount = 1;
+            end.snd = end.sdLip = end.smLip = end.homeButton = Ui("lips", null);
+        });
+        SceneManager.LoadScene("doctor1");
+        UnityHost.RunSeconds(5);
+        Assert.Equal("Map", SceneManager.GetActiveScene().name);
+        Assert.True(at["2Dis"].transform.Find("popup").GetComponent<Image>().enabled);
+        UnityHost.ClickButton(at["2Dis"], Manager.ShowPopup);
+        UnityHost.ClickButton(at["unlockbtn"], Manager.UnlockLevel);
+        Assert.Equal(2, PlayerPrefs.GetInt("Levels"));
+        Assert.Equal("2", Stars);
         Assert.Empty(UnityHost.Errors);
     }
 
