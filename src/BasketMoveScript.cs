@@ -126,7 +126,7 @@ public class BasketMoveScript : MonoBehaviour {
         {
             pin = false;
             Debug.Log("updating stars");
-            int k = PlayerPrefs.GetInt("stars");
+            int k = PlayerPrefs.GetInt("stars", 5);
             k++;
           PlayerPrefs.SetInt("stars", k);
             PlayerPrefs.Save();

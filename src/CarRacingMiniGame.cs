@@ -73,7 +73,7 @@ public class CarRacingMiniGame : MonoBehaviour {
 			hudlayer.setPosition (new Vector2 (0, 3.88f));
 		}
 		else {
-			hudlayer = new CCSprite (hudlayer_mainmenu_sprt);
+			hudlayer = new CCSprite (hudlayersprite);
 			hudlayer.setPosition (new Vector2 (0, 3.88f));
 		}
 		hudlayer.setName ("hudlayer");
@@ -151,7 +151,7 @@ public class CarRacingMiniGame : MonoBehaviour {
 		} 
 	}
 	void DestroyCars(){
-		for (int i=0; i < CarsArr.Count; i++) {
+		for (int i=CarsArr.Count - 1; i >= 0; i--) {
 			CCSprite carr = CarsArr [i];
 				// Runs whenever any tween finishes and removes every car at or below -6.99, not
 				// only the car that finished.
@@ -282,7 +282,7 @@ public class CarRacingMiniGame : MonoBehaviour {
 					timeDamage.setPosition (playercar.mobject.transform.position);
 					Destroy (timeDamage.mobject, 0.7f);
 					timeDamage.setName ("timecollectparticle");
-					timeDamage.setAction (timeDamage.mobject.transform.DOMoveY (0.5f, 1f));
+					timeDamage.setAction (timeDamage.mobject.transform.DOMoveY (0.5f, 0.7f).SetRelative (true));
 					timeDamage.mobject.GetComponent<SpriteRenderer> ().sortingLayerName = "towerbg";
 					Sequence sequence = DOTween.Sequence ();
 					// Grows for 0.2 s, then drops to zero scale. The pickup object is hidden, not

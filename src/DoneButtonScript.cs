@@ -23,12 +23,13 @@ public class DoneButtonScript : MonoBehaviour {
 		move1 = obj2.GetComponent<BasketMoveScript> ();
 	}
 	public void LevelUnlock (){
-		// All branches load MiniGamesD; a count of 1300 or more hides the round's UI first.
+		// All branches load MiniGamesD at normal speed, since Time.timeScale persists across scene
+		// loads; a count of 1300 or more hides the round's UI first.
 		if (MiniGameDOScritp.mapCount == 4) {
+			Time.timeScale = 1f;
 			Application.LoadLevel ("MiniGamesD");
 		} else if (move1.count >= 1300) {
 			gameControl.SetActive (false);
-			// Time.timeScale persists across scene loads, so normal speed is restored here.
 			Time.timeScale = 1f;
 			GameObject.Find ("Success").SetActive (false);
 			panel.SetActive (false);
@@ -37,6 +38,7 @@ public class DoneButtonScript : MonoBehaviour {
 			gameObject.SetActive (false);
 			Application.LoadLevel ("MiniGamesD");
 		} else {
+			Time.timeScale = 1f;
 			Application.LoadLevel ("MiniGamesD");
 		}
     }

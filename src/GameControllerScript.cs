@@ -37,6 +37,9 @@ public class GameControllerScript : MonoBehaviour {
 	}
     void FixedUpdate()
     {
+        // The countdown waits behind the splash screen until StartGame hides it.
+        if (splashScreen.activeSelf)
+            return;
         // The clamp runs before the subtraction, so timeLeft can sit one step below zero until the
         // next FixedUpdate.
         if(timeLeft< 0)

@@ -437,7 +437,7 @@ public class HammerMiniGame : MonoBehaviour
 		t.GetComponent<SpriteRenderer>().sortingOrder = 5;
 		var sequenceIn = DOTween.Sequence();
 		sequenceIn
-			.Append(t.transform.DOMoveY(0.5f, 0.5f)).SetRelative();
+			.Append(t.transform.DOMoveY(0.5f, 0.5f).SetRelative());
 		Destroy(t, 0.5f);
 	}
 

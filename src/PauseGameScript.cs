@@ -15,11 +15,12 @@ public class PauseGameScript : MonoBehaviour
     }
     // Update is called once per frame
     void Update () {
-        // Escape shows the panel but leaves timeScale unchanged.
+        // Escape pauses as PauseG does.
         if (Input.GetKey(KeyCode.Escape))
         {
             bG.SetActive(true);
             pasue.SetActive(true);
+            Time.timeScale = 0;
         }
 	}
 }

@@ -8,7 +8,7 @@ public class ToysMinigame : MonoBehaviour
 	{
 		// Only children whose name matches the dropped toy's name count as a slot; the matching
 		// child supplies the target scale and position.
-		if(transform.Find(col.gameObject.name).name == col.gameObject.name)
+		if(transform.Find(col.gameObject.name) != null)
 		{
 			GetComponent<AudioSource>().Play();
 			col.GetComponent<BoxCollider2D>().enabled = false;

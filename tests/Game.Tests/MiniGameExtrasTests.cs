@@ -83,7 +83,7 @@ public class MiniGameExtrasTests : GameTest, IDisposable
         Objs("background timetext scoretext starsearned timeoverdialogue timeoverclock timetickSound timeoverSound", true, typeof(SpriteRenderer), typeof(Text), typeof(AudioSource));
         Objs("finalscore blackbg finaldialogue finaldialogue2 donebtn", false, typeof(Text));
         CarRacingMiniGame c = Wire<CarRacingMiniGame>(N("CarRacing", true, typeof(CarRacingMiniGame)));
-        c.playercarsprt = c.hudlayer_mainmenu_sprt = UnityHost.Sprite("car");
+        c.playercarsprt = c.hudlayer_mainmenu_sprt = c.hudlayersprite = UnityHost.Sprite("car");
         c.CarSpritesArr = Sprites("traffic", 4);
         c.CarSpawnPointArr = new List<Vector2> { new Vector2(-1.7f, 7), new Vector2(0, 7), new Vector2(1.7f, 7) };
         c.timeallowed = 1;
@@ -150,9 +150,10 @@ public class MiniGameExtrasTests : GameTest, IDisposable
         RunSeconds(1);
         Assert.InRange(Time.time - t, 0.99f, 1.01f);
 
-        // PauseGameScript's Escape shows the panel and lets time run; PauseScript freezes it.
+        // PauseGameScript's Escape shows the panel and freezes time, as PauseScript does.
         PressKey(KeyCode.Escape);
-        Assert.True(On("paused") && Time.timeScale == 1f);
+        Assert.True(On("paused") && Time.timeScale == 0f);
+        Click<ResumeScript>("Panel", r => r.GameR());
         Click<PauseScript>("PauseS", p => p.gamePause());
         Assert.Equal(0f, Time.timeScale);
         int before = builds;
@@ -170,10 +171,12 @@ public class MiniGameExtrasTests : GameTest, IDisposable
             (b => b.GetComponent<TickScript>().GameStart(), "MiniGamesD2"),
             (b => b.GetComponent<ResumeScript>().ResetL(), "Level1") })
         {
+            // Each leaves the paused game at normal speed.
             PauseScene("Fruits");
+            Click<PauseButtonScipt>("PauseButton", p => p.GamePause());
             ClickButton(O["Panel"], () => leave(O["Panel"]));
             Step();
-            Assert.Equal(scene, Scene());
+            Assert.True(Scene() == scene && Time.timeScale == 1f);
         }
 
         // FraceControl's Escape opens its quit dialog and freezes time.
@@ -372,6 +375,9 @@ public class MiniGameExtrasTests : GameTest, IDisposable
         });
         LoadFirstScene("toyminigame");
         Step();
+        // A toy dropped on the edge of the other box has no slot there and stays to be dragged again.
+        Drag(O["car"], O["box1"].transform.position + new Vector3(0.3f, 0.8f, 0));
+        Assert.NotNull(O["car"].GetComponent<DragScript>());
 
         for (int b = 0; b < 2; b++)
             foreach (string name in boxes[b])

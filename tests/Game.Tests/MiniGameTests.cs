@@ -159,7 +159,7 @@ public class MiniGameTests : GameTest
     [Fact]
     public void FruitBasketCatchesScoresChangesTimeSavesStarsPausesAndIsDone()
     {
-        PlayerPrefs.SetInt("stars", 5);
+        // A new player: no stars saved yet, so the count starts from the map's 5.
         RegisterScene("Fruits", () =>
         {
             MainCamera();
@@ -204,6 +204,7 @@ public class MiniGameTests : GameTest
         Assert.Equal(0f, Time.timeScale);
         Assert.True(basket.bG.activeSelf && basket.quit.activeSelf);
         Done(Find<DoneButtonScript>().LevelUnlock);
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
@@ -223,7 +224,9 @@ public class MiniGameTests : GameTest
         });
         GameControllerScript game = Load<GameControllerScript>("hat");
         Transform hat = GameObject.Find("HatSprite").transform;
+        // The clock waits behind the splash screen.
         RunSeconds(1);
+        Assert.Equal("TimeLeft\n8", game.timerText.text);
         ClickButton(game.startButton, game.StartGame);
         Assert.False(game.splashScreen.activeSelf || game.startButton.activeSelf);
         PointerMove(V(2, 0));
@@ -239,7 +242,7 @@ public class MiniGameTests : GameTest
         Assert.InRange(fallen, 3, 6);
         Assert.Equal("TimeLeft\n0", game.timerText.text);
         Assert.False(game.gameoverText.activeSelf);
-        RunSeconds(14.2f - Time.time);
+        RunSeconds(15.2f - Time.time);
         Assert.Equal(fallen, balls());
         Assert.True(game.gameoverText.activeSelf && game.restartButton.activeSelf);
     }
