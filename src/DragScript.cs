@@ -1341,7 +1341,9 @@ public class DragScript : MonoBehaviour {
 
 			if (gameObject.name == "brace_single big_panel"){
 
-				isdragging = true;
+				isdragging = false;
+
+				transform.localPosition = startpoint;
 
 			}
 

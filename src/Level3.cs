@@ -250,9 +250,9 @@ public class Level3 : MonoBehaviour {
 				
 				//change even rotating image
 				Color ct=transform.Find("arrow").GetComponent<SpriteRenderer>().color;
-				// Copies the dirt's colour and alpha from before this frame's fade, so the arrow
-				// trails one frame behind.
-				transform.Find("arrow").GetComponent<SpriteRenderer>().color=new Color(c.r,c.g,c.b,c.a);	
+				// Keeps the arrow's colour and copies the dirt's alpha from before this frame's
+				// fade, so the arrow trails one frame behind.
+				transform.Find("arrow").GetComponent<SpriteRenderer>().color=new Color(ct.r,ct.g,ct.b,c.a);	
 				
 				if(GetComponent<SpriteRenderer>().color.a<=0)
 				{

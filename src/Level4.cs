@@ -246,7 +246,7 @@ public class Level4 : MonoBehaviour {
 			{
 				GetComponent<SpriteRenderer>().color=new Color(c.r,c.g,c.b,c.a-Time.deltaTime*0.333f);
 				Color ct=transform.Find("arrow").GetComponent<SpriteRenderer>().color;
-				transform.Find("arrow").GetComponent<SpriteRenderer>().color=new Color(c.r,c.g,c.b,c.a);	
+				transform.Find("arrow").GetComponent<SpriteRenderer>().color=new Color(ct.r,ct.g,ct.b,c.a);	
 				
 				if(GetComponent<SpriteRenderer>().color.a<=0)
 				{

@@ -74,7 +74,8 @@ public class StickersManager : MonoBehaviour {
     {
         // -1 marks that no sticker is currently the answer while the prompt animates.
         BracesMinigame.currenttag = -1;
-        Sequence mySequence = DOTween.Sequence();
+        // Targets the question mark, so that ShowQuestionMark can kill the running prompt.
+        Sequence mySequence = DOTween.Sequence().SetTarget(questionmark);
         questionmark.SetActive(true);
         mySequence.Append(questionmark.GetComponent<SpriteRenderer>().DOColor(Color.red, 0.666f).SetEase(Ease.Linear));
         mySequence.Append(questionmark.GetComponent<SpriteRenderer>().DOColor(Color.yellow, 0.666f).SetEase(Ease.Linear));

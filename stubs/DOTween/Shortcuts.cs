@@ -240,6 +240,8 @@ namespace DG.Tweening
 
         public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { t.loopType = loopType; return t.SetLoops(loops); }
 
+        public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target; return t; }
+
         public static T SetRecyclable<T>(this T t, bool recyclable) where T : Tween { return t; }
 
         // Sequences take no relative setting, as in the library.
