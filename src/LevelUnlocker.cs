@@ -86,14 +86,14 @@ public class LevelUnlocker : MonoBehaviour {
 				amb.transform.position = posMiniGame1;
 		} else if (getPos2 == 11) {
 			amb.transform.position = pos1;			
-		} else if (getPos2 == 3  && amb1.transform.position == pos5 || amb1.transform.position == pos4 || amb1.transform.position == PosReturn4) {	
+		} else if (getPos2 == 3  && (amb1.transform.position == pos5 || amb1.transform.position == pos4 || amb1.transform.position == PosReturn4)) {	
 			amb1.GetComponent<SpriteRenderer> ().sprite = van2;
 			amb1.transform.position = PosReturn3;
 			amb1.transform.localScale = new Vector3(1f,1f,1f);
 			PlayerPrefs.SetInt ("VanPos", 3);					
 		
 		
-		}	else if (getPos2 == 3  && amb1.transform.position == pos1 || amb1.transform.position == posReturn1  || amb1.transform.position == pos2 || amb1.transform.position == posReturn2 ||  amb1.transform.position == posMg || amb1.transform.position == posRMg) {
+		}	else if (getPos2 == 3  && (amb1.transform.position == pos1 || amb1.transform.position == posReturn1  || amb1.transform.position == pos2 || amb1.transform.position == posReturn2 ||  amb1.transform.position == posMg || amb1.transform.position == posRMg)) {
 			amb1.GetComponent<SpriteRenderer> ().sprite = van1;
 			amb1.transform.position = pos3;
 			// A negative x scale mirrors the sprite so the van faces the other way.
@@ -104,7 +104,7 @@ public class LevelUnlocker : MonoBehaviour {
 			amb.transform.localScale = new Vector3(-1f,1f,1f);
 		}	else if (getPos2 == 4) {
 			amb.transform.position = pos4;
-			amb1.transform.localScale = new Vector3(-1f,1f,1f);
+			amb.transform.localScale = new Vector3(-1f,1f,1f);
 
 		}
 		else if(getPos2 == 5){
@@ -118,9 +118,8 @@ public class LevelUnlocker : MonoBehaviour {
 			amb.transform.localScale = new Vector3(1f,1f,1f);
 
 		}
-		// Unlike LevelManager, no default is given here, so a missing "stars" key shows 0 rather
-		// than 5.
-		totalstars.text = PlayerPrefs.GetInt ("stars").ToString();
+		// A missing "stars" key shows 5, as in LevelManager.
+		totalstars.text = PlayerPrefs.GetInt ("stars", 5).ToString();
 
 	}
 

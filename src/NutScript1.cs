@@ -17,9 +17,10 @@ public class NutScript1 : MonoBehaviour
     {
 
         GetComponent<AudioSource>().Play();
-        // Counted on every trigger entry, so repeated touches within the two seconds add more than
-        // once.
-        NuttScript.tyreCount++;
+        // Counted on the first entry only: the animator is on from then, so repeated touches within
+        // the two seconds add nothing.
+        if (!GetComponent<Animator>().enabled)
+            NuttScript.tyreCount++;
         GetComponent<Animator>().enabled = true;
         StartCoroutine(NuttsOpen());
 

@@ -52,7 +52,7 @@ public class MapTests : GameTest
             typeof(T).GetField(f.Key).SetValue(stop, f.Value);
     }
 
-    static void MapScene()
+    static void MapScene(Vector3? van = null)
     {
         UnityHost.RegisterScene("Map", () =>
         {
@@ -88,7 +88,7 @@ public class MapTests : GameTest
             rays.gameObject.SetActive(false);
             lm.levelunlockrays = rays.gameObject;
 
-            Ui("amb", null, typeof(SpriteRenderer)).transform.position = Pos1;
+            Ui("amb", null, typeof(SpriteRenderer)).transform.position = van ?? Pos1;
             LevelUnlocker unlocker = Ui("levelunlocker", null, typeof(LevelUnlocker)).GetComponent<LevelUnlocker>();
             unlocker.amb = unlocker.amb1 = at["amb"];
             unlocker.van1 = UnityHost.Sprite("van1");
@@ -182,7 +182,16 @@ public class MapTests : GameTest
         Assert.Equal(-1f, van.transform.localScale.x);
         Assert.Equal("van1", van.GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal(3, PlayerPrefs.GetInt("VanPos"));
-        Assert.Equal("0", at["totalstars"].GetComponent<Text>().text);
+        Assert.Equal("5", at["totalstars"].GetComponent<Text>().text);
+
+        // Only a saved 3 moves a van from the points beside level 3.
+        foreach (Vector3 place in new[] { new Vector3(-0.57f, -0.69f, 0), new Vector3(0.82f, -3.28f, 0) })
+        {
+            PlayerPrefs.SetInt("VanPos", 0);
+            MapScene(place);
+            Assert.Equal(place, at["amb"].transform.position);
+            Assert.Equal(0, PlayerPrefs.GetInt("VanPos"));
+        }
         Assert.Empty(UnityHost.Errors);
     }
 
