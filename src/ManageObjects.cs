@@ -22,7 +22,9 @@ public class ManageObjects : MonoBehaviour
         for (int i = 0; i < gameobjecttohideArr.Count; i++)
         {
             GameObject temp = gameobjecttohideArr[i];
-            temp.SetActive(visible);
+            // A scene change may destroy a listed object before this one.
+            if (temp != null)
+                temp.SetActive(visible);
         }
     }
 }

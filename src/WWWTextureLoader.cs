@@ -30,5 +30,7 @@ public class WWWTextureLoader : MonoBehaviour {
 		} else {
 			OnLoad(null);
 		}
+		www.Dispose();
+		Destroy(gameObject);
 	}
 }

@@ -12,7 +12,7 @@ public class waterdropanimation : MonoBehaviour {
 		dmgSequence.Append(transform.DOScale(1f,1f)).Append(transform.DOMove(
 			new Vector3(transform.position.x,transform.position.y-4, 0), 1f))
 			.Append(transform.DOMove(
-			new Vector3(transform.position.x,transform.position.y+4, 0), 0))
+			new Vector3(transform.position.x,transform.position.y, 0), 0))
 			.Append(transform.DOScale(1f,0f))
 			.SetLoops(-1);
 	}

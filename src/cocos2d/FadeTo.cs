@@ -49,13 +49,13 @@ namespace cocos2d {
 		{
 			if(!completed)
 			{
-				// t exceeds 1 after the duration. Lerp clamps it, so alpha lands exactly on _end.
+				// t exceeds 1 after the duration. Lerp clamps it, so alpha lands on _end.
 				_color.a = Mathf.Lerp(_start,_end,(Time.time - _start_time) / _duration);
 				_material.color=_color;
 				
 				
-				// This exact comparison succeeds only because of that clamp.
-				if(_material.color.a == _end)
+				// Ends on time, as Delay does: the lerped alpha may differ from _end in its last bit.
+				if(Time.time - _start_time >= _duration)
 				{
 					EndAction();
 				}

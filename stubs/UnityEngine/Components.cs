@@ -225,5 +225,6 @@ namespace UnityEngine
         public string error { get; private set; }
         public Texture2D texture { get { return null; } }
         public override bool keepWaiting { get { return false; } }
+        public void Dispose() { }
     }
 }
