@@ -25,12 +25,11 @@ public class DoneButtonScript : MonoBehaviour {
 	public void LevelUnlock (){
 		// All branches load MiniGamesD at normal speed, since Time.timeScale persists across scene
 		// loads; a count of 1300 or more hides the round's UI first.
+		Time.timeScale = 1f;
 		if (MiniGameDOScritp.mapCount == 4) {
-			Time.timeScale = 1f;
 			Application.LoadLevel ("MiniGamesD");
 		} else if (move1.count >= 1300) {
 			gameControl.SetActive (false);
-			Time.timeScale = 1f;
 			GameObject.Find ("Success").SetActive (false);
 			panel.SetActive (false);
 
@@ -38,7 +37,6 @@ public class DoneButtonScript : MonoBehaviour {
 			gameObject.SetActive (false);
 			Application.LoadLevel ("MiniGamesD");
 		} else {
-			Time.timeScale = 1f;
 			Application.LoadLevel ("MiniGamesD");
 		}
     }
