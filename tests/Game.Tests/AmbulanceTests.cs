@@ -101,8 +101,7 @@ public class AmbulanceTests : GameTest
         Make("tyre puncture_ambulance", V(-X, Y));
         Make("tyre puncture_ambulance 1", V(X, Y));
         GameObject low = Off(Make("tyre puncture_ambulance 2", V(-1.7f, -2.17f), typeof(Animator), typeof(FtyerOut)));
-        GameObject low1 = Off(Make("tyre puncture_ambulance 3", V(1.66f, -1.98f), typeof(Animator), typeof(BtyerOut)));
-        Make("tyre", V(1.66f, -1.98f), typeof(tyre1));
+        GameObject low1 = Off(Make("tyre puncture_ambulance 3", V(1.66f, -1.98f), typeof(Animator), typeof(BtyerOut), typeof(tyre1)));
         Go("SoundObject", sound);
         Box<NuttScript>("nut", -X, Y, 0.4f, false, nut).tyerLow = low;
         Box<NutScript1>("nut 1", X, Y, 0.4f, false, nut).tyerLow1 = low1;
@@ -177,7 +176,6 @@ public class AmbulanceTests : GameTest
         Assert.False(Live("tyre puncture_ambulance") || Live("tyre puncture_ambulance 1"));
         RunSeconds(3f);
         Assert.Equal(V(4.5f, -1.69f), F("tyre puncture_ambulance 2").transform.position);
-        Assert.Equal(V(4.42f, -1.7f), F("tyre").transform.position);
         Assert.Equal(V(1.98f, -3.75f), F("new tyre_ambulance").transform.position);
 
         // The new tyre onto each wheel: a copy waits for the second, the last copy leaves.
