@@ -20,14 +20,14 @@ public class Staranimation : MonoBehaviour {
         Sequence mySequence = DOTween.Sequence();
         // Within the sequence, the 0.5 s scale-up runs first and the move follows; the sound plays
         // as the scale-up completes.
-        mySequence.Append(starobj.transform.DOScale(1, 0.5f).SetEase(Ease.Linear).OnComplete(rotatestar));
+        mySequence.Append(starobj.transform.DOScale(1, 0.5f).SetEase(Ease.Linear).OnComplete(playstarsound));
      mySequence.Append(starobj.transform.DOMove(endpoint, 0.5f));
         Sequence mySequence1 = DOTween.Sequence();
         // A separate sequence that only acts as a 2 s timer (1 s delay plus 1 s scale) before
         // stopstarrotate.
         mySequence1.Append(starobj.transform.DOScale(1, 1f).SetEase(Ease.Linear).SetDelay(1f).OnComplete(stopstarrotate));
     }
-    void rotatestar()
+    void playstarsound()
     {
         starobj.GetComponent<AudioSource>().Play();
     }
