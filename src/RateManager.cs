@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 public class RateManager : MonoBehaviour {
 
-static float currenttime;
+static float lastprompttime;
 
 	// Use this for initialization
 	void Start () {
@@ -20,12 +20,12 @@ static float currenttime;
 				if (PlayerPrefs.GetString ("RatedkidDentist") == "yes")
 						return;
 
-				// currenttime is static and starts at 0, so the first call passes once Time.time
+				// lastprompttime is static and starts at 0, so the first call passes once Time.time
 				// reaches 180; later calls need 180 seconds since the last prompt, counted across
 				// scenes.
-				if (Time.time - currenttime >= 180) 
+				if (Time.time - lastprompttime >= 180) 
 				{
-						currenttime = Time.time;			
+						lastprompttime = Time.time;			
 						// The timer is still reset on other platforms, so those spend their
 						// 180-second window without showing anything.
 						if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) 
