@@ -46,9 +46,7 @@ static float lastprompttime;
 			case MNDialogResult.YES: {
 						PlayerPrefs.SetString ("RatedkidDentist", "yes");
 						PlayerPrefs.Save ();
-						string appUrl = string.Empty;
-						appUrl = "https://play.google.com/store/apps/details?id=com.example.kids.dentist";
-						Application.OpenURL(appUrl);
+						Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.kids.dentist");
 						Debug.Log ("rate clicked");
 			}
 				break;

@@ -60,11 +60,7 @@ public class UrlScript : MonoBehaviour
                 PlayerPrefs.SetString("RatedkidDentist", "yes");
                 PlayerPrefs.Save();
 
-                string url = string.Empty;
-
-				url = "https://play.google.com/store/apps/details?id=com.examplestudio.app";
-
-                Application.OpenURL(url);
+                Application.OpenURL("https://play.google.com/store/apps/details?id=com.examplestudio.app");
                 Debug.Log("rate clicked");
                 break;
 
