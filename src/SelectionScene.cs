@@ -58,8 +58,7 @@ public class SelectionScene : MonoBehaviour {
 			do {
 				if (lastpatienttag == -1) {
 					// Index range 0 to 4, so charactersArr needs at least five entries.
-					int no = 5;   
-					int number = Random.Range (0, no);
+					int number = Random.Range (0, 5);
 					GameObject character = charactersArr [number];
 					if (!characterSelArr.Contains (character)) {
 						characterSelArr.Add(character);
