@@ -183,7 +183,6 @@ public class SelectionScene : MonoBehaviour {
 
 
 		List<GameObject> characterSelArr = GameObject.Find("charactermanager").GetComponent<SelectionScene>().characterSelArr;
-		List<Vector2> SpawnPointsArr = GameObject.Find("charactermanager").GetComponent<SelectionScene>().SpawnPointsArr;
 		List<GameObject> charactersArr = GameObject.Find("charactermanager").GetComponent<SelectionScene>().charactersArr;
 		List<GameObject> PopupsArr = GameObject.Find("charactermanager").GetComponent<SelectionScene>().PopupsArr;
 		
