@@ -20,7 +20,7 @@ public class SequenceArr : ActionManager {
 			go.transform.localScale = Vector3.zero;
 			// The delay is 0.5 + 0.5·i seconds. For example, the third item (i = 2) waits 1.5
 			// seconds. Each target needs a PlayAction(float) method.
-			go.SendMessage("PlayAction", ((float)i*0.5f +0.5f));	
+			go.SendMessage("PlayAction", (i*0.5f +0.5f));	
 
 
 		}
