@@ -8,8 +8,8 @@ public class Popupanimation : MonoBehaviour
     void Start()
     {
         // The integer Range excludes its maximum, so this is always 1 and the delay is 1 s.
-        int RandomPopup = Random.Range(1, 2);
-        Invoke("PopupScale", RandomPopup);
+        int popupDelay = Random.Range(1, 2);
+        Invoke("PopupScale", popupDelay);
     }
 
     void PopupScale()
