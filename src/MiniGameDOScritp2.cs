@@ -53,8 +53,8 @@ public class MiniGameDOScritp2 : MonoBehaviour {
              amb1.GetComponent<SpriteRenderer>().sprite = van2;
              amb1.transform.position = posMiniGame2R;
 			 amb1.transform.localScale = new Vector3 (-1 , 1, 1);
-             // 16-0 is simply 16, the position code for this stop.
-             PlayerPrefs.SetInt("VanPos", 16-0);
+             // Van position code 16 is saved for this stop.
+             PlayerPrefs.SetInt("VanPos", 16);
              GetComponent<Button>().enabled = false;
              bg.SetActive(true);
              dialouge.SetActive(true);
@@ -67,7 +67,7 @@ public class MiniGameDOScritp2 : MonoBehaviour {
 			// The van is flipped in both branches here, unlike the first stop script.
 			amb1.transform.localScale = new Vector3(-1,1,1);
              GetComponent<Button>().enabled = false;
-             PlayerPrefs.SetInt("VanPos", 16-0 );
+             PlayerPrefs.SetInt("VanPos", 16 );
              bg.SetActive(true);
              dialouge.SetActive(true);
          }
