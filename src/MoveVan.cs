@@ -19,29 +19,29 @@ public class MoveVan : MonoBehaviour {
 		// containing several of these digits loads more than one level.
 		if (selectedLevel.name.Contains ("6")) {
 			print("we have" + selectedLevel.name);
-			AutoFade.LoadLevel((string)"level6", 0.5f, 0.5f, Color.black);
+			AutoFade.LoadLevel("level6", 0.5f, 0.5f, Color.black);
 
 				} 
 		  if (selectedLevel.name.Contains ("7")) {
 			print("we have" + selectedLevel.name);			
-				AutoFade.LoadLevel((string)"level7", 0.5f, 0.5f, Color.black);
+				AutoFade.LoadLevel("level7", 0.5f, 0.5f, Color.black);
 
 		}
 		
 		  if (selectedLevel.name.Contains ("8")) {	
 			print("we have" + selectedLevel.name);			
-				AutoFade.LoadLevel((string)"level8", 0.5f, 0.5f, Color.black);
+				AutoFade.LoadLevel("level8", 0.5f, 0.5f, Color.black);
 
 		}
 		  if (selectedLevel.name.Contains ("9")) {
 			print("we have" + selectedLevel.name);
-				AutoFade.LoadLevel((string)"level9", 0.5f, 0.5f, Color.black);
+				AutoFade.LoadLevel("level9", 0.5f, 0.5f, Color.black);
 
 		}
 		
 		  if (selectedLevel.name.Contains ("10")) {
 			print("we have" + selectedLevel.name);			
-				AutoFade.LoadLevel((string)"level10", 0.5f, 0.5f, Color.black);
+				AutoFade.LoadLevel("level10", 0.5f, 0.5f, Color.black);
 
 		}
 	}

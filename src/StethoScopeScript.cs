@@ -85,7 +85,7 @@ public class StethoScopeScript : MonoBehaviour
         }
         else if (temp == false && drag == false)
         {
-            front.fillAmount = front.fillAmount - 0f;
+            front.fillAmount = front.fillAmount;
         }
 
 
