@@ -5,7 +5,7 @@ public class BarFillStethoScript : MonoBehaviour {
 
 	public GameObject back;
 	public Image front;
-	bool temp;
+	bool touching;
 	Collider2D[] colls;
 	Collider2D col1;
 	Collider2D col2;
@@ -21,12 +21,12 @@ public class BarFillStethoScript : MonoBehaviour {
 	}
 	void Update() 
 	{
-		if (temp) 
+		if (touching) 
 		{
 			// Adds 0.01 per frame while something is inside, so filling takes about 100 frames.
 			front.fillAmount =front.fillAmount  + 0.01f;
 		} 
-		else if(!temp)
+		else if(!touching)
 			
 		{
 			front.fillAmount = front.fillAmount ;
@@ -39,11 +39,11 @@ public class BarFillStethoScript : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D other)
 	{
 		other.GetComponent<Collider2D> ().enabled = false;
-		temp =true;
+		touching =true;
 	}
 
 	void OnTriggerExit2D()
 	{
-		temp =false;
+		touching =false;
 	}
 }

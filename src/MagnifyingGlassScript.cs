@@ -12,7 +12,7 @@ public class MagnifyingGlassScript : MonoBehaviour {
 	public GameObject jerms;
 	public GameObject jBack;
 	Vector3 pos=new Vector3(2.24f,-2.81f,0);
-	bool temp = false;
+	bool touching = false;
 	AudioSource[] sounds;
 	AudioSource sound1;
 	AudioSource sound2;
@@ -49,11 +49,11 @@ public class MagnifyingGlassScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (temp) {
+		if (touching) {
 			back.SetActive (true);
 			// At 0.009 per frame, reaching 1 takes about 112 frames, roughly 1.9 s at 60 fps.
 			front.fillAmount += .009f;
-		} else if (!temp)	front.fillAmount = 0;
+		} else if (!touching)	front.fillAmount = 0;
 
 		if (front.fillAmount >= 1) {
 			jerms.SetActive (true);
@@ -77,10 +77,10 @@ public class MagnifyingGlassScript : MonoBehaviour {
 	}
 	void OnTriggerEnter2D(){
 		sound2.enabled = true;
-		temp = true;
+		touching = true;
 	}
 	void OnTriggerExit2D(){
 		sound2.enabled = false;
-		temp = false;
+		touching = false;
 	}
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 public class Smoke : MonoBehaviour {
 	
 	public static int count1=0; 
-	bool temp=false;
+	bool tapped=false;
 
 	void Start () {
 	
@@ -19,7 +19,7 @@ public class Smoke : MonoBehaviour {
 
 		// Once tapped, the bee is disabled, swapped to the smoke sprite from the "bee_die_smoke"
 		// object, and fades by 0.01 alpha per frame.
-		if(temp == true){
+		if(tapped == true){
 
 			GetComponent<Collider2D>().enabled = false;
 			GetComponent<Animator>().enabled = false;
@@ -42,7 +42,7 @@ public class Smoke : MonoBehaviour {
 		
 		count1++;
 		
-		temp = true;
+		tapped = true;
 		
 		Debug.Log (count1);
 		

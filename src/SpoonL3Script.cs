@@ -17,7 +17,7 @@ public class SpoonL3Script : MonoBehaviour {
 	public GameObject part;
 	public GameObject rateusDialogue;
 	
-	bool temp=false;
+	bool touchingKid=false;
 	
 	public GameObject FaceExpressionObject;
 	
@@ -103,7 +103,7 @@ public class SpoonL3Script : MonoBehaviour {
 
         // While touching the kid, the filled spoon fades 0.01 alpha per frame, so about 100 frames
         // empty it.
-        if (temp == true)
+        if (touchingKid == true)
         {
 
             float alpha = GameObject.Find("spoon-filled").GetComponent<Renderer>().material.color.a;
@@ -171,7 +171,7 @@ public class SpoonL3Script : MonoBehaviour {
 		{
 			sound2.Play();
 			mouthOpen.SetActive(true);
-			temp=true;
+			touchingKid=true;
 		}
 	}	
 	
@@ -180,7 +180,7 @@ public class SpoonL3Script : MonoBehaviour {
 		if(col.gameObject.name.Equals("DoctorKids_character_kid boy 1"))
 		{
 			sound2.Stop();
-			temp=false;
+			touchingKid=false;
 			mouthOpen.SetActive(false);
 		}
 	}

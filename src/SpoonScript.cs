@@ -14,7 +14,7 @@ public class SpoonScript : MonoBehaviour {
 	private Collider2D coll2;
 	public GameObject LipsOpen;
 	
-	bool spoon=false;
+	bool touchingKid=false;
 	bool drag=false;
 	
 	public GameObject part;
@@ -79,7 +79,7 @@ public class SpoonScript : MonoBehaviour {
 		
 		
 
-		if(spoon == true){
+		if(touchingKid == true){
 		
 			// Because of ">=", alpha can step once more from 0 to -0.01.
 			if(GetComponent<Renderer>().material.color.a >=0){
@@ -139,7 +139,7 @@ public class SpoonScript : MonoBehaviour {
 		if(other.tag =="Kid")
 		{ 
 				sound2.Play();					
-				spoon = true;							
+				touchingKid = true;							
 		}      
 		
 	}
@@ -152,7 +152,7 @@ public class SpoonScript : MonoBehaviour {
 			sound2.Stop();
 		}
 		
-		spoon = false;
+		touchingKid = false;
 		
 	}
 

@@ -29,7 +29,7 @@ public class StethoScopeScript : MonoBehaviour
     public GameObject back;
     public Image front;
     bool drag = false;
-    bool temp = false;
+    bool touching = false;
     public GameObject ring;
     public GameObject FaceExpressionObject;
     void OnMouseDown()
@@ -77,13 +77,13 @@ public class StethoScopeScript : MonoBehaviour
 
     void Update()
     {
-        if (temp == true && drag == true)
+        if (touching == true && drag == true)
         {
             // At 0.005 per frame, filling from 0 takes 200 frames of contact while dragging, so
             // speed depends on frame rate.
             front.fillAmount = front.fillAmount + 0.005f;
         }
-        else if (temp == false && drag == false)
+        else if (touching == false && drag == false)
         {
             front.fillAmount = front.fillAmount;
         }
@@ -128,7 +128,7 @@ public class StethoScopeScript : MonoBehaviour
     }
     void OnTriggerEnter2D()
     {
-        temp = true;
+        touching = true;
         sound2.enabled = true;
         sound2.Play();
 
@@ -137,7 +137,7 @@ public class StethoScopeScript : MonoBehaviour
     }
     void OnTriggerExit2D()
     {
-        temp = false;
+        touching = false;
         sound2.enabled = false;
     }
 }

@@ -8,7 +8,7 @@ private bool drag;
 	public GameObject mouthLips;
 public GameObject hBack;
 public Image hFront;
-	bool temp;
+	bool inMouth;
 	/// <summary>
 	/// Offset for sliding away; each frame it targets 10 units left of the current position.
 	/// </summary>
@@ -29,7 +29,7 @@ public Image hFront;
 	
 	// Update is called once per frame
 	void Update () {
-	if(temp)
+	if(inMouth)
 		{
 		// Eases toward 0.85, so the 0.84 check below is reached after a few seconds.
 		hFront.fillAmount=Mathf.Lerp(hFront.fillAmount,0.85f,Time.deltaTime*1);
@@ -53,7 +53,7 @@ public Image hFront;
 		GetComponent<SpriteRenderer>().sprite=GameObject.Find("thermometer 2_in mouth").GetComponent<SpriteRenderer>().sprite;
 		transform.position=tpos;
 		hBack.SetActive(true);
-		temp=true;
+		inMouth=true;
 	}
 	IEnumerator WaiIce()
 	{

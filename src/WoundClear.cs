@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class WoundClear : MonoBehaviour {
 
-	bool colD;
+	bool creamed;
     Vector3 pos;
     public Sprite splash;
 
@@ -22,7 +22,7 @@ public class WoundClear : MonoBehaviour {
 	{
             // Fades by 0.01 per frame, so the speed depends on frame rate; alpha keeps going below
             // zero.
-            if (colD)
+            if (creamed)
             {
                 Color tmp = gameObject.GetComponent<Renderer>().material.color;
                 tmp.a -= 0.01f;
@@ -41,7 +41,7 @@ public class WoundClear : MonoBehaviour {
             // again.
             if (!gameObject.GetComponent<Collider2D>().enabled)
             {
-                colD = true;
+                creamed = true;
                 count++;
                 Debug.Log(count);
             }
