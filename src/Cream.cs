@@ -42,8 +42,8 @@ public class Cream : MonoBehaviour {
 
 		if (drag) {
 			
-			Vector3 direction = Camera.main.ScreenToWorldPoint (Input.mousePosition);
-			gameObject.transform.position = new Vector3 (direction.x, direction.y);
+			Vector3 mousePos = Camera.main.ScreenToWorldPoint (Input.mousePosition);
+			gameObject.transform.position = new Vector3 (mousePos.x, mousePos.y);
 		}
 		
 		else if (!drag && WoundClear.count==7 ) {
@@ -68,11 +68,11 @@ public class Cream : MonoBehaviour {
 		GetComponent<AudioSource> ().enabled = false;
 		wounds = GameObject.FindGameObjectsWithTag ("Wnd");
 		
-		foreach (GameObject A in wounds) {
+		foreach (GameObject wound in wounds) {
 			
 			// Wound colliders are active only while the cream is held, so wounds react only during
 			// a drag.
-			A.GetComponent<Collider2D>().enabled=true;
+			wound.GetComponent<Collider2D>().enabled=true;
 		}
 		if (m_coroutine != null) {StopCoroutine(m_coroutine);}
 		m_coroutine=StartCoroutine (ArrowSequence());
@@ -86,14 +86,14 @@ public class Cream : MonoBehaviour {
 
 		wounds = GameObject.FindGameObjectsWithTag ("Wnd");
 		
-		foreach (GameObject A in wounds) {
+		foreach (GameObject wound in wounds) {
 			
-			A.GetComponent<Collider2D>().enabled=false;
+			wound.GetComponent<Collider2D>().enabled=false;
 		}
 
-		foreach (GameObject A in arrows) {
+		foreach (GameObject arrow in arrows) {
 		
-			A.SetActive(false);
+			arrow.SetActive(false);
 			
 
 		}
@@ -121,16 +121,16 @@ public class Cream : MonoBehaviour {
 	}
 	IEnumerator ArrowSequence(){
 		
-		foreach (GameObject A in arrows) {
+		foreach (GameObject arrow in arrows) {
 			
-			A.SetActive(true);
+			arrow.SetActive(true);
 		}
 		
 		yield return new WaitForSeconds (duration);
 		
-		foreach (GameObject A in arrows) {
+		foreach (GameObject arrow in arrows) {
 			
-			A.SetActive(false);
+			arrow.SetActive(false);
 			
 		}
 		

@@ -47,8 +47,8 @@ public class IcePack : MonoBehaviour
 		else
 			if (drag)
 		{
-			Vector3 pos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			transform.position = new Vector2(pos.x, pos.y);
+			Vector3 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			transform.position = new Vector2(mousePos.x, mousePos.y);
 		}
 	}
 	    

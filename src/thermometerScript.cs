@@ -43,9 +43,9 @@ public class thermometerScript : MonoBehaviour {
 	{
 		if(drag)
 		{
-			Vector3 pos=Camera.main.ScreenToWorldPoint (Input.mousePosition);
+			Vector3 mousePos=Camera.main.ScreenToWorldPoint (Input.mousePosition);
 			// Offsets the tool from the pointer so the finger does not cover it.
-			transform.position=new Vector2(pos.x-0.6f,pos.y+0.4f);
+			transform.position=new Vector2(mousePos.x-0.6f,mousePos.y+0.4f);
 			GetComponent<AudioSource>().enabled=false;
 		}
 		else
