@@ -15,7 +15,7 @@ public class LevelUnlocker : MonoBehaviour {
 	private int levelReached1;
 
 
-	private int getPos2;
+	private int savedVanPos;
 	private int levelReached2;
 	private int levelReached3;
 	private int levelReached4;
@@ -77,43 +77,43 @@ public class LevelUnlocker : MonoBehaviour {
 
 		// A missing "VanPos" key reads as 0, which matches no branch, so the ambulance keeps its
 		// scene position.
-		getPos2 = PlayerPrefs.GetInt ("VanPos");
+		savedVanPos = PlayerPrefs.GetInt ("VanPos");
 		//get the ambulance to map scene at what level the ambulance has stopped the lst tym
 		//for example at level 1
-		if (getPos2 == 2) {
+		if (savedVanPos == 2) {
 			amb.transform.position = pos2;			
-		}	else if(getPos2 == 13){
+		}	else if(savedVanPos == 13){
 				amb.transform.position = posMiniGame1;
-		} else if (getPos2 == 11) {
+		} else if (savedVanPos == 11) {
 			amb.transform.position = pos1;			
-		} else if (getPos2 == 3  && (amb1.transform.position == pos5 || amb1.transform.position == pos4 || amb1.transform.position == PosReturn4)) {	
+		} else if (savedVanPos == 3  && (amb1.transform.position == pos5 || amb1.transform.position == pos4 || amb1.transform.position == PosReturn4)) {	
 			amb1.GetComponent<SpriteRenderer> ().sprite = van2;
 			amb1.transform.position = PosReturn3;
 			amb1.transform.localScale = new Vector3(1f,1f,1f);
 			PlayerPrefs.SetInt ("VanPos", 3);					
 		
 		
-		}	else if (getPos2 == 3  && (amb1.transform.position == pos1 || amb1.transform.position == posReturn1  || amb1.transform.position == pos2 || amb1.transform.position == posReturn2 ||  amb1.transform.position == posMg || amb1.transform.position == posRMg)) {
+		}	else if (savedVanPos == 3  && (amb1.transform.position == pos1 || amb1.transform.position == posReturn1  || amb1.transform.position == pos2 || amb1.transform.position == posReturn2 ||  amb1.transform.position == posMg || amb1.transform.position == posRMg)) {
 			amb1.GetComponent<SpriteRenderer> ().sprite = van1;
 			amb1.transform.position = pos3;
 			// A negative x scale mirrors the sprite so the van faces the other way.
 			amb1.transform.localScale = new Vector3(-1f,1f,1f);
 			PlayerPrefs.SetInt ("VanPos", 3);							
-		} else if(getPos2 == 15){
+		} else if(savedVanPos == 15){
 			amb.transform.position = posMg;
 			amb.transform.localScale = new Vector3(-1f,1f,1f);
-		}	else if (getPos2 == 4) {
+		}	else if (savedVanPos == 4) {
 			amb.transform.position = pos4;
 			amb.transform.localScale = new Vector3(-1f,1f,1f);
 
 		}
-		else if(getPos2 == 5){
+		else if(savedVanPos == 5){
 			amb.transform.position = pos5;
-		}	else if(getPos2 == 16){
+		}	else if(savedVanPos == 16){
 			amb.transform.position = posMiniGame2;
 			amb.transform.localScale = new Vector3(-1f,1f,1f);
 
-		}		else if(getPos2 == 17){
+		}		else if(savedVanPos == 17){
 			amb.transform.position = posMiniGame3;
 			amb.transform.localScale = new Vector3(1f,1f,1f);
 
