@@ -42,8 +42,7 @@ public class LevelManager : MonoBehaviour
         int levelnumber = PlayerPrefs.GetInt("Levels", 0);
         if (levelnumber < LevellockList.Count)
         {
-            GameObject g = LevellockList[levelnumber];
-            g.transform.Find("popup").GetComponent<Image>().enabled = true;
+            LevellockList[levelnumber].transform.Find("popup").GetComponent<Image>().enabled = true;
         }
     }
     public  void ShowPopup()
@@ -214,11 +213,10 @@ public class LevelManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("Levels") > 0)
             {
-                GameObject _arraownobj = LevelList[PlayerPrefs.GetInt("Levels") - 1];
-                for (int i = 0; i < _arraownobj.transform.childCount; i++)
+                GameObject arrowParent = LevelList[PlayerPrefs.GetInt("Levels") - 1];
+                for (int i = 0; i < arrowParent.transform.childCount; i++)
                 {
-                    GameObject temp1 = _arraownobj.transform.GetChild(i).gameObject;
-                    temp1.GetComponent<Image>().enabled = true;
+                    arrowParent.transform.GetChild(i).gameObject.GetComponent<Image>().enabled = true;
                 }
             }
         }
@@ -231,14 +229,12 @@ public class LevelManager : MonoBehaviour
             //de-active lock levels
             for (int i = 0; i < levelcount; i++)
             {
-                GameObject temp = LevellockList[i];
-                temp.SetActive(false);
+                LevellockList[i].SetActive(false);
             }
             //active unlock levels
             for (int i = 0; i < levelcount; i++)
             {
-                GameObject temp1 = LevelList[i];
-                temp1.SetActive(true);
+                LevelList[i].SetActive(true);
             }
         }
 
