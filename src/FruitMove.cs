@@ -12,7 +12,7 @@ public class FruitMove : MonoBehaviour {
 	public GameObject mOpen;
 	public GameObject sLips;
 
-	bool temp,drag;
+	bool touchingKid,drag;
 	/// <summary>
 	/// Shared by all fruits, so three eats of any mix finish the game. Each Start resets it.
 	/// </summary>
@@ -67,14 +67,14 @@ public class FruitMove : MonoBehaviour {
 			sLips.GetComponent<Renderer>().material.color = new Color(1f,1f,1f,0f);
 			count++;
 			FruitTraScript.count++;
-			temp = true;
+			touchingKid = true;
 			GetComponent<Animator>().enabled = true;
 			StartCoroutine(Wait());
 		}
 	}
 	
 	void OnTriggerExit2D () {
-		temp = false;
+		touchingKid = false;
 	}
 	
 	IEnumerator Wait() {

@@ -9,7 +9,7 @@ public class PetrolHole : MonoBehaviour
     public Sprite open1;
     public Sprite close1;
     public Image hFront;
-    bool temp = false;
+    bool filling = false;
 
     // Use this for initialization
     void Start()
@@ -20,12 +20,12 @@ public class PetrolHole : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (temp == true)
+        if (filling == true)
         {
             // At 0.004 per frame a full bar takes 250 frames, about 4 s at 60 fps.
             hFront.fillAmount += 0.004f;
         }
-        else if (temp == false)
+        else if (filling == false)
         {
             hFront.fillAmount = hFront.fillAmount;
         }
@@ -38,14 +38,14 @@ public class PetrolHole : MonoBehaviour
     }
     void OnTriggerEnter2D(Collider2D other)
     {
-        temp = true;
+        filling = true;
         GetComponent<AudioSource>().Play();
 
     }
     void OnTriggerExit2D()
     {
         GetComponent<AudioSource>().Stop();
-        temp = false;
+        filling = false;
 
     }
 

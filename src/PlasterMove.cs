@@ -14,7 +14,7 @@ public class PlasterMove : MonoBehaviour
     public GameObject plast;
     public GameObject ring;
     public GameObject PlasterMiniGame;
-    bool temp;
+    bool placed;
     int getPef;
     bool drag = false;
     public GameObject FaceExpressionObject;
@@ -68,7 +68,7 @@ public class PlasterMove : MonoBehaviour
         PlasterMiniGame.SetActive(true);
 
         GetComponent<AudioSource>().Play();
-        temp = true;
+        placed = true;
         Destroy(ring);
         // Stores the level-5 progress flag as 1.
         PlayerPrefs.SetInt("SavedLeve5", 1);

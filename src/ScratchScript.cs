@@ -3,7 +3,7 @@ using UnityEngine;
 public class ScratchScript : MonoBehaviour {
 
 	public GameObject part;
-	bool temp;
+	bool touched;
 	float alpha;
 
 	// Use this for initialization
@@ -18,7 +18,7 @@ public class ScratchScript : MonoBehaviour {
 			part.SetActive(true);
 		}
 
-		if(temp){
+		if(touched){
 			alpha = GetComponent<Renderer>().material.color.a;
 			// Loses 0.006 alpha per frame while touched, about 167 frames from full opacity.
 			alpha = alpha - 0.006f;
@@ -28,10 +28,10 @@ public class ScratchScript : MonoBehaviour {
 	}
 
 	void OnTriggerEnter2D(Collider2D other){
-		temp = true;
+		touched = true;
 	}
 
 	void OnTriggerExit2D(){
-		temp = false;
+		touched = false;
 	}
 }

@@ -19,7 +19,7 @@ public class SpoonL5 : MonoBehaviour {
 	private Collider2D col1;
 	private Collider2D col2;
 
-	bool temp=false;
+	bool feeding=false;
 	bool drag=false;
 
 	public GameObject FaceExpressionObject;
@@ -73,7 +73,7 @@ public class SpoonL5 : MonoBehaviour {
 			sound2.enabled = false;
 		}
 
-		if(temp ==true){
+		if(feeding ==true){
 
 			float alpha=GameObject.Find("spoon-filled").GetComponent<Renderer>().material.color.a;
 			alpha-=0.01f;
@@ -119,7 +119,7 @@ public class SpoonL5 : MonoBehaviour {
 	void OnTriggerEnter2D()
 	{
 			
-		temp=true;		
+		feeding=true;		
 		sound2.Play();
 		mOpen.SetActive(true);
 		
@@ -127,7 +127,7 @@ public class SpoonL5 : MonoBehaviour {
 	
 	void OnTriggerExit2D()
 	{
-		temp=false;
+		feeding=false;
 		sound2.Stop();
 		mOpen.SetActive(false);
 	}

@@ -6,8 +6,8 @@ public class XrayToolScritp: MonoBehaviour {
 	private Vector3  posIn = new Vector3 (-2.067f, 2.063f, 0);
 	
 	public GameObject hButton;
-	private bool temp1;
-	private int count1;
+	private bool slidingIn;
+	private int kidTouches;
 	
 	Vector3 pos;
 	public GameObject sceneOut;
@@ -34,7 +34,7 @@ public class XrayToolScritp: MonoBehaviour {
 			GameObject.Find ("BoneMiniGame 1_Outline").SetActive (false);
 			Destroy (gameObject);
 		}
-		if(temp1){
+		if(slidingIn){
 			
 			hButton.SetActive (false);
 			sceneOut.transform.position =Vector3.MoveTowards(sceneOut.transform.position,scencePosIn,Time.deltaTime*10);
@@ -52,8 +52,8 @@ public class XrayToolScritp: MonoBehaviour {
 	void OnTriggerEnter2D (Collider2D other){
 	
 		if (other.name =="DoctorKids_character_kid boy 1"){
-			count1 ++;
-			temp1 = true;
+			kidTouches ++;
+			slidingIn = true;
 		}	
 	}		
 	
