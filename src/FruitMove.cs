@@ -52,9 +52,9 @@ public class FruitMove : MonoBehaviour {
 		}
 		if(drag)
 		{
-			Vector3 tempvec=Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			Vector3 pointerPos=Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			// The fruit follows 0.7 world units above the pointer.
-			transform.position=new Vector2(tempvec.x,tempvec.y+0.7f);
+			transform.position=new Vector2(pointerPos.x,pointerPos.y+0.7f);
 		}
 	}
 	

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 public class WeldingScritp : MonoBehaviour
 {
 
-    private int getPef;
+    private int miniUnlocked;
     public GameObject scratch1;
     public GameObject scratch2;
     public GameObject scratch3;
@@ -94,7 +94,7 @@ public class WeldingScritp : MonoBehaviour
 
     void Start()
     {
-        getPef = PlayerPrefs.GetInt("unlMini");
+        miniUnlocked = PlayerPrefs.GetInt("unlMini");
         // Needs at least two AudioSources on this object: index 0 plays at start, index 1 while
         // welding.
         AudioSource[] sounds = GetComponents<AudioSource>();
