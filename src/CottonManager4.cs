@@ -15,7 +15,7 @@ public class CottonManager4 : MonoBehaviour {
 	public List<GameObject> arrows;
 	AudioSource[] sounds;
 	AudioSource sound1,sound2;
-	Vector3 finalPos=new Vector3(-10,0,0);
+	Vector3 exitOffset=new Vector3(-10,0,0);
 	Vector3 scenePos = new Vector3 (-2.17f, 2.57f, 0);
 	public float duration;
 	Coroutine m_coroutine;
@@ -102,7 +102,7 @@ public class CottonManager4 : MonoBehaviour {
 		yield return new WaitForSeconds(0.1f);
 		// Each run takes one step of 15·deltaTime away from its position, offset by (-10,0,0).
 		// Repeated runs from Update carry it off-screen.
-		transform.position=Vector3.MoveTowards (transform.position, transform.position - finalPos,Time.deltaTime*15f);
+		transform.position=Vector3.MoveTowards (transform.position, transform.position - exitOffset,Time.deltaTime*15f);
 		
 		sound1.enabled=true;
 	}

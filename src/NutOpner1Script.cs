@@ -12,7 +12,7 @@ public class NutOpner1Script : MonoBehaviour
     public GameObject nut1;
     public GameObject nut2;
     Vector3 pos = new Vector3(-2.3f, 2.8f, 0);
-    Vector3 posOut = new Vector3(-10, 0, 0);
+    Vector3 exitOffset = new Vector3(-10, 0, 0);
     public GameObject soundM;
     public List<GameObject> arrows;
     public float duration;
@@ -70,7 +70,7 @@ public class NutOpner1Script : MonoBehaviour
         {
             // Moving toward position minus (-10,0,0) heads 10 units to the right each frame, so
             // the tool keeps sliding off screen.
-            transform.position = Vector3.MoveTowards(transform.position, transform.position - posOut, Time.deltaTime * 15);
+            transform.position = Vector3.MoveTowards(transform.position, transform.position - exitOffset, Time.deltaTime * 15);
             soundM.SetActive(true);
             // This branch runs every frame after completion, so a new Handle coroutine starts each
             // frame; each one enables the same component.

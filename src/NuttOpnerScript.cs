@@ -11,7 +11,7 @@ public class NuttOpnerScript : MonoBehaviour
 
     bool drag = false;
     Vector3 pos = new Vector3(-2.3f, 2.8f, 0);
-    Vector3 posOut = new Vector3(-10, 0, 0);
+    Vector3 exitOffset = new Vector3(-10, 0, 0);
     public GameObject tyre1;
     public GameObject tyre2;
     Vector3 posOut1 = new Vector3(4.5f, -1.69f , 0);
@@ -59,7 +59,7 @@ public class NuttOpnerScript : MonoBehaviour
             soundM.SetActive(true);
             // Subtracting (-10,0,0) moves the tool to the right, off screen, at 15 units per
             // second.
-            transform.position = Vector3.MoveTowards(transform.position, transform.position - posOut, Time.deltaTime * 15);
+            transform.position = Vector3.MoveTowards(transform.position, transform.position - exitOffset, Time.deltaTime * 15);
             // Starts a new coroutine every frame while leaving; the coroutine only waits and does
             // nothing after.
             StartCoroutine(OpenerOut());

@@ -25,7 +25,7 @@ public class SpoonL5 : MonoBehaviour {
 	public GameObject FaceExpressionObject;
 
 	Vector3 posIn=new Vector3(1.76f,-1.8f,0);
-	Vector3 finalPos=new Vector3(10,0,0);
+	Vector3 exitOffset=new Vector3(10,0,0);
 
 	// Use this for initialization
 	void Start () {
@@ -87,7 +87,7 @@ public class SpoonL5 : MonoBehaviour {
 			if(GetComponent<Renderer>().material.color.a <=0)
 			{
 				
-				transform.position=Vector3.MoveTowards(transform.position,transform.position-finalPos,Time.deltaTime*15);
+				transform.position=Vector3.MoveTowards(transform.position,transform.position-exitOffset,Time.deltaTime*15);
 				
 				sound1.enabled = true;
 				// Started every frame once empty, so the tray is activated repeatedly after 0.5 s;

@@ -11,7 +11,7 @@ public class Towel4Move : MonoBehaviour
     public GameObject hBack;
     public Image front;
     private Vector3 posIn = new Vector3 (-2.43f, 2.6f, 0); 
-    private Vector3 posFout = new Vector3 (10, 0, 0);
+    private Vector3 exitOffset = new Vector3 (10, 0, 0);
     public GameObject hButton;
     public GameObject FaceExpressionObject;
     public AudioSource taskCompleteSound;
@@ -57,7 +57,7 @@ public class Towel4Move : MonoBehaviour
         // each frame.
         if (!drag && front.fillAmount >= 1)
         {
-            transform.position = Vector3.MoveTowards (transform.position, transform.position + posFout, Time.deltaTime * 20f);
+            transform.position = Vector3.MoveTowards (transform.position, transform.position + exitOffset, Time.deltaTime * 20f);
             sound2.enabled = true;
             StartCoroutine ("Wait");
         }

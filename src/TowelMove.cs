@@ -8,7 +8,7 @@ public class TowelMove : MonoBehaviour
     public GameObject hBack;
     public Image front;
     private Vector3 pos = new Vector3 (0, 0, 0); 
-    private Vector3 posOut = new Vector3 (4, 0, 0);
+    private Vector3 exitOffset = new Vector3 (4, 0, 0);
     public GameObject hButton;
     public AudioSource taskcompleteSound;
     public GameObject starparticle;
@@ -46,7 +46,7 @@ public class TowelMove : MonoBehaviour
         // A full bar while not dragging sends the towel off to +x and schedules TowelOut.
         if (!drag && front.fillAmount >= 1)
         {
-			transform.position = Vector3.MoveTowards (transform.position, transform.position + posOut, Time.deltaTime * 15f);
+			transform.position = Vector3.MoveTowards (transform.position, transform.position + exitOffset, Time.deltaTime * 15f);
             soundM.SetActive (true);
             StartCoroutine ("TowelOut");
 

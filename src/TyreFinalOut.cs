@@ -6,7 +6,7 @@ public class TyreFinalOut : MonoBehaviour
     private bool
 	drag;
 
-    private Vector3 finalPos = new Vector3(-10f, 0f, 0);
+    private Vector3 exitOffset = new Vector3(-10f, 0f, 0);
 
     void OnMouseDown()
     {
@@ -29,7 +29,7 @@ public class TyreFinalOut : MonoBehaviour
         // and starts another WaitOpner coroutine.
         if (!drag)
         {
-            transform.position = Vector3.MoveTowards(transform.position, transform.position + finalPos, Time.deltaTime * 15);
+            transform.position = Vector3.MoveTowards(transform.position, transform.position + exitOffset, Time.deltaTime * 15);
             TyereIn.count = 0;
             StartCoroutine(WaitOpner());
         }
