@@ -12,7 +12,6 @@ public int levelnumber;
 		Invoke("GotoMap",2.0f);
 		// levelnumber indexes numberSprtList directly, so it must be below the list count.
 		number.GetComponent<SpriteRenderer> ().sprite = numberSprtList[levelnumber];
-		string levelname = Application.loadedLevelName;
 	
 	}
 
