@@ -12,7 +12,7 @@ public class FruitMove : MonoBehaviour {
 	public GameObject mOpen;
 	public GameObject sLips;
 
-	bool temp,drag;
+	bool touchingKid,drag;
 	/// <summary>
 	/// Shared by all fruits, so three eats of any mix finish the game. Each Start resets it.
 	/// </summary>
@@ -52,9 +52,9 @@ public class FruitMove : MonoBehaviour {
 		}
 		if(drag)
 		{
-			Vector3 tempvec=Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			Vector3 pointerPos=Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			// The fruit follows 0.7 world units above the pointer.
-			transform.position=new Vector2(tempvec.x,tempvec.y+0.7f);
+			transform.position=new Vector2(pointerPos.x,pointerPos.y+0.7f);
 		}
 	}
 	
@@ -67,14 +67,14 @@ public class FruitMove : MonoBehaviour {
 			sLips.GetComponent<Renderer>().material.color = new Color(1f,1f,1f,0f);
 			count++;
 			FruitTraScript.count++;
-			temp = true;
+			touchingKid = true;
 			GetComponent<Animator>().enabled = true;
 			StartCoroutine(Wait());
 		}
 	}
 	
 	void OnTriggerExit2D () {
-		temp = false;
+		touchingKid = false;
 	}
 	
 	IEnumerator Wait() {

@@ -19,13 +19,13 @@ public class SpoonL5 : MonoBehaviour {
 	private Collider2D col1;
 	private Collider2D col2;
 
-	bool temp=false;
+	bool feeding=false;
 	bool drag=false;
 
 	public GameObject FaceExpressionObject;
 
 	Vector3 posIn=new Vector3(1.76f,-1.8f,0);
-	Vector3 finalPos=new Vector3(10,0,0);
+	Vector3 exitOffset=new Vector3(10,0,0);
 
 	// Use this for initialization
 	void Start () {
@@ -73,7 +73,7 @@ public class SpoonL5 : MonoBehaviour {
 			sound2.enabled = false;
 		}
 
-		if(temp ==true){
+		if(feeding ==true){
 
 			float alpha=GameObject.Find("spoon-filled").GetComponent<Renderer>().material.color.a;
 			alpha-=0.01f;
@@ -87,7 +87,7 @@ public class SpoonL5 : MonoBehaviour {
 			if(GetComponent<Renderer>().material.color.a <=0)
 			{
 				
-				transform.position=Vector3.MoveTowards(transform.position,transform.position-finalPos,Time.deltaTime*15);
+				transform.position=Vector3.MoveTowards(transform.position,transform.position-exitOffset,Time.deltaTime*15);
 				
 				sound1.enabled = true;
 				// Started every frame once empty, so the tray is activated repeatedly after 0.5 s;
@@ -119,7 +119,7 @@ public class SpoonL5 : MonoBehaviour {
 	void OnTriggerEnter2D()
 	{
 			
-		temp=true;		
+		feeding=true;		
 		sound2.Play();
 		mOpen.SetActive(true);
 		
@@ -127,7 +127,7 @@ public class SpoonL5 : MonoBehaviour {
 	
 	void OnTriggerExit2D()
 	{
-		temp=false;
+		feeding=false;
 		sound2.Stop();
 		mOpen.SetActive(false);
 	}
