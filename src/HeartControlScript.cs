@@ -11,7 +11,7 @@ public class HeartControlScript : MonoBehaviour
 	private void Start()
 	{
 		// Int Range(-1, 3) gives -1 to 2, so hearts start on one of four rows.
-		position = new Vector3(0, (float) Random.Range(-1, 3), 0);
+		position = new Vector3(0, Random.Range(-1, 3), 0);
 		this.transform.position = new Vector3(this.transform.position.x, position.y, 0);
 		// Lifetime caps at 5 seconds whether or not the heart has left the screen.
 		Destroy(this.gameObject, 5);

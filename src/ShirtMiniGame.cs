@@ -92,7 +92,7 @@ public class ShirtMiniGame : MonoBehaviour {
 		{
 			// Button names are 1-based here too, into StickersPrefabList.
 			GameObject obj1=StickersPrefabList[int.Parse(obj.name)-1];
-			GameObject obj2=(GameObject)Instantiate(obj1);
+			GameObject obj2=Instantiate(obj1);
 			// Parented to the shirt so stickers move and scale with it when the grid closes.
 			obj2.transform.parent=ShirtSelected.transform;
 			obj2.GetComponent<RectTransform>().localPosition=Vector3.zero;

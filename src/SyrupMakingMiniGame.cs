@@ -217,7 +217,7 @@ public class SyrupMakingMiniGame : MonoBehaviour {
 		for (int i=0;i<VegetableParticles.Count;i++)
 		{
 			GameObject g= VegetableParticles[i];
-			GameObject temp=Instantiate(g,g.transform.position,Quaternion.identity) as GameObject;
+			GameObject temp=Instantiate(g,g.transform.position,Quaternion.identity);
 			if(i==0)
 			{
 				 // Index 0 must be a prefab with an "onion_piece" child, and index 1 a prefab with

@@ -26,7 +26,7 @@ public class cllide : MonoBehaviour {
 
 			if (explosion) {
 				// The explosion spawns at the player's pose and is destroyed after 2 seconds.
-				GameObject go = (Instantiate(explosion, other.transform.position, other.transform.rotation) as Transform).gameObject;
+				GameObject go = Instantiate(explosion, other.transform.position, other.transform.rotation).gameObject;
 				Destroy(go, 2);	
 			}
 
