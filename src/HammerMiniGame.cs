@@ -104,11 +104,11 @@ public class HammerMiniGame : MonoBehaviour
 		// item from GenerateTime.
 		var i = UnityEngine.Random.Range(0, 4);
 
-		var o = Instantiate(gameobjects[i]);
+		var popup = Instantiate(gameobjects[i]);
 		Vector2 v = hole.transform.position;
-		o.transform.position = new Vector2(v.x, v.y - 0.7f);
-		o.GetComponent<SpriteRenderer>().sortingLayerName = (hole.GetComponent<SpriteRenderer>().sortingLayerName);
-		o.GetComponent<SpriteRenderer>().sortingOrder = (hole.GetComponent<SpriteRenderer>().sortingOrder + 1);
+		popup.transform.position = new Vector2(v.x, v.y - 0.7f);
+		popup.GetComponent<SpriteRenderer>().sortingLayerName = (hole.GetComponent<SpriteRenderer>().sortingLayerName);
+		popup.GetComponent<SpriteRenderer>().sortingOrder = (hole.GetComponent<SpriteRenderer>().sortingOrder + 1);
 
 
 		float time = 0.2f;
@@ -121,7 +121,7 @@ public class HammerMiniGame : MonoBehaviour
 			case 0:
 				wait = 1f;
 				jump = 1.1f;
-				o.transform.localScale = new Vector3(.95f, .95f, .95f);
+				popup.transform.localScale = new Vector3(.95f, .95f, .95f);
 				break;
 			case 1:
 				wait = 1f;
@@ -138,25 +138,25 @@ public class HammerMiniGame : MonoBehaviour
 		}
 
 		// The name carries the reward type, 1 to 5, that Touchbegan parses back with int.Parse.
-		o.name = ((i + 1).ToString());
+		popup.name = ((i + 1).ToString());
 		// The final zero-duration scale to 0 is what DestroyPopup looks for, so the popup is
 		// removed only after it has sunk back.
 		var sequenceOut = DOTween.Sequence().OnComplete(DestroyPopup);
-		sequenceOut.Append(o.transform.DOLocalMoveY(jump, time).SetRelative());
+		sequenceOut.Append(popup.transform.DOLocalMoveY(jump, time).SetRelative());
 		// A relative move of 0 just holds the popup up for the wait time: 0.2s up, 1s or 2s held,
 		// 0.2s down.
-		sequenceOut.Append(o.transform.DOLocalMoveY(0, wait).SetRelative());
-		sequenceOut.Append(o.transform.DOLocalMoveY(-jump, time).SetRelative());
-		sequenceOut.Append(o.transform.DOScale(0f, 0));
-		popupList.Add(o);
+		sequenceOut.Append(popup.transform.DOLocalMoveY(0, wait).SetRelative());
+		sequenceOut.Append(popup.transform.DOLocalMoveY(-jump, time).SetRelative());
+		sequenceOut.Append(popup.transform.DOScale(0f, 0));
+		popupList.Add(popup);
 
-		o.AddComponent<BoxCollider2D>();
+		popup.AddComponent<BoxCollider2D>();
 
-		var k = hole.transform.parent;
-		k.DOScaleX(0.95f, 0.1f);
+		var tower = hole.transform.parent;
+		tower.DOScaleX(0.95f, 0.1f);
 		// Parenting to the hole's parent lets DestroyPopup and Touchbegan reach the hole's
 		// "tower_back" child later.
-		o.transform.parent = k;
+		popup.transform.parent = tower;
 
 
 		// Checked after spawning, so one more popup can still appear after time runs out.
@@ -169,18 +169,18 @@ public class HammerMiniGame : MonoBehaviour
 	private void GenerateTime()
 	{
 		var j = UnityEngine.Random.Range(0, 9);
-		var Hole = holesArr[j];
-		Hole = getEmptyhole(Hole);
-		Hole.tag = ("holefilled");
+		var hole = holesArr[j];
+		hole = getEmptyhole(hole);
+		hole.tag = ("holefilled");
 
 		// Always the time item, which gives +3 seconds when tapped.
 		var i = 4;
 
-		var o = Instantiate(gameobjects[i]);
-		Vector2 v = Hole.transform.position;
-		o.transform.position = new Vector2(v.x, v.y - 0.7f);
-		o.GetComponent<SpriteRenderer>().sortingLayerName = (Hole.GetComponent<SpriteRenderer>().sortingLayerName);
-		o.GetComponent<SpriteRenderer>().sortingOrder = (Hole.GetComponent<SpriteRenderer>().sortingOrder + 1);
+		var popup = Instantiate(gameobjects[i]);
+		Vector2 v = hole.transform.position;
+		popup.transform.position = new Vector2(v.x, v.y - 0.7f);
+		popup.GetComponent<SpriteRenderer>().sortingLayerName = (hole.GetComponent<SpriteRenderer>().sortingLayerName);
+		popup.GetComponent<SpriteRenderer>().sortingOrder = (hole.GetComponent<SpriteRenderer>().sortingOrder + 1);
 
 
 		float time = 0.2f;
@@ -193,7 +193,7 @@ public class HammerMiniGame : MonoBehaviour
 			case 0:
 				wait = 1f;
 				jump = 1.1f;
-				o.transform.localScale = new Vector3(.95f, .95f, .95f);
+				popup.transform.localScale = new Vector3(.95f, .95f, .95f);
 				break;
 			case 1:
 				wait = 1f;
@@ -209,19 +209,19 @@ public class HammerMiniGame : MonoBehaviour
 				break;
 		}
 
-		o.name = ((i + 1).ToString());
+		popup.name = ((i + 1).ToString());
 		var sequenceOut = DOTween.Sequence().OnComplete(DestroyPopup);
-		sequenceOut.Append(o.transform.DOLocalMoveY(jump, time).SetRelative());
-		sequenceOut.Append(o.transform.DOLocalMoveY(0, wait).SetRelative());
-		sequenceOut.Append(o.transform.DOLocalMoveY(-jump, time).SetRelative());
-		sequenceOut.Append(o.transform.DOScale(0f, 0));
-		popupList.Add(o);
+		sequenceOut.Append(popup.transform.DOLocalMoveY(jump, time).SetRelative());
+		sequenceOut.Append(popup.transform.DOLocalMoveY(0, wait).SetRelative());
+		sequenceOut.Append(popup.transform.DOLocalMoveY(-jump, time).SetRelative());
+		sequenceOut.Append(popup.transform.DOScale(0f, 0));
+		popupList.Add(popup);
 
-		o.AddComponent<BoxCollider2D>();
+		popup.AddComponent<BoxCollider2D>();
 
-		var c = Hole.transform.parent;
-		c.DOScaleX(0.95f, 0.1f);
-		o.transform.parent = c;
+		var tower = hole.transform.parent;
+		tower.DOScaleX(0.95f, 0.1f);
+		popup.transform.parent = tower;
 
 
 		if (isgameRuning)
@@ -263,20 +263,20 @@ public class HammerMiniGame : MonoBehaviour
 		print("DestroyPopup");
 		for (var i = 0; i < popupList.Count; i++)
 		{
-			var o = popupList[i];
+			var popup = popupList[i];
 			// Finds the finished popup by its zero scale; any other popup whose scale is zero
 			// would be cleared here too.
-			if (o.transform.localScale == Vector3.zero)
+			if (popup.transform.localScale == Vector3.zero)
 			{
-				var c = o.transform.parent;
-				c.DOScaleX(1f, 0.2f);
+				var tower = popup.transform.parent;
+				tower.DOScaleX(1f, 0.2f);
 				// Clears the "holefilled" mark; this assumes the "tower_back" child is the object
 				// tagged by the spawners.
-				o.transform.parent.gameObject.transform.Find("tower_back").gameObject.tag = "Untagged";
+				popup.transform.parent.gameObject.transform.Find("tower_back").gameObject.tag = "Untagged";
 				// Removing while iterating forward skips the next element; that one is cleared on
 				// a later completion.
-				popupList.Remove(o);
-				Destroy(o);
+				popupList.Remove(popup);
+				Destroy(popup);
 			}
 		}
 	}
@@ -302,18 +302,18 @@ public class HammerMiniGame : MonoBehaviour
 
 		for (var i = 0; i < popupList.Count; i++)
 		{
-			var o = popupList[i];
+			var popup = popupList[i];
 
 			// Hit test uses collider bounds directly, with z set to 0 so a 2D box can contain the
 			// point.
-			if (o.GetComponent<BoxCollider2D>().bounds.Contains(pos))
+			if (popup.GetComponent<BoxCollider2D>().bounds.Contains(pos))
 			{
-				var t = (o.transform.parent).gameObject;
-				t.transform.DOScaleX(1f, 0.1f);
-				t.transform.Find("tower_back").gameObject.tag = "Untagged";
-				GeneratReward(int.Parse(o.name), o.transform.position);
-				popupList.Remove(o);
-				Destroy(o);
+				var tower = (popup.transform.parent).gameObject;
+				tower.transform.DOScaleX(1f, 0.1f);
+				tower.transform.Find("tower_back").gameObject.tag = "Untagged";
+				GeneratReward(int.Parse(popup.name), popup.transform.position);
+				popupList.Remove(popup);
+				Destroy(popup);
 				print("object destroyed ********");
 				// Only one popup is taken per tap, even if several overlap.
 				break;
@@ -330,9 +330,9 @@ public class HammerMiniGame : MonoBehaviour
 	{
 	}
 
-	private void GeneratReward(int tag, Vector2 point)
+	private void GeneratReward(int rewardType, Vector2 point)
 	{
-		if (tag == 1)
+		if (rewardType == 1)
 		{
 			ShowStarParticle(point, new Color(0.859375f, 0.734375f, 0.046875f), new Color(0.859375f, 0.734375f, 0.046875f));
 			PlaySound(collectSound);
@@ -340,7 +340,7 @@ public class HammerMiniGame : MonoBehaviour
 			setScore(score);
 			ShowTextParticle(scoretextparticle, point);
 		}
-		else if (tag == 2)
+		else if (rewardType == 2)
 		{
 			PlaySound(collectSound);
 			ShowStarParticle(point, new Color(201f / 255, 21f / 255, 202f / 255), new Color(201f / 255, 21f / 255, 202f / 255));
@@ -348,7 +348,7 @@ public class HammerMiniGame : MonoBehaviour
 			setScore(score);
 			ShowTextParticle(scoretextparticle, point);
 		}
-		else if (tag == 3)
+		else if (rewardType == 3)
 		{
 			PlaySound(collectSound);
 			ShowStarParticle(point, new Color(226f / 255, 140f / 255, 54f / 255), new Color(226f / 255, 140f / 255, 54f / 255));
@@ -356,7 +356,7 @@ public class HammerMiniGame : MonoBehaviour
 			setScore(score);
 			ShowTextParticle(scoretextparticle, point);
 		}
-		else if (tag == 4)
+		else if (rewardType == 4)
 		{
 			PlaySound(bombSound);
 			var t = Instantiate(bombtext, point, Quaternion.identity);
@@ -385,7 +385,7 @@ public class HammerMiniGame : MonoBehaviour
 
 			ShowTextParticle(bombtextparticle, point);
 		}
-		else if (tag == 5)
+		else if (rewardType == 5)
 		{
 			PlaySound(timeCollectSound);
 			timeallowed = (timeallowed + 3);
@@ -513,10 +513,10 @@ public class HammerMiniGame : MonoBehaviour
 		}
 
 		// Stars gained this round, e.g. 7 stored minus 5 at start gives "+2".
-		int g = PlayerPrefs.GetInt("stars", 5) - totalstars;
-		if (g > 0)
+		int starsGained = PlayerPrefs.GetInt("stars", 5) - totalstars;
+		if (starsGained > 0)
 		{
-			starsearned.GetComponent<Text>().text = ("+" + g.ToString());
+			starsearned.GetComponent<Text>().text = ("+" + starsGained.ToString());
 		}
 	}
 
