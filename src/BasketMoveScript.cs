@@ -33,7 +33,7 @@ public class BasketMoveScript : MonoBehaviour {
     /// Set by any scoring catch; while it is set, Update refreshes the score label and checks for
     /// stars every frame.
     /// </summary>
-    bool pin = false;
+    bool hasScored = false;
     bool drag = false;
     
     AudioSource[] sounds;
@@ -67,14 +67,14 @@ public class BasketMoveScript : MonoBehaviour {
         Vector3 upperCorner = new Vector3(Screen.width, Screen.height, 0.0f);
         var targetWidth = Camera.main.ScreenToWorldPoint(upperCorner);
         maxWidth = targetWidth.x; 
-       var ballWidth = GetComponent<Renderer>().bounds.extents.x;
+       var basketWidth = GetComponent<Renderer>().bounds.extents.x;
         // Subtracts the basket's half-width so it stays fully inside the screen.
-        maxWidth = targetWidth.x -ballWidth;
+        maxWidth = targetWidth.x -basketWidth;
 
     }
     void Update()
     {
-        if(pin==true)
+        if(hasScored==true)
         {
            
             scoreP.text = count.ToString();
@@ -116,19 +116,19 @@ public class BasketMoveScript : MonoBehaviour {
     /// </summary>
     void GiveStars()
     {
-        bool pin = false;
+        bool starEarned = false;
         if(count >= scorecheck)
         {
-            pin = true;
+            starEarned = true;
             scorecheck += 400;
         }
-        if(pin == true)
+        if(starEarned == true)
         {
-            pin = false;
+            starEarned = false;
             Debug.Log("updating stars");
-            int k = PlayerPrefs.GetInt("stars", 5);
-            k++;
-          PlayerPrefs.SetInt("stars", k);
+            int stars = PlayerPrefs.GetInt("stars", 5);
+            stars++;
+          PlayerPrefs.SetInt("stars", stars);
             PlayerPrefs.Save();
 
 
@@ -165,7 +165,7 @@ public class BasketMoveScript : MonoBehaviour {
         if (other.tag == "Apple")
         {
             fruitSound.Play();
-            pin = true;
+            hasScored = true;
             // Apple and Cherry are each worth 40 points, Gem 100, so for example ten apples reach
             // the first star at 400.
             count += 40;
@@ -180,7 +180,7 @@ public class BasketMoveScript : MonoBehaviour {
         {
             fruitSound.Play();
             other.GetComponent<Rigidbody2D>().gravityScale = 5;
-            pin = true;
+            hasScored = true;
             count += 100;
             Instantiate(green, other.transform.position, Quaternion.identity);
             Instantiate(green1, other.transform.position, Quaternion.identity);
@@ -193,7 +193,7 @@ public class BasketMoveScript : MonoBehaviour {
            
             fruitSound.Play();
             other.GetComponent<Rigidbody2D>().gravityScale = 5;
-            pin = true;
+            hasScored = true;
             count += 40;
             Instantiate(red, other.transform.position, Quaternion.identity);
             Instantiate(red1, other.transform.position, Quaternion.identity);

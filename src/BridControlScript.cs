@@ -32,8 +32,8 @@ public class BridControlScript : MonoBehaviour {
 	private Vector2 jumpForce;
 	public Sprite deadBird;
 	public Transform explosion;
-	bool tempS = false;
-	bool temp = false;
+	bool onGround = false;
+	bool insideUpper = false;
 
 	AudioSource[] sounds;
 	AudioSource heartSound;
@@ -96,8 +96,8 @@ public class BridControlScript : MonoBehaviour {
 			GetComponent<BridControlScript>().enabled=false;
             timeleft = 0f;
         }
-		// temp is true inside the "Upper" trigger, and taps add no force there.
-		if (temp == true) {
+		// insideUpper is true inside the "Upper" trigger, and taps add no force there.
+		if (insideUpper == true) {
 			jumpForce = new Vector2(0, 0);
 		} else if (Input.GetMouseButton(0)) {
 			jumpForce = new Vector2(0, 150);
@@ -105,7 +105,7 @@ public class BridControlScript : MonoBehaviour {
 			// falling.
 			GetComponent<Rigidbody2D>().velocity = Vector3.zero;
 			GetComponent<Rigidbody2D>().AddForce(jumpForce);
-		} else if (temp == false) {
+		} else if (insideUpper == false) {
 			jumpForce = new Vector2(0, 150);
 		}
     }
@@ -142,12 +142,12 @@ public class BridControlScript : MonoBehaviour {
 			GameObject.Find ("Grass").GetComponent<ScrollScrit> ().enabled = false;
 			GetComponent<Animator>().enabled=false;
 			jump = false;
-			tempS = true;
+			onGround = true;
             isgameRunning = false;
         }
 		else if (other.tag == "Upper") 
 		{
-			temp = true;
+			insideUpper = true;
 		}
 	}
 
@@ -155,7 +155,7 @@ public class BridControlScript : MonoBehaviour {
 	{
 		if (other.tag == "Upper") 
 		{
-			temp = false;
+			insideUpper = false;
 		}
 
 	}
