@@ -182,16 +182,16 @@ public class BridControlScript : MonoBehaviour {
     }
     void PlayGameoverSound() {
         timeoverSound.Play();
-        Sequence s = DOTween.Sequence();
+        Sequence clockSwing = DOTween.Sequence();
         // The clock swings to +8, then to -8 six times at 0.06 s each (about 0.42 s), and is then
         // reset upright.
-        s.Append(timeoverclock.transform.DORotate(new Vector3(0, 0, 8), 0.06f, RotateMode.Fast));
-        s.Append(timeoverclock.transform.DORotate(new Vector3(0, 0, -8), 0.06f, RotateMode.Fast).SetLoops(6, LoopType.Restart));
-        s.OnComplete(() => ClockStartRotatation());
-        Sequence s1 =DOTween.Sequence();
+        clockSwing.Append(timeoverclock.transform.DORotate(new Vector3(0, 0, 8), 0.06f, RotateMode.Fast));
+        clockSwing.Append(timeoverclock.transform.DORotate(new Vector3(0, 0, -8), 0.06f, RotateMode.Fast).SetLoops(6, LoopType.Restart));
+        clockSwing.OnComplete(() => ClockStartRotatation());
+        Sequence dialogClose =DOTween.Sequence();
         // The dialog stays one second, then shrinks and opens GameOver.
-        s1.AppendInterval(1f);
-        s1.Append(timeoverdialogue.transform.DOScale(Vector3.zero, 0.5f).OnComplete(()=>GameOver()));
+        dialogClose.AppendInterval(1f);
+        dialogClose.Append(timeoverdialogue.transform.DOScale(Vector3.zero, 0.5f).OnComplete(()=>GameOver()));
     }
     void ClockStartRotatation() {
         timeoverclock.transform.rotation = Quaternion.identity;

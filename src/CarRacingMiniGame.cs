@@ -393,14 +393,14 @@ public class CarRacingMiniGame : MonoBehaviour {
 	}
 	void PlayGameoverSound(){
 		timeoverSound.Play ();
-		Sequence sequence = DOTween.Sequence ();
+		Sequence clockSwing = DOTween.Sequence ();
 		// Swings to 8°, then the swing to -8° runs 6 times. The rotation is reset when it ends.
-		sequence.Append (timeoverclock.transform.DORotate (new Vector3 (0, 0, 8), 0.06f)).Append (timeoverclock.transform.DORotate (new Vector3 (0, 0, -8), 0.06f).SetLoops (6, LoopType.Restart));
-		sequence.OnComplete (ClockStartRotatation);
-		Sequence sequence1 = DOTween.Sequence ();
+		clockSwing.Append (timeoverclock.transform.DORotate (new Vector3 (0, 0, 8), 0.06f)).Append (timeoverclock.transform.DORotate (new Vector3 (0, 0, -8), 0.06f).SetLoops (6, LoopType.Restart));
+		clockSwing.OnComplete (ClockStartRotatation);
+		Sequence dialogClose = DOTween.Sequence ();
 		// The dialog stays for 1 s, shrinks over 0.5 s, and then GameOver runs.
-		sequence1.AppendInterval (1);
-		sequence1.Append (timeoverdialogue.transform.DOScale (Vector3.zero, 0.5f).OnComplete (GameOver));
+		dialogClose.AppendInterval (1);
+		dialogClose.Append (timeoverdialogue.transform.DOScale (Vector3.zero, 0.5f).OnComplete (GameOver));
 	}
 	void ClockStartRotatation(){
 		timeoverclock.transform.rotation = Quaternion.identity;

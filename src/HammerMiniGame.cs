@@ -533,12 +533,12 @@ public class HammerMiniGame : MonoBehaviour
 	void PlayGameoverSound()
 	{
 		timeoverSound.Play();
-		var sequenceIn = DOTween.Sequence();
-		sequenceIn.Append(timeoverclock.transform.DORotate(new Vector3(0, 0, 8), 0.06f)).Append(timeoverclock.transform.DORotate(new Vector3(0, 0, -8), 0.06f).SetLoops(6)).OnComplete(ClockStartRotatation);
+		var clockSwing = DOTween.Sequence();
+		clockSwing.Append(timeoverclock.transform.DORotate(new Vector3(0, 0, 8), 0.06f)).Append(timeoverclock.transform.DORotate(new Vector3(0, 0, -8), 0.06f).SetLoops(6)).OnComplete(ClockStartRotatation);
 
-		var sequence2 = DOTween.Sequence();
+		var dialogClose = DOTween.Sequence();
 		// GameOver runs about 1.5s after this starts, once the dialogue has shrunk away.
-		sequence2.AppendInterval(1f).Append(timeoverdialogue.transform.DOScale(Vector3.zero, 0.5f).OnComplete(GameOver));
+		dialogClose.AppendInterval(1f).Append(timeoverdialogue.transform.DOScale(Vector3.zero, 0.5f).OnComplete(GameOver));
 	}
 
 	void ClockStartRotatation()
