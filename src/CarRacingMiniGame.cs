@@ -178,8 +178,8 @@ public class CarRacingMiniGame : MonoBehaviour {
 		if (flagscrolling) {
 			// The offset comes from total elapsed time, not from added deltas. At 10 s with speed
 			// 0.5 the offset is 5.
-			Vector2 v2 = new Vector2 (0, Time.time * scrollspeed);
-			background.GetComponent<Renderer> ().material.mainTextureOffset = v2;
+			Vector2 offset = new Vector2 (0, Time.time * scrollspeed);
+			background.GetComponent<Renderer> ().material.mainTextureOffset = offset;
 		}
 	}
 	void Touchbegan(){
@@ -194,12 +194,12 @@ public class CarRacingMiniGame : MonoBehaviour {
 		if (canturn) {
 			// Lanes are 1.7 apart and the car starts at x 0, so the lanes are -1.7, 0 and 1.7.
 			// From 1.7 a right tap gives 3.4, which is over the bound, so the car does not move.
-			float mainPosition = 1.7f;
+			float laneStep = 1.7f;
 			float rightBounds = 1.7f;
 			float leftBounds = -1.7f;
 			if (wp.x > playercar.mobject.transform.position.x) {
-				if (playercar.mobject.transform.position.x + mainPosition <= rightBounds) {	
-					playercar.mobject.transform.DOMoveX (mainPosition, 0.2f).OnComplete (CarMoveCompleted).SetRelative (true);
+				if (playercar.mobject.transform.position.x + laneStep <= rightBounds) {	
+					playercar.mobject.transform.DOMoveX (laneStep, 0.2f).OnComplete (CarMoveCompleted).SetRelative (true);
 					CareTurnSound.Play ();
 					// Turns stay blocked until the 0.2 s move ends. This keeps a second tap from
 					// moving the car off the lane grid.
@@ -209,8 +209,8 @@ public class CarRacingMiniGame : MonoBehaviour {
 					sequence.Append (playercar.mobject.transform.DORotate (new Vector3 (0, 0, -15), 0.2f)).Append (playercar.mobject.transform.DORotate (new Vector3 (0, 0, 0), 0));
 				}
 			} else {
-				if (playercar.mobject.transform.position.x - mainPosition >= leftBounds) {
-					playercar.mobject.transform.DOMoveX (-mainPosition, 0.2f).OnComplete (CarMoveCompleted).SetRelative (true);
+				if (playercar.mobject.transform.position.x - laneStep >= leftBounds) {
+					playercar.mobject.transform.DOMoveX (-laneStep, 0.2f).OnComplete (CarMoveCompleted).SetRelative (true);
 					CareTurnSound.Play ();
 					canturn = false;
 					Sequence sequence = DOTween.Sequence ();
@@ -278,12 +278,12 @@ public class CarRacingMiniGame : MonoBehaviour {
 					// Each pickup adds 5 s, once, because of the flag cleared above.
 					timeallowed += 5;
 					timetext.GetComponent <Text>().text = timeallowed.ToString();
-					CCSprite timeDamage = new CCSprite (timecollectpartSprt);
-					timeDamage.setPosition (playercar.mobject.transform.position);
-					Destroy (timeDamage.mobject, 0.7f);
-					timeDamage.setName ("timecollectparticle");
-					timeDamage.setAction (timeDamage.mobject.transform.DOMoveY (0.5f, 0.7f).SetRelative (true));
-					timeDamage.mobject.GetComponent<SpriteRenderer> ().sortingLayerName = "towerbg";
+					CCSprite collectParticle = new CCSprite (timecollectpartSprt);
+					collectParticle.setPosition (playercar.mobject.transform.position);
+					Destroy (collectParticle.mobject, 0.7f);
+					collectParticle.setName ("timecollectparticle");
+					collectParticle.setAction (collectParticle.mobject.transform.DOMoveY (0.5f, 0.7f).SetRelative (true));
+					collectParticle.mobject.GetComponent<SpriteRenderer> ().sortingLayerName = "towerbg";
 					Sequence sequence = DOTween.Sequence ();
 					// Grows for 0.2 s, then drops to zero scale. The pickup object is hidden, not
 					// destroyed.
