@@ -50,14 +50,14 @@ public class ShirtMiniGame : MonoBehaviour {
 	
 	public void ShowShirt()
 	{
-		GameObject obj=EventSystem.current.currentSelectedGameObject;
+		GameObject button=EventSystem.current.currentSelectedGameObject;
 		// Each item button must have a child named "lock" with an Image; an enabled lock opens the
 		// store instead of applying the item.
-		if(!obj.transform.Find("lock").GetComponent<Image>().enabled)
+		if(!button.transform.Find("lock").GetComponent<Image>().enabled)
 		{
 			// Button names are 1-based indices into the sprite list, so a button named "3" picks
 			// element 2; a non-numeric name throws on parse.
-			ShirtSelected.GetComponent<Image>().sprite=ShirtSprtList[int.Parse(obj.name)-1];
+			ShirtSelected.GetComponent<Image>().sprite=ShirtSprtList[int.Parse(button.name)-1];
 			GetComponent<AudioSource>().Play();
 		}
 		else
@@ -69,10 +69,10 @@ public class ShirtMiniGame : MonoBehaviour {
 	
 	public void ShowPattern()
 	{
-		GameObject obj=EventSystem.current.currentSelectedGameObject;
-		if(!obj.transform.Find("lock").GetComponent<Image>().enabled)
+		GameObject button=EventSystem.current.currentSelectedGameObject;
+		if(!button.transform.Find("lock").GetComponent<Image>().enabled)
 		{
-			PatternSelected.GetComponent<Image>().sprite=PatternsSprtList[int.Parse(obj.name)-1];
+			PatternSelected.GetComponent<Image>().sprite=PatternsSprtList[int.Parse(button.name)-1];
 			// The pattern overlay is hidden by the recycle button, so it is re-enabled on every
 			// pick.
 			PatternSelected.GetComponent<Image>().enabled=true;
@@ -87,19 +87,19 @@ public class ShirtMiniGame : MonoBehaviour {
 	
 	public void ShowSticker()
 	{
-		GameObject obj=EventSystem.current.currentSelectedGameObject;
-		if(!obj.transform.Find("lock").GetComponent<Image>().enabled)
+		GameObject button=EventSystem.current.currentSelectedGameObject;
+		if(!button.transform.Find("lock").GetComponent<Image>().enabled)
 		{
 			// Button names are 1-based here too, into StickersPrefabList.
-			GameObject obj1=StickersPrefabList[int.Parse(obj.name)-1];
-			GameObject obj2=Instantiate(obj1);
+			GameObject stickerPrefab=StickersPrefabList[int.Parse(button.name)-1];
+			GameObject sticker=Instantiate(stickerPrefab);
 			// Parented to the shirt so stickers move and scale with it when the grid closes.
-			obj2.transform.parent=ShirtSelected.transform;
-			obj2.GetComponent<RectTransform>().localPosition=Vector3.zero;
-			obj2.GetComponent<RectTransform>().localScale=Vector3.one;
+			sticker.transform.parent=ShirtSelected.transform;
+			sticker.GetComponent<RectTransform>().localPosition=Vector3.zero;
+			sticker.GetComponent<RectTransform>().localScale=Vector3.one;
 			// Tracked so the recycle button can destroy them and closing the grid can strip their
 			// drag component.
-			StickersList.Add(obj2);
+			StickersList.Add(sticker);
 			GetComponent<AudioSource>().Play();
 		}
 		else
@@ -190,11 +190,11 @@ public class ShirtMiniGame : MonoBehaviour {
 	/// </summary>
 	void ShowHighLitedButton()
 	{
-		GameObject obj=EventSystem.current.currentSelectedGameObject;
+		GameObject button=EventSystem.current.currentSelectedGameObject;
 		foreach (GameObject item in btntoHighLightList) {
-			if(item.name.Equals(obj.name))
+			if(item.name.Equals(button.name))
 			{
-				obj.GetComponent<Image>().sprite=obj.GetComponent<Button>().spriteState.pressedSprite;
+				button.GetComponent<Image>().sprite=button.GetComponent<Button>().spriteState.pressedSprite;
 			}
 			else
 			{
