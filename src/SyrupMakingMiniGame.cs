@@ -75,7 +75,7 @@ public class SyrupMakingMiniGame : MonoBehaviour {
 	void Awake()
 	{
 		print("awake");
-		GenerateRandomNumber();
+		GenerateRecipe();
 
 	}
 
@@ -157,11 +157,11 @@ public class SyrupMakingMiniGame : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D col)
 	{
 		if(name=="jar")
-		{foreach (string r in CorrectIngredients)
+		{foreach (string ingredient in CorrectIngredients)
 			{	
 				// Only colliders switched to triggers in SetTriggers count, and CORRECTINGREDIENT
 				// blocks a second one until RemoveParticles clears it three seconds later.
-				if(col.gameObject.name.Equals(r) && col.isTrigger==true && CORRECTINGREDIENT==null)
+				if(col.gameObject.name.Equals(ingredient) && col.isTrigger==true && CORRECTINGREDIENT==null)
 				{
 					// Turning the trigger off stops the same ingredient from counting twice.
 					col.isTrigger=false;
@@ -175,12 +175,12 @@ public class SyrupMakingMiniGame : MonoBehaviour {
 					{
 						Invoke("StartSpoonAnimation",3);
 					}
-					foreach (GameObject r2 in BarVegetables)
+					foreach (GameObject barVegetable in BarVegetables)
 					{
-						if(r2.GetComponent<SpriteRenderer>().sprite==CORRECTINGREDIENT.GetComponent<SpriteRenderer>().sprite)
+						if(barVegetable.GetComponent<SpriteRenderer>().sprite==CORRECTINGREDIENT.GetComponent<SpriteRenderer>().sprite)
 						{
 							// Dims the matching recipe-bar icon to 35% alpha to mark it as used.
-							r2.GetComponent<SpriteRenderer>().color=new Color(1,1,1,0.35f);
+							barVegetable.GetComponent<SpriteRenderer>().color=new Color(1,1,1,0.35f);
 							break;
 						}
 					}
@@ -216,19 +216,19 @@ public class SyrupMakingMiniGame : MonoBehaviour {
 	{
 		for (int i=0;i<VegetableParticles.Count;i++)
 		{
-			GameObject g= VegetableParticles[i];
-			GameObject temp=Instantiate(g,g.transform.position,Quaternion.identity);
+			GameObject prefab= VegetableParticles[i];
+			GameObject particle=Instantiate(prefab,prefab.transform.position,Quaternion.identity);
 			if(i==0)
 			{
 				 // Index 0 must be a prefab with an "onion_piece" child, and index 1 a prefab with
 				 // its own SpriteRenderer.
-				 temp.transform.Find("onion_piece").GetComponent<SpriteRenderer>().sprite=CORRECTINGREDIENT.transform.Find("particle").GetComponent<SpriteRenderer>().sprite;
+				 particle.transform.Find("onion_piece").GetComponent<SpriteRenderer>().sprite=CORRECTINGREDIENT.transform.Find("particle").GetComponent<SpriteRenderer>().sprite;
 			}
 			if(i==1)
 			{
-				temp.GetComponent<SpriteRenderer>().sprite=CORRECTINGREDIENT.GetComponent<SpriteRenderer>().sprite;
+				particle.GetComponent<SpriteRenderer>().sprite=CORRECTINGREDIENT.GetComponent<SpriteRenderer>().sprite;
 			}
-			Destroy(temp,3);
+			Destroy(particle,3);
 		}
 	}
 	void RemoveParticles()
@@ -298,48 +298,48 @@ public class SyrupMakingMiniGame : MonoBehaviour {
 		blackbg.SetActive(false);
 
 	}
-	void GenerateRandomNumber()
+	void GenerateRecipe()
 	{
 		if(name.Equals("jar") && flaginitArray)
 		{
 			CorrectIngredients=new List<string>();
 
 			// A value from 7 to 99, reduced to 1-6; 7 gives 2, 12 gives 1.
-			int f=Random.Range(7,100);
-			f=(f %6) +1;
-			print(f);
+			int recipe=Random.Range(7,100);
+			recipe=(recipe %6) +1;
+			print(recipe);
 
-			if(f==1)
+			if(recipe==1)
 			{
 				CorrectIngredients.Add("1");
 				CorrectIngredients.Add("2");
 				CorrectIngredients.Add("3");
 			}
-			if(f==2)
+			if(recipe==2)
 			{	
 				CorrectIngredients.Add("4");
 				CorrectIngredients.Add("2");
 				CorrectIngredients.Add("1");
 			}
-			if(f==3)
+			if(recipe==3)
 			{	
 				CorrectIngredients.Add("5");
 				CorrectIngredients.Add("6");
 				CorrectIngredients.Add("2");
 			}
-			if(f==4)
+			if(recipe==4)
 			{	
 				CorrectIngredients.Add("6");
 				CorrectIngredients.Add("4");
 				CorrectIngredients.Add("3");
 			}
-			if(f==5)
+			if(recipe==5)
 			{
 				CorrectIngredients.Add("4");
 				CorrectIngredients.Add("5");
 				CorrectIngredients.Add("2");
 			}
-			if(f==6)
+			if(recipe==6)
 			{	
 				CorrectIngredients.Add("4");
 				CorrectIngredients.Add("5");
@@ -352,14 +352,14 @@ public class SyrupMakingMiniGame : MonoBehaviour {
 	void SetTriggers()
 	{
 		// CorrectIngredients must already be built by the jar, or this loop throws.
-		foreach (string r in CorrectIngredients)	
+		foreach (string ingredient in CorrectIngredients)	
 		{
-			foreach (GameObject g in VegetabelsList)
+			foreach (GameObject vegetable in VegetabelsList)
 			{
-				if(r.Equals(g.name))
+				if(ingredient.Equals(vegetable.name))
 				{
 					print("checking trigger....");
-					g.GetComponent<BoxCollider2D>().isTrigger=true;
+					vegetable.GetComponent<BoxCollider2D>().isTrigger=true;
 
 				}
 			}
@@ -369,8 +369,8 @@ public class SyrupMakingMiniGame : MonoBehaviour {
 		// vegetable's sprite.
 		for (int i=0;i<BarVegetables.Count;i++)
 		{
-			GameObject g=BarVegetables[i];
-			g.GetComponent<SpriteRenderer>().sprite=VegetabelsList[int.Parse(CorrectIngredients[i])-1].GetComponent<SpriteRenderer>().sprite;
+			GameObject barVegetable=BarVegetables[i];
+			barVegetable.GetComponent<SpriteRenderer>().sprite=VegetabelsList[int.Parse(CorrectIngredients[i])-1].GetComponent<SpriteRenderer>().sprite;
 		}
 	}
 
