@@ -12,16 +12,16 @@ public class ButtonScritp : MonoBehaviour {
     public GameObject panel;
     public GameObject sucess;
 
-    GameObject obj1;
-    BridControlScript myscript;
+    GameObject bird;
+    BridControlScript birdControl;
 
 
 
     // Use this for initialization
     void Start () {
 
-        obj1 = GameObject.Find("Bird");
-        myscript = obj1.GetComponent<BridControlScript>();
+        bird = GameObject.Find("Bird");
+        birdControl = bird.GetComponent<BridControlScript>();
 
         
 

@@ -14,13 +14,13 @@ public class DoneButtonScript : MonoBehaviour {
 	public GameObject unlockFront2;
     public GameObject panel;
     public GameObject gameControl;
-	BasketMoveScript move1;
-	GameObject obj2;
+	BasketMoveScript basket;
+	GameObject basketFront;
 
 
 	void Start(){
-		obj2 = GameObject.Find ("basket_front");
-		move1 = obj2.GetComponent<BasketMoveScript> ();
+		basketFront = GameObject.Find ("basket_front");
+		basket = basketFront.GetComponent<BasketMoveScript> ();
 	}
 	public void LevelUnlock (){
 		// All branches load MiniGamesD at normal speed, since Time.timeScale persists across scene
@@ -28,7 +28,7 @@ public class DoneButtonScript : MonoBehaviour {
 		Time.timeScale = 1f;
 		if (MiniGameDOScritp.mapCount == 4) {
 			Application.LoadLevel ("MiniGamesD");
-		} else if (move1.count >= 1300) {
+		} else if (basket.count >= 1300) {
 			gameControl.SetActive (false);
 			GameObject.Find ("Success").SetActive (false);
 			panel.SetActive (false);

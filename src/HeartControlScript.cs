@@ -18,10 +18,10 @@ public class HeartControlScript : MonoBehaviour
 
 		if (this.gameObject.transform.tag == "Cloud")
 		{
-			int m = Random.Range(0, 5);
+			int roll = Random.Range(0, 5);
 
 			// Roughly one cloud in five moves faster, at 4.5 instead of 3.
-			if (m == 3)
+			if (roll == 3)
 			{
 				speed = 4.5f;
 			}

@@ -15,8 +15,8 @@ public class SpawnScript : MonoBehaviour {
 	
 		// Converts the top-right screen corner to world space; its x is the half-width of the view
 		// for a centred camera.
-		Vector3 fruitWidth = new Vector3(Screen.width,Screen.height,0);
-		Vector3 screenWidth = Camera.main.ScreenToWorldPoint(fruitWidth);
+		Vector3 upperCorner = new Vector3(Screen.width,Screen.height,0);
+		Vector3 screenWidth = Camera.main.ScreenToWorldPoint(upperCorner);
 		maxWidth = screenWidth.x;
 
 		StartCoroutine(Spawn());
