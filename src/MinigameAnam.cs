@@ -16,7 +16,7 @@ public class MinigameAnam : MonoBehaviour {
 	/// </summary>
 	IEnumerator Eyes()
 	{
-	   while(1==1)
+	   while(true)
 	  {
 		   dog.SetActive(true);
 		    GetComponent<Image>().enabled = false;
