@@ -32,8 +32,8 @@ public class BridControlScript : MonoBehaviour {
 	private Vector2 jumpForce;
 	public Sprite deadBird;
 	public Transform explosion;
-	bool tempS = false;
-	bool temp = false;
+	bool onGround = false;
+	bool insideUpper = false;
 
 	AudioSource[] sounds;
 	AudioSource heartSound;
@@ -96,8 +96,8 @@ public class BridControlScript : MonoBehaviour {
 			GetComponent<BridControlScript>().enabled=false;
             timeleft = 0f;
         }
-		// temp is true inside the "Upper" trigger, and taps add no force there.
-		if (temp == true) {
+		// insideUpper is true inside the "Upper" trigger, and taps add no force there.
+		if (insideUpper == true) {
 			jumpForce = new Vector2(0, 0);
 		} else if (Input.GetMouseButton(0)) {
 			jumpForce = new Vector2(0, 150);
@@ -105,7 +105,7 @@ public class BridControlScript : MonoBehaviour {
 			// falling.
 			GetComponent<Rigidbody2D>().velocity = Vector3.zero;
 			GetComponent<Rigidbody2D>().AddForce(jumpForce);
-		} else if (temp == false) {
+		} else if (insideUpper == false) {
 			jumpForce = new Vector2(0, 150);
 		}
     }
@@ -142,12 +142,12 @@ public class BridControlScript : MonoBehaviour {
 			GameObject.Find ("Grass").GetComponent<ScrollScrit> ().enabled = false;
 			GetComponent<Animator>().enabled=false;
 			jump = false;
-			tempS = true;
+			onGround = true;
             isgameRunning = false;
         }
 		else if (other.tag == "Upper") 
 		{
-			temp = true;
+			insideUpper = true;
 		}
 	}
 
@@ -155,7 +155,7 @@ public class BridControlScript : MonoBehaviour {
 	{
 		if (other.tag == "Upper") 
 		{
-			temp = false;
+			insideUpper = false;
 		}
 
 	}
@@ -182,16 +182,16 @@ public class BridControlScript : MonoBehaviour {
     }
     void PlayGameoverSound() {
         timeoverSound.Play();
-        Sequence s = DOTween.Sequence();
+        Sequence clockSwing = DOTween.Sequence();
         // The clock swings to +8, then to -8 six times at 0.06 s each (about 0.42 s), and is then
         // reset upright.
-        s.Append(timeoverclock.transform.DORotate(new Vector3(0, 0, 8), 0.06f, RotateMode.Fast));
-        s.Append(timeoverclock.transform.DORotate(new Vector3(0, 0, -8), 0.06f, RotateMode.Fast).SetLoops(6, LoopType.Restart));
-        s.OnComplete(() => ClockStartRotatation());
-        Sequence s1 =DOTween.Sequence();
+        clockSwing.Append(timeoverclock.transform.DORotate(new Vector3(0, 0, 8), 0.06f, RotateMode.Fast));
+        clockSwing.Append(timeoverclock.transform.DORotate(new Vector3(0, 0, -8), 0.06f, RotateMode.Fast).SetLoops(6, LoopType.Restart));
+        clockSwing.OnComplete(() => ClockStartRotatation());
+        Sequence dialogClose =DOTween.Sequence();
         // The dialog stays one second, then shrinks and opens GameOver.
-        s1.AppendInterval(1f);
-        s1.Append(timeoverdialogue.transform.DOScale(Vector3.zero, 0.5f).OnComplete(()=>GameOver()));
+        dialogClose.AppendInterval(1f);
+        dialogClose.Append(timeoverdialogue.transform.DOScale(Vector3.zero, 0.5f).OnComplete(()=>GameOver()));
     }
     void ClockStartRotatation() {
         timeoverclock.transform.rotation = Quaternion.identity;
