@@ -10,8 +10,7 @@ public class WWWTextureLoader : MonoBehaviour {
 	
 
 	public static WWWTextureLoader Create() {
-		WWWTextureLoader loader = new GameObject("WWWTextureLoader").AddComponent<WWWTextureLoader>();
-		return loader;
+		return new GameObject("WWWTextureLoader").AddComponent<WWWTextureLoader>();
 	}
 
 

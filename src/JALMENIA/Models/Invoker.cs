@@ -7,8 +7,7 @@ namespace JALMENIA.Models{
 		private Action _callback;
 
 		public static Invoker Create() {
-			Invoker invoker = new GameObject("Invoker").AddComponent<Invoker>();
-			return invoker;
+			return new GameObject("Invoker").AddComponent<Invoker>();
 		}
 
 		public void StartInvoke(Action callback, float time){

@@ -10,8 +10,7 @@ namespace JALMENIA.Models{
 		public Action<Texture2D> OnScreenshotReady = delegate{};
 		
 		public static ScreenshotMaker Create() {
-			ScreenshotMaker loader = new GameObject("ScreenshotMaker").AddComponent<ScreenshotMaker>();
-			return loader;
+			return new GameObject("ScreenshotMaker").AddComponent<ScreenshotMaker>();
 		}
 
 		void Awake(){

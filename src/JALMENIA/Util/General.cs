@@ -20,8 +20,7 @@ namespace JALMENIA.Util{
 		public static T ParseEnum<T>(string value)
 		{
 			try{
-				T obj = (T) Enum.Parse(typeof(T), value, true);
-				return obj;
+				return (T) Enum.Parse(typeof(T), value, true);
 			}
 			
 			catch (Exception ex){
