@@ -12,7 +12,7 @@ public class FadeTrasition : MonoBehaviour {
 
 	public void LoadLevel(string alevelname)
 	{
-		GameObject tempGObj=(GameObject)Instantiate(fadescreen);
+		GameObject tempGObj=Instantiate(fadescreen);
 		tempGObj.transform.parent=transform;
 		Destroy (tempGObj,2f);
 

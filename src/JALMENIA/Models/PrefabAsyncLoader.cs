@@ -24,7 +24,7 @@ namespace JALMENIA.Models {
 			ResourceRequest request = Resources.LoadAsync(name);
 			yield return request;
 			GameObject prefab = request.asset as GameObject;
-			ObjectLoadedAction(prefab == null ? null : (GameObject)Instantiate(prefab));
+			ObjectLoadedAction(prefab == null ? null : Instantiate(prefab));
 			Destroy(gameObject);
 		}
 	}
