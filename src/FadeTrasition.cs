@@ -12,11 +12,11 @@ public class FadeTrasition : MonoBehaviour {
 
 	public void LoadLevel(string alevelname)
 	{
-		GameObject tempGObj=Instantiate(fadescreen);
-		tempGObj.transform.parent=transform;
-		Destroy (tempGObj,2f);
+		GameObject fadeCopy=Instantiate(fadescreen);
+		fadeCopy.transform.parent=transform;
+		Destroy (fadeCopy,2f);
 
-		tempGObj.GetComponent<SceneFadeinFadeout>().BeginFade(1);
+		fadeCopy.GetComponent<SceneFadeinFadeout>().BeginFade(1);
 		levelname=alevelname;
 		// The scene loads after 1s. The fade copy is parented to this persistent object and lasts
 		// until 2s.

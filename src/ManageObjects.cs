@@ -21,10 +21,10 @@ public class ManageObjects : MonoBehaviour
     {
         for (int i = 0; i < gameobjecttohideArr.Count; i++)
         {
-            GameObject temp = gameobjecttohideArr[i];
+            GameObject listedObject = gameobjecttohideArr[i];
             // A scene change may destroy a listed object before this one.
-            if (temp != null)
-                temp.SetActive(visible);
+            if (listedObject != null)
+                listedObject.SetActive(visible);
         }
     }
 }

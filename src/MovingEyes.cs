@@ -19,14 +19,14 @@ public class MovingEyes : ActionManager {
 				} 
 		
 		if (isDraging){
-			Vector3 posInPixel =  Camera.main.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z));
-			posInPixel.z = 0f;
-						Vector3 touchInWord = transform.InverseTransformPoint (posInPixel);
+			Vector3 touchInWorld =  Camera.main.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z));
+			touchInWorld.z = 0f;
+						Vector3 touchInLocal = transform.InverseTransformPoint (touchInWorld);
 						// The touch offset is scaled to the limits; a touch 2.25 units from the
 						// center moves the eyes by maxX or maxY, e.g. 1.125 units with maxX 0.4
 						// gives 0.2.
-						float pos_x = touchInWord.x / 2.25f * maxX;
-						float pos_y = touchInWord.y / 2.25f * maxY;
+						float pos_x = touchInLocal.x / 2.25f * maxX;
+						float pos_y = touchInLocal.y / 2.25f * maxY;
 				
 				
 						// In the Mac editor the mouse drags the eyes directly; elsewhere they

@@ -12,7 +12,7 @@ public class PetrolHandle : MonoBehaviour
     public Sprite open2;
     public Sprite holeClose;
     bool drag = false;
-    bool temp = false;
+    bool touchedBackground = false;
     /// <summary>
     /// Rest point of the nozzle near the bottom of the screen.
     /// </summary>
@@ -35,9 +35,9 @@ public class PetrolHandle : MonoBehaviour
         hBAck.SetActive(false);
         GameObject.Find("petrol_place_closed").GetComponent<SpriteRenderer>().sprite = holeClose;
          drag = false;
-        // Releasing clears temp, so a BG contact only sends the nozzle home until the next
+        // Releasing clears touchedBackground, so a BG contact only sends the nozzle home until the next
         // release.
-        temp = false;
+        touchedBackground = false;
 
     }
 
@@ -52,8 +52,8 @@ public class PetrolHandle : MonoBehaviour
     void Update()
     {
 
-        // temp is set when the dragged nozzle touches the BG-tagged area, pulling it back to rest.
-        if (temp)
+        // touchedBackground is set when the dragged nozzle touches the BG-tagged area, pulling it back to rest.
+        if (touchedBackground)
         {
             transform.position = Vector3.MoveTowards(transform.position, posIn, Time.deltaTime * 10);
         }
@@ -91,7 +91,7 @@ public class PetrolHandle : MonoBehaviour
     {
         if (other.tag == "BG")
         {
-            temp = true;
+            touchedBackground = true;
         }
     }
 }

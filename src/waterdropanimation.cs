@@ -5,11 +5,11 @@ public class waterdropanimation : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		Sequence dmgSequence = DOTween.Sequence();
+		Sequence dropSequence = DOTween.Sequence();
 
 		// Grows, drops 4 units in one second, snaps back at once and repeats forever; the
 		// positions are taken once at Start.
-		dmgSequence.Append(transform.DOScale(1f,1f)).Append(transform.DOMove(
+		dropSequence.Append(transform.DOScale(1f,1f)).Append(transform.DOMove(
 			new Vector3(transform.position.x,transform.position.y-4, 0), 1f))
 			.Append(transform.DOMove(
 			new Vector3(transform.position.x,transform.position.y, 0), 0))

@@ -11,9 +11,9 @@ namespace JALMENIA.Util{
 		/// The callback gets a screen-sized RGB texture captured at the end of the frame.
 		/// </summary>
 		public static void TakeScreenshot(Action<Texture2D> callback) {
-			ScreenshotMaker loader = ScreenshotMaker.Create();
-			loader.OnScreenshotReady += callback;
-			loader.GetScreenshot();
+			ScreenshotMaker screenshotMaker = ScreenshotMaker.Create();
+			screenshotMaker.OnScreenshotReady += callback;
+			screenshotMaker.GetScreenshot();
 		}
 
 	}
