@@ -2,7 +2,7 @@ using UnityEngine;
 using DG.Tweening;
 
 /// <summary>
-/// Despite the file name, this class is named Sequences and uses DOTween's Sequence.
+/// Moves, turns and scales the target in one DOTween Sequence.
 /// </summary>
 public class Sequences : MonoBehaviour {
 	
