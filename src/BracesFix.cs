@@ -69,7 +69,7 @@ public class BracesFix : MonoBehaviour {
 				// Starting from 0.4, three steps reach 1.0 and count this strip as filled once.
 				if (scale.x >= 1) {
 					creamdropcount++;
-					GameObject star = Instantiate (starparticle, transform.position, Quaternion.identity) as GameObject;
+					GameObject star = Instantiate (starparticle, transform.position, Quaternion.identity);
 					Destroy (star, 1.0f);
 					// The emitter lasts one second more so the last burst can finish.
 					Destroy (transform.parent.Find("creamparticle").gameObject,1);

@@ -45,7 +45,7 @@ public class StickersManager : MonoBehaviour {
        int ranstarter= Random.Range(0, 6);
         for (int i = 0; i < stickersList.Count; i++)
         {
-            GameObject tempObj = (GameObject)stickersList[i];
+            GameObject tempObj = stickersList[i];
            
             // Destroyed stickers stay in the list and test as null, so they are skipped.
             if (tempObj)
@@ -58,7 +58,7 @@ public class StickersManager : MonoBehaviour {
             }
             
         }
-        GameObject cloneObj = (GameObject)Instantiate(stickerprefab,startpoint,Quaternion.identity);
+        GameObject cloneObj = Instantiate(stickerprefab,startpoint,Quaternion.identity);
         cloneObj.GetComponent<SpriteRenderer>().sprite = StickersArr[ranstarter];
         // The name holds the sprite index so later code can match it.
         cloneObj.name = ranstarter.ToString();

@@ -42,7 +42,7 @@ public class XrayMinigame : MonoBehaviour {
 			Vector3 position = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 			position = new Vector3 (position.x ,position.y,10f);
 			// Places the tooth 0.3 units left of and 0.3 units above the pointer.
-			this.transform.position = new Vector2 ((float)(position.x - 0.3f), (float)(position.y + 0.3f));
+			this.transform.position = new Vector2 (position.x - 0.3f, position.y + 0.3f);
 		}
 	}
 
@@ -51,9 +51,9 @@ public class XrayMinigame : MonoBehaviour {
 		// Checks every tray/slot pair, not just this object. A placed tooth loses its collider, so
 		// the null check keeps it from matching again.
 		for (int i = 0; i < traytoothArr.Count; i++) {
-			GameObject traytooth = traytoothArr [i] as GameObject;
+			GameObject traytooth = traytoothArr [i];
 			for (int j = 0; j < toothArr.Count; j++) {
-				GameObject tooth = toothArr [j] as GameObject;
+				GameObject tooth = toothArr [j];
 				if (traytooth.GetComponent<BoxCollider2D> () != null) {
 					if (traytooth.GetComponent<BoxCollider2D>().bounds.Contains(tooth.transform.position)) {
 						if (traytooth.name.Equals (tooth.name)) {
