@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class Jump4 : MonoBehaviour 
 {
 	
-	bool temp;
+	bool tapped;
 	public Image front;
 	
 	// Use this for initialization
@@ -22,22 +22,22 @@ public class Jump4 : MonoBehaviour
 		// This starts a new coroutine every frame. After a tap, StopAllCoroutines keeps any of
 		// them from re-enabling the Animator.
 		StartCoroutine (Wait ());
-		if (temp)
+		if (tapped)
 		{
 			StopAllCoroutines ();
 			GetComponent<Animator> ().enabled = false;
 			GetComponent<SpriteRenderer> ().sprite = GameObject.Find ("germ2_die sprite").GetComponent<SpriteRenderer> ().sprite;
 			//dead animation
-			float temp = GetComponent<Renderer>().material.color.a;
-			temp -=0.05f;
-			GetComponent<Renderer>().material.color = new Color (1,1,1,temp);
+			float alpha = GetComponent<Renderer>().material.color.a;
+			alpha -=0.05f;
+			GetComponent<Renderer>().material.color = new Color (1,1,1,alpha);
 		}
 	}
 	void OnMouseDown()
 	{
 		GetComponent<AudioSource>().Play();
 		front.fillAmount+=0.11f;
-		temp=true;
+		tapped=true;
 		Destroy(GetComponent<CircleCollider2D>());
 	}
 	

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public class jump : MonoBehaviour 
 {
-	bool temp;
+	bool tapped;
 	public Image front;
 	public GameObject back;
 
@@ -23,15 +23,15 @@ public class jump : MonoBehaviour
 	{
 		// Once tapped, the germ shows the die sprite and loses 0.05 alpha every frame, so it fades
 		// out in about 20 frames.
-		if (temp)
+		if (tapped)
 		{
 			
 			GetComponent<Animator>().enabled=false;
 			GetComponent<SpriteRenderer>().sprite= GameObject.Find("germ1_die sprite").GetComponent<SpriteRenderer>().sprite;
 			//dead animation
-			float temp = GetComponent<Renderer>().material.color.a;
-			temp -=0.05f;
-			GetComponent<Renderer>().material.color = new Color (1,1,1,temp);
+			float alpha = GetComponent<Renderer>().material.color.a;
+			alpha -=0.05f;
+			GetComponent<Renderer>().material.color = new Color (1,1,1,alpha);
 		}
 		// Each germ adds 0.11 or 0.12 to the meter, so nine taps are always needed: 9 × 0.11 =
 		// 0.99 passes, while 8 × 0.12 = 0.96 does not.
@@ -56,7 +56,7 @@ public class jump : MonoBehaviour
 	{
 		GetComponent<AudioSource>().Play();
 		front.fillAmount+=0.12f;
-		temp=true;
+		tapped=true;
 		// Removing the collider means each germ counts only once.
 		Destroy(GetComponent<CircleCollider2D>());
 	}
