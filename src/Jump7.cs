@@ -21,7 +21,7 @@ public class Jump7 : MonoBehaviour
 	{
 		// This starts a new coroutine every frame. After a tap, StopAllCoroutines keeps any of
 		// them from re-enabling the Animator.
-		StartCoroutine (Wait5 ());
+		StartCoroutine (Wait ());
 		if (tapped)
 		{
 			StopAllCoroutines ();
@@ -42,7 +42,7 @@ public class Jump7 : MonoBehaviour
 		Destroy(GetComponent<CircleCollider2D>());
 	}
 	
-	IEnumerator Wait5 ()
+	IEnumerator Wait ()
 	{
 		yield return new WaitForSeconds (1.5f);
 		GetComponent<Animator> ().enabled = true;

@@ -21,7 +21,7 @@ public class jump2 : MonoBehaviour
 	{
 		// A new coroutine starts every frame. Once the germ is tapped, StopAllCoroutines must run
 		// each frame so none of them turns the Animator back on.
-		StartCoroutine (Wait2 ());
+		StartCoroutine (Wait ());
 		if (tapped)
 		{
 			StopAllCoroutines ();
@@ -44,7 +44,7 @@ public class jump2 : MonoBehaviour
 		Destroy(GetComponent<CircleCollider2D>());
 	}
 
-	IEnumerator Wait2 ()
+	IEnumerator Wait ()
 	{
 		yield return new WaitForSeconds (2.5f);
 		GetComponent<Animator> ().enabled = true;

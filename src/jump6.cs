@@ -21,7 +21,7 @@ public class jump6 : MonoBehaviour
 	{
 		// This starts a new coroutine every frame. After a tap, StopAllCoroutines keeps any of
 		// them from re-enabling the Animator.
-		StartCoroutine (Wait6 ());
+		StartCoroutine (Wait ());
 		if (tapped)
 		{
 			StopAllCoroutines ();
@@ -42,7 +42,7 @@ public class jump6 : MonoBehaviour
 		Destroy(GetComponent<CircleCollider2D>());
 	}
 	
-	IEnumerator Wait6 ()
+	IEnumerator Wait ()
 	{
 		yield return new WaitForSeconds (3.5f);
 		GetComponent<Animator> ().enabled = true;

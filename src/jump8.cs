@@ -21,7 +21,7 @@ public class jump8 : MonoBehaviour
 	{
 		// This starts a new coroutine every frame. After a tap, StopAllCoroutines keeps any of
 		// them from re-enabling the Animator.
-		StartCoroutine (Wait8 ());
+		StartCoroutine (Wait ());
 		if (tapped)
 		{
 			StopAllCoroutines ();
@@ -42,7 +42,7 @@ public class jump8 : MonoBehaviour
 		Destroy(GetComponent<CircleCollider2D>());
 	}
 	
-	IEnumerator Wait8 ()
+	IEnumerator Wait ()
 	{
 		yield return new WaitForSeconds (1f);
 		GetComponent<Animator> ().enabled = true;
