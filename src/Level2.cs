@@ -51,11 +51,11 @@ public class Level2 : MonoBehaviour
 				Destroy(GetComponent<BoxCollider2D>());
 				GetComponent<AudioSource>().Play();
 				transform.DOLocalRotate(new Vector3(0,0,359),0.3f,RotateMode.FastBeyond360).SetLoops(-1).SetEase(Ease.Linear);
-				Vector2 temppos=transform.position;
-				int temp = Random.Range(3,6);
+				Vector2 piecepos=transform.position;
+				int jumpPower = Random.Range(3,6);
 				// The piece is thrown 1 unit left and 5 units down, with a jump height of 3, 4 or
 				// 5, since the upper bound is excluded.
-				transform.DOLocalJump(new Vector3(temppos.x-1f,temppos.y-5f,0),temp,1,1).SetEase(Ease.Linear);
+				transform.DOLocalJump(new Vector3(piecepos.x-1f,piecepos.y-5f,0),jumpPower,1,1).SetEase(Ease.Linear);
 				candiescount++;
 				if(candiescount>=7)
 				{
@@ -64,8 +64,8 @@ public class Level2 : MonoBehaviour
 					GameObject.Find("tools").transform.Find("candy cleaning tool_panel").GetComponent<Staranimation>().enabled=true;
 				}
 
-				Color temp1 = transform.Find("arrow").GetComponent<SpriteRenderer>().color;
-				transform.Find("arrow").GetComponent<SpriteRenderer>().color = new Color(temp1.r,temp1.g,temp1.b,0f);
+				Color arrowColor = transform.Find("arrow").GetComponent<SpriteRenderer>().color;
+				transform.Find("arrow").GetComponent<SpriteRenderer>().color = new Color(arrowColor.r,arrowColor.g,arrowColor.b,0f);
 	
 			}
 		}
@@ -82,14 +82,14 @@ public class Level2 : MonoBehaviour
 		{
 			if(GetComponent<SpriteRenderer>().color.a>0f)
 			{
-				Color temp=GetComponent<SpriteRenderer>().color;
+				Color toothColor=GetComponent<SpriteRenderer>().color;
 				// Each brush contact takes 0.2 alpha off, so a fully opaque tooth needs about five
 				// strokes. After that the alpha check above stops further counting.
-				GetComponent<SpriteRenderer>().color=new Color(temp.r,temp.g,temp.b,temp.a -0.2f);
+				GetComponent<SpriteRenderer>().color=new Color(toothColor.r,toothColor.g,toothColor.b,toothColor.a -0.2f);
 				transform.Find("brushparticle").GetComponent<ParticleSystem>().enableEmission=true;
 
-				Color temp2 = transform.Find("arrow").GetComponent<SpriteRenderer>().color;
-				transform.Find("arrow").GetComponent<SpriteRenderer>().color=new Color(temp.r,temp.g,temp.b,temp2.a -0.2f);
+				Color arrowColor = transform.Find("arrow").GetComponent<SpriteRenderer>().color;
+				transform.Find("arrow").GetComponent<SpriteRenderer>().color=new Color(toothColor.r,toothColor.g,toothColor.b,arrowColor.a -0.2f);
 				if(GetComponent<SpriteRenderer>().color.a <=0f)
 				{
 					Instantiate(starparticle,transform.position,Quaternion.identity);
@@ -166,16 +166,16 @@ public class Level2 : MonoBehaviour
 		}
 		if(flagdrill==true)
 		{
-			Color temp = GetComponent<SpriteRenderer>().color;
-			if(temp.a >0f)
+			Color toothColor = GetComponent<SpriteRenderer>().color;
+			if(toothColor.a >0f)
 			{
 				// Fades at 0.333 alpha per second, so about 3 s of drilling clears a fully opaque
 				// area.
-				GetComponent<SpriteRenderer>().color = new Color(temp.r,temp.g,temp.b,temp.a -Time.deltaTime *0.333f);
+				GetComponent<SpriteRenderer>().color = new Color(toothColor.r,toothColor.g,toothColor.b,toothColor.a -Time.deltaTime *0.333f);
 
 				
-				Color temp1 = transform.Find("arrow").GetComponent<SpriteRenderer>().color;
-				transform.Find("arrow").GetComponent<SpriteRenderer>().color = new Color(temp.r,temp.g,temp.b,temp.a);
+				Color arrowColor = transform.Find("arrow").GetComponent<SpriteRenderer>().color;
+				transform.Find("arrow").GetComponent<SpriteRenderer>().color = new Color(toothColor.r,toothColor.g,toothColor.b,toothColor.a);
 				// Once alpha reaches zero, the check above skips this block, so each tooth is
 				// counted only once.
 				if(GetComponent<SpriteRenderer>().color.a <=0f)
