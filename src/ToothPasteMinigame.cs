@@ -49,7 +49,7 @@ public class ToothPasteMinigame : MonoBehaviour {
 	/// Index into ParticleArr plus one (1..6), set from the ingredient's name; 6 means water, which
 	/// fills the jug instead of dropping a particle.
 	/// </summary>
-	private int tag=-1;
+	private int ingredientId=-1;
 	public GameObject toothbrushpaste;
 
 	/// <summary>
@@ -74,8 +74,8 @@ public class ToothPasteMinigame : MonoBehaviour {
 			do{
 				// Upper bound is exclusive, so totalingredientsArr must hold at least 6 entries;
 				// picks already chosen are retried, never duplicated.
-				int randon1 = Random.Range(0, 6);
-				GameObject ingredintobj = totalingredientsArr[randon1];
+				int randomIndex = Random.Range(0, 6);
+				GameObject ingredintobj = totalingredientsArr[randomIndex];
 				if(!ingredientsSelArr.Contains(ingredintobj)){
 					ingredientsSelArr.Add(ingredintobj);
 				}
@@ -161,9 +161,9 @@ public class ToothPasteMinigame : MonoBehaviour {
 				}
 
 				GameObject jugobj = transform.parent.Find("jugedge").transform.Find("Canvas").Find("jugwaterpink").gameObject;
-				Sequence ss1 = DOTween.Sequence();
+				Sequence fillSequence = DOTween.Sequence();
 				// SetEase applies to the sequence, not the fill tween.
-				ss1.Append(jugobj.GetComponent<Image>().DOFillAmount(1,1)).SetEase(Ease.Linear);
+				fillSequence.Append(jugobj.GetComponent<Image>().DOFillAmount(1,1)).SetEase(Ease.Linear);
 
 			}
 		}else if (this.gameObject.name.Equals ("jug_cap")) {//click on the jug cap 
@@ -243,32 +243,32 @@ public class ToothPasteMinigame : MonoBehaviour {
 						startpoint=col.GetComponent<ToothPasteMinigame>().startpoint;
 						Destroy(col.GetComponent<BoxCollider2D>());
 						Destroy(col.GetComponent<ToothPasteMinigame>());
-						Sequence sss = DOTween.Sequence();
+						Sequence pourSequence = DOTween.Sequence();
 						// Two tilt-and-return swings, each calling SpawnParticle, so every
 						// ingredient spawns two particles (water fills the jug 0.5 twice, reaching
 						// 1).
-						sss.Append (col.transform.DOLocalRotate (new Vector3 (0, 0, -rotation), 0.5f).OnComplete(SpawnParticle)).SetEase(Ease.Linear);
-						sss.Append (col.transform.DOLocalRotate (new Vector3 (0, 0, 0), 0.5f)).SetEase(Ease.Linear);
-						sss.Append (col.transform.DOLocalRotate (new Vector3 (0, 0, -rotation), 0.5f).OnComplete(SpawnParticle)).SetEase(Ease.Linear);
-						sss.Append (col.transform.DOLocalRotate (new Vector3 (0, 0, 0), 0.5f)).OnComplete(VegetableGoesBack).SetEase(Ease.Linear);
+						pourSequence.Append (col.transform.DOLocalRotate (new Vector3 (0, 0, -rotation), 0.5f).OnComplete(SpawnParticle)).SetEase(Ease.Linear);
+						pourSequence.Append (col.transform.DOLocalRotate (new Vector3 (0, 0, 0), 0.5f)).SetEase(Ease.Linear);
+						pourSequence.Append (col.transform.DOLocalRotate (new Vector3 (0, 0, -rotation), 0.5f).OnComplete(SpawnParticle)).SetEase(Ease.Linear);
+						pourSequence.Append (col.transform.DOLocalRotate (new Vector3 (0, 0, 0), 0.5f)).OnComplete(VegetableGoesBack).SetEase(Ease.Linear);
 						
 						if (col.gameObject.name.Equals("onion")) {
-							tag=1;
+							ingredientId=1;
 						}
 						if (col.gameObject.name.Equals("ginger")) {
-							tag=2;
+							ingredientId=2;
 						}
 						if (col.gameObject.name.Equals("cinamon")) {
-							tag=3;
+							ingredientId=3;
 						}
 						if (col.gameObject.name.Equals("lemon")) {
-							tag=4;
+							ingredientId=4;
 						}
 						if (col.gameObject.name.Equals("mint")) {
-							tag=5;
+							ingredientId=5;
 						}
 						if (col.gameObject.name.Equals("water bottle")) {
-							tag=6;
+							ingredientId=6;
 						}
 
 						vegetable=col.gameObject;
@@ -307,9 +307,9 @@ public class ToothPasteMinigame : MonoBehaviour {
 	void SpawnParticle(){
 		print ("SpawnParticle");
 
-		if (tag != 6) {
-			// tag must be 1..5 here; the default -1 would index ParticleArr[-2] and throw.
-			GameObject spawnedobj =Instantiate (ParticleArr [tag - 1]);
+		if (ingredientId != 6) {
+			// ingredientId must be 1..5 here; the default -1 would index ParticleArr[-2] and throw.
+			GameObject spawnedobj =Instantiate (ParticleArr [ingredientId - 1]);
 			spawnedobj.transform.localPosition = new Vector2 (transform.position.x, transform.position.y);
 			// The Rigidbody2D lets the particle fall into the jug; OnDisable later makes it
 			// kinematic.
@@ -319,7 +319,7 @@ public class ToothPasteMinigame : MonoBehaviour {
 			//sound
 			spawnedobj.GetComponent<AudioSource>().Play();
 		} else {
-			GameObject spawnedobj = Instantiate (ParticleArr [tag - 1]);
+			GameObject spawnedobj = Instantiate (ParticleArr [ingredientId - 1]);
 			spawnedobj.transform.localPosition = new Vector2 (transform.position.x, transform.position.y);
 			spawnedobj.transform.parent = this.transform;
 			spawnedobj.transform.DOLocalMoveY(-1.1f,0.5f);
