@@ -77,11 +77,11 @@ public class BracesMinigame : MonoBehaviour
             if(index>5){
                     index=0;
             }
-            GameObject tempobj=Instantiate(correctprefab,transform.position,Quaternion.identity);
+            GameObject mark=Instantiate(correctprefab,transform.position,Quaternion.identity);
             Sequence s = DOTween.Sequence();
-            s.Append(tempobj.transform.DOScale(1.5f,0.2f).SetEase(Ease.Linear));
-            s.Append(tempobj.GetComponent<SpriteRenderer>().DOFade(0, 0.1f).SetEase(Ease.Linear));
-            Destroy(tempobj,0.3f);
+            s.Append(mark.transform.DOScale(1.5f,0.2f).SetEase(Ease.Linear));
+            s.Append(mark.GetComponent<SpriteRenderer>().DOFade(0, 0.1f).SetEase(Ease.Linear));
+            Destroy(mark,0.3f);
             Destroy(gameObject);
 
             if(lasttag==-1)
@@ -97,11 +97,11 @@ public class BracesMinigame : MonoBehaviour
         }
         else
         {
-            GameObject tempobj=Instantiate(wrongprefab,transform.position,Quaternion.identity);
+            GameObject mark=Instantiate(wrongprefab,transform.position,Quaternion.identity);
             Sequence s = DOTween.Sequence();
-            s.Append(tempobj.transform.DOScale(1.5f,0.2f).SetEase(Ease.Linear));
-            s.Append(tempobj.GetComponent<SpriteRenderer>().DOFade(0, 0.1f).SetEase(Ease.Linear));
-            Destroy(tempobj,0.3f);
+            s.Append(mark.transform.DOScale(1.5f,0.2f).SetEase(Ease.Linear));
+            s.Append(mark.GetComponent<SpriteRenderer>().DOFade(0, 0.1f).SetEase(Ease.Linear));
+            Destroy(mark,0.3f);
             wrongSound.Play();
             currenttag=-1;
         }

@@ -17,11 +17,11 @@ public class MoveGerms : MonoBehaviour {
 		// used; the list needs at least three.
 		Vector2 randomPosition = SpawnPointsArr [Random.Range (0, 3)];
 		transform.localPosition = randomPosition;
-		Vector3 tempVec = new Vector3 (randomPosition.x, randomPosition.y + 0.4f, 0f);
+		Vector3 raisedPosition = new Vector3 (randomPosition.x, randomPosition.y + 0.4f, 0f);
 		
 		Sequence sq = DOTween.Sequence ();
 		// Rises 0.4 units over 0.5 s after a 1.5 to 3 s delay, waits 0.5 s, drops back in 0.3 s,
 		// then restarts with a new spawn point.
-		sq.Append(transform.DOLocalMove (tempVec, 0.5f, false).SetEase (Ease.Linear)).SetDelay (randDelayStart).Append (transform.DOLocalMove (randomPosition, 0.3f, false).SetEase (Ease.Linear).SetDelay (0.5f).OnComplete (movegerm));
+		sq.Append(transform.DOLocalMove (raisedPosition, 0.5f, false).SetEase (Ease.Linear)).SetDelay (randDelayStart).Append (transform.DOLocalMove (randomPosition, 0.3f, false).SetEase (Ease.Linear).SetDelay (0.5f).OnComplete (movegerm));
 	}
 }

@@ -42,26 +42,26 @@ public class StickersManager : MonoBehaviour {
     void SpawSticker()
     {
        // Indices 0 to 5, so StickersArr needs at least six sprites.
-       int ranstarter= Random.Range(0, 6);
+       int stickerIndex= Random.Range(0, 6);
         for (int i = 0; i < stickersList.Count; i++)
         {
-            GameObject tempObj = stickersList[i];
+            GameObject sticker = stickersList[i];
            
             // Destroyed stickers stay in the list and test as null, so they are skipped.
-            if (tempObj)
+            if (sticker)
             {
                 // A clash with a live sticker re-rolls once; the new value is not checked against
                 // the earlier ones.
-                if ((tempObj.name).Equals(ranstarter.ToString())){
-                    ranstarter = Random.Range(0, 6);
+                if ((sticker.name).Equals(stickerIndex.ToString())){
+                    stickerIndex = Random.Range(0, 6);
                 }
             }
             
         }
         GameObject cloneObj = Instantiate(stickerprefab,startpoint,Quaternion.identity);
-        cloneObj.GetComponent<SpriteRenderer>().sprite = StickersArr[ranstarter];
+        cloneObj.GetComponent<SpriteRenderer>().sprite = StickersArr[stickerIndex];
         // The name holds the sprite index so later code can match it.
-        cloneObj.name = ranstarter.ToString();
+        cloneObj.name = stickerIndex.ToString();
         cloneObj.transform.localPosition = startpoint;
             cloneObj.transform.DOLocalMove(endpoint, movetime).SetRecyclable(false).SetEase(Ease.Linear);
             // Lifetime equals the tween duration, so each sticker is removed as it arrives.
@@ -90,21 +90,21 @@ public class StickersManager : MonoBehaviour {
         
         questionmark.SetActive(false);
 
-        int ran;
+        int stickerIndex;
         // Reuses BracesMinigame.lasttag when it is set, otherwise picks a random index from 0 to
         // 5.
         if (BracesMinigame.lasttag == -1)
         {
-            ran = Random.Range(0, 6);
+            stickerIndex = Random.Range(0, 6);
         }
         else
         {
-            ran = BracesMinigame.lasttag;
+            stickerIndex = BracesMinigame.lasttag;
         }
         correctsticker.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
-        BracesMinigame.currenttag = ran;
+        BracesMinigame.currenttag = stickerIndex;
         stickersequence = DOTween.Sequence();
-        correctsticker.GetComponent<SpriteRenderer>().sprite = StickersArr[ran];
+        correctsticker.GetComponent<SpriteRenderer>().sprite = StickersArr[stickerIndex];
         // Hides the target sticker after 2 s, leaving about 2 s before the next 4 s cycle.
         stickersequence.Append(correctsticker.GetComponent<SpriteRenderer>().DOFade(0f, 0f).SetDelay(2f).SetEase(Ease.Linear));
     }
