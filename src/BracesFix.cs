@@ -123,9 +123,9 @@ public class BracesFix : MonoBehaviour {
 		}
 		// Only the trigger collider of "braces" counts, so its solid colliders cannot start this.
 		if (gameObject.name.Equals ("tray2") && col.gameObject.name.Equals ("braces") && col.isTrigger == true) {
-			BoxCollider2D[] col2;
-			col2 = col.gameObject.GetComponents<BoxCollider2D> ();
-			foreach (BoxCollider2D c in col2) {
+			BoxCollider2D[] colliders;
+			colliders = col.gameObject.GetComponents<BoxCollider2D> ();
+			foreach (BoxCollider2D c in colliders) {
 				Destroy (c);
 			}
 			Destroy (col.gameObject.GetComponent<DragScript> ());
@@ -160,27 +160,27 @@ public class BracesFix : MonoBehaviour {
 		
 		int i = 0;
 		for (int x = 0; x < 6; x++) {
-			GameObject ob1 = upperbrace.transform.GetChild (x).gameObject;
-			ob1.GetComponent<SpriteRenderer> ().sprite = spritelist [i];
+			GameObject brace = upperbrace.transform.GetChild (x).gameObject;
+			brace.GetComponent<SpriteRenderer> ().sprite = spritelist [i];
 			i++;
 		}
 		for (int y = 0; y < 6; y++) {
-			GameObject ob1 = lowerbrace.transform.GetChild (y).gameObject;
-			ob1.GetComponent<SpriteRenderer> ().sprite = spritelist [i];
+			GameObject brace = lowerbrace.transform.GetChild (y).gameObject;
+			brace.GetComponent<SpriteRenderer> ().sprite = spritelist [i];
 			i++;
 		}
 		lowerbrace.SetActive(true);
 		upperbrace.SetActive (true);
 		for (int x = 0; x < teethArr.Count; x++) {
-			GameObject ob = teethArr [x];
-			ob.GetComponent<BracesTeethFix> ().enabled = true;
+			GameObject tooth = teethArr [x];
+			tooth.GetComponent<BracesTeethFix> ().enabled = true;
 		}
 		bracestohide.SetActive (false);
 		bracesindicator.SetActive (false);
 		clock.SetActive (true);
-		BoxCollider2D[] col2;
-		col2 = GetComponents<BoxCollider2D> ();
-		foreach (BoxCollider2D c in col2) {
+		BoxCollider2D[] colliders;
+		colliders = GetComponents<BoxCollider2D> ();
+		foreach (BoxCollider2D c in colliders) {
 			c.enabled = true;
 		}
 	}
