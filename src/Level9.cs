@@ -270,26 +270,26 @@ public class Level9 : MonoBehaviour {
 				// -1, so later branches see -1 and skip.
 				if(traytoothtag == 1)
 				{
-				GameObject nton =	Instantiate(ToothArr[traytoothtag-1]);
-					nton.transform.position = col.transform.position;
-					nton.transform.parent = gameObject.transform;
+				GameObject traytooth =	Instantiate(ToothArr[traytoothtag-1]);
+					traytooth.transform.position = col.transform.position;
+					traytooth.transform.parent = gameObject.transform;
 					traytoothtag = -1;
 					transform.DOMove(new Vector3(-6f,-1.83f,0),1).SetEase(Ease.Linear);
 					
 				}
 				if(traytoothtag == 3)
 				{
-					GameObject nton = Instantiate(ToothArr[traytoothtag-1]);
-					nton.transform.position = col.transform.position;
-					nton.transform.parent = gameObject.transform;
+					GameObject traytooth = Instantiate(ToothArr[traytoothtag-1]);
+					traytooth.transform.position = col.transform.position;
+					traytooth.transform.parent = gameObject.transform;
 					transform.DOMove(new Vector3(-6f,-1.83f,0),1).SetEase(Ease.Linear);
 					traytoothtag = -1;
 				}
 				if(traytoothtag == 2)
 				{
-					GameObject nton = Instantiate(ToothArr[traytoothtag-1]);
-					nton.transform.position = col.transform.position;
-					nton.transform.parent = gameObject.transform;
+					GameObject traytooth = Instantiate(ToothArr[traytoothtag-1]);
+					traytooth.transform.position = col.transform.position;
+					traytooth.transform.parent = gameObject.transform;
 					transform.DOMove(new Vector3(-6f,-1.83f,0),1).SetEase(Ease.Linear);
 					traytoothtag = -1;
 				}
