@@ -48,7 +48,7 @@ public class DragScript : MonoBehaviour {
 
 	/// <summary>
 	/// Saved sorting order that the drag sprites return to on release. It is captured only in
-	/// Level9TouchBegan, which runs in Level1, so in other levels it keeps its initial 0.
+	/// Level1TouchBegan, so in other levels it keeps its initial 0.
 	/// </summary>
 	int zorder = 0;
 
@@ -118,7 +118,7 @@ public class DragScript : MonoBehaviour {
 
 
 		// All handlers run. Each one returns unless its scene name matches.
-		Level9TouchBegan();
+		Level1TouchBegan();
 
 		Level2TouchBegan();
 
@@ -183,7 +183,7 @@ public class DragScript : MonoBehaviour {
 
 		// The level move handlers run after the position is set, so any shift they apply stacks on
 		// top of this frame's drag position.
-		Level9TouchMove();
+		Level1TouchMove();
 
 		Level2TouchMove();
 
@@ -205,7 +205,7 @@ public class DragScript : MonoBehaviour {
 
 
 
-		Level9TouchEnded();
+		Level1TouchEnded();
 
 		Level2TouchEnded();
 
@@ -220,11 +220,11 @@ public class DragScript : MonoBehaviour {
 	
 
 	/// <summary>
-	/// Level1 handler, despite the Level9 name. A press swaps the idle panel sprite for the drag
+	/// Level1 handler. A press swaps the idle panel sprite for the drag
 	/// sprite (child 0), stops the idle animator, resets scale and raises the drag sprite to
 	/// sorting order 15.
 	/// </summary>
-	void Level9TouchBegan(){
+	void Level1TouchBegan(){
 
 		if(Application.loadedLevelName == "Level1"){
 
@@ -350,11 +350,11 @@ public class DragScript : MonoBehaviour {
 
 		
 
-	}//end void Level9TouchBegan()
+	}//end void Level1TouchBegan()
 
 	
 
-	void Level9TouchMove(){
+	void Level1TouchMove(){
 
 		if(Application.loadedLevelName == "Level1"){
 
@@ -436,11 +436,11 @@ public class DragScript : MonoBehaviour {
 
 		
 
-	}//end void Level9TouchMove()
+	}//end void Level1TouchMove()
 
 	
 
-	void Level9TouchEnded(){
+	void Level1TouchEnded(){
 
 		if(Application.loadedLevelName == "Level1"){
 
@@ -539,7 +539,7 @@ public class DragScript : MonoBehaviour {
 
 		
 
-	}//end void Level9TouchEnded()
+	}//end void Level1TouchEnded()
 
 
 
