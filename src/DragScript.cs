@@ -362,11 +362,11 @@ public class DragScript : MonoBehaviour {
 			// while its first child's Animator is enabled and its own BoxCollider2D is enabled.
 			if(gameObject.name == "tooth fixing tool_panel"){
 
-				Vector3 pos01;
+				Vector3 holePos;
 
 				GameObject toothfixinghole = transform.GetChild(1).transform.gameObject;
 
-				pos01 = toothfixinghole.transform.position;
+				holePos = toothfixinghole.transform.position;
 
 								
 
@@ -378,7 +378,7 @@ public class DragScript : MonoBehaviour {
 
 					if(dirt.GetComponent<Animator>().enabled){
 
-						if(mouthpart.GetComponent<BoxCollider2D>().bounds.Contains(new Vector2(pos01.x, pos01.y)) 
+						if(mouthpart.GetComponent<BoxCollider2D>().bounds.Contains(new Vector2(holePos.x, holePos.y)) 
 
 						   && mouthpart.GetComponent<BoxCollider2D>().enabled ){
 
@@ -1162,11 +1162,11 @@ public class DragScript : MonoBehaviour {
 
 			if(gameObject.name == "tooth fixing tool_panel"){
 
-				Vector3 pos01;
+				Vector3 holePos;
 
 				GameObject toothfixinghole = transform.GetChild(1).transform.gameObject;
 
-				pos01 = toothfixinghole.transform.position;
+				holePos = toothfixinghole.transform.position;
 
 				
 
@@ -1178,7 +1178,7 @@ public class DragScript : MonoBehaviour {
 
 					if(dirt.GetComponent<Animator>().enabled){
 
-						if(mouthpart.GetComponent<BoxCollider2D>().bounds.Contains(new Vector2(pos01.x, pos01.y)) 
+						if(mouthpart.GetComponent<BoxCollider2D>().bounds.Contains(new Vector2(holePos.x, holePos.y)) 
 
 						   && mouthpart.GetComponent<BoxCollider2D>().enabled ){
 
@@ -1658,9 +1658,9 @@ public class DragScript : MonoBehaviour {
 	/// <summary>
 	/// Shows or hides the bar background, used only by the throat tool while it is held.
 	/// </summary>
-	void ShowBar(bool v){
+	void ShowBar(bool visible){
 
-		barbg.SetActive(v);
+		barbg.SetActive(visible);
 
 	}
 
