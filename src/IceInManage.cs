@@ -30,7 +30,7 @@ public class IceInManage : MonoBehaviour
 		{
 			// Eases the fill toward 0.3. Lerp approaches it without reaching it, so the check
 			// below uses 0.31.
-			hFront.fillAmount = Mathf.Lerp(hFront.fillAmount, .3f, Time.deltaTime * 1.0f);
+			hFront.fillAmount = Mathf.Lerp(hFront.fillAmount, .3f, Time.deltaTime);
 		}
 
 		// The sorting layer doubles as the "ice applied" flag set in OnTriggerEnter2D.

@@ -32,7 +32,7 @@ public Image hFront;
 	if(inMouth)
 		{
 		// Eases toward 0.85, so the 0.84 check below is reached after a few seconds.
-		hFront.fillAmount=Mathf.Lerp(hFront.fillAmount,0.85f,Time.deltaTime*1);
+		hFront.fillAmount=Mathf.Lerp(hFront.fillAmount,0.85f,Time.deltaTime);
 		}
 		// Once near full, the thermometer leaves, the child stops taking taps and the ice pack
 		// step is queued, repeated each frame until destroyed.
